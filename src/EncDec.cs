@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace CydaNix
+{
+    static class EncDec
+    {
+        private const string PASSWORD = "PASSWORD_PLACEHOLDER";
+
+        public static string Password { get { return PASSWORD; } }
+
+        //Encrypt
+        public static  byte[] Encrypt(byte[] clearData, byte[] Key, byte[] IV) 
+        {
+            MemoryStream ms = new MemoryStream(); 
+
+            Rijndael alg = Rijndael.Create(); 
+            alg.Key = Key;
+            alg.IV = IV;
+            CryptoStream cs = new CryptoStream(ms, alg.CreateEncryptor(), CryptoStreamMode.Write); 
+            cs.Write(clearData, 0, clearData.Length); 
+            cs.Close(); 
+
+            byte[] encryptedData = ms.ToArray(); 
+            return encryptedData; 
+        }
+
+        public static string Encrypt(string clearText, string Password) 
+        { 
+            try
+            {
+                byte[] clearBytes = System.Text.Encoding.Unicode.GetBytes(clearText); 
+                PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[]
+                    { 0x01, 0x02, 0x03, 0x04, 
+                        0x05, 0x06, 0x07, 0x08, 
+                        0x09, 0x0a, 0x0b, 0x0c, 0x0d });
+             
+                byte[] encryptedData = Encrypt(clearBytes, 
+                    pdb.GetBytes(32), pdb.GetBytes(16)); 
+             
+                return Convert.ToBase64String(encryptedData); 
+            }
+            catch 
+            {
+                return "";
+            }
+        }
+
+        //Decrypt
+        public static byte[] Decrypt(byte[] cipherData, byte[] Key, byte[] IV) 
+        { 
+            MemoryStream ms = new MemoryStream(); 
+
+            Rijndael alg = Rijndael.Create(); 
+            alg.Key = Key;
+            alg.IV = IV;
+            CryptoStream cs = new CryptoStream(ms, alg.CreateDecryptor(), CryptoStreamMode.Write); 
+            cs.Write(cipherData, 0, cipherData.Length); 
+            cs.Close(); 
+
+            byte[] decryptedData = ms.ToArray(); 
+            return decryptedData; 
+        }
+
+        public static string Decrypt(string cipherText, string Password) 
+        { 
+            try
+            {
+                byte[] cipherBytes = Convert.FromBase64String(cipherText); 
+                PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[] {0x01, 0x02, 0x03, 0x04, 
+                        0x05, 0x06, 0x07, 0x08, 
+                        0x09, 0x0a, 0x0b, 0x0c, 0x0d });
+
+                byte[] decryptedData = Decrypt(cipherBytes, pdb.GetBytes(32), pdb.GetBytes(16));
+             
+                return System.Text.Encoding.Unicode.GetString(decryptedData); 
+            }
+            catch
+            {
+                return "";
+            }
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Windows.Forms;
+
+namespace CydaNix
+{
+    public partial class Reports : Form
+    {
+        public Reports()
+        {
+            InitializeComponent();
+            // HelpNamespace is set after InitializeComponent so the keyword and topic navigator
+            // set there resolve against this file; ProgPath is concatenated directly, so it must
+            // end with a separator.
+            this.CNetHelpProvider.HelpNamespace = Common.ProgPath() + "Fenlefen_Vendor_Key.chm";
+        }
+
+        private void auditpicture_Click(object sender, EventArgs e)
+        {
+            new Transactions().ShowDialog();
+        }
+
+        /// <summary>
+        /// The label is wired to these same handlers, so clicking either the icon or its text opens
+        /// the report.
+        /// </summary>
+        private void activepicture_Click(object sender, EventArgs e)
+        {
+            new CydaNix.ViewReport("ACTIVE", "", false).ShowDialog();
+        }
+
+        /// <summary>
+        /// Hover swaps in a bold font and leave restores regular; the label and its picture share
+        /// both handlers so the effect is the same on either.
+        /// </summary>
+        private void activepicture_MouseEnter(object sender, EventArgs e)
+        {
+            this.activeLabel.Font = Common.BoldFont(activeLabel.Font);
+        }
+
+        private void activepicture_MouseLeave(object sender, EventArgs e)
+        {
+            this.activeLabel.Font = Common.RegularFont(activeLabel.Font);
+        }
+
+        private void auditpicture_MouseEnter(object sender, EventArgs e)
+        {
+            this.auditLabel.Font = Common.BoldFont(auditLabel.Font);
+        }
+
+        private void auditpicture_MouseLeave(object sender, EventArgs e)
+        {
+            this.auditLabel.Font = Common.RegularFont(auditLabel.Font);
+        }
+
+        private void pendingpicture_Click(object sender, EventArgs e)
+        {
+            new CydaNix.ViewReport("PENDING", "", false).ShowDialog();
+        }
+
+        private void pendingpicture_MouseEnter(object sender, EventArgs e)
+        {
+            this.pendinglabel.Font = Common.BoldFont(pendinglabel.Font);
+        }
+
+        private void pendingpicture_MouseLeave(object sender, EventArgs e)
+        {
+            this.pendinglabel.Font = Common.RegularFont(pendinglabel.Font);
+        }
+
+        /// <summary>
+        /// Unlike the other labels, this one is named battery and is both the target and a source
+        /// of the hover events.
+        /// </summary>
+        private void battery_MouseEnter(object sender, EventArgs e)
+        {
+            this.battery.Font = Common.BoldFont(battery.Font);
+        }
+
+        private void battery_MouseLeave(object sender, EventArgs e)
+        {
+            this.battery.Font = Common.RegularFont(battery.Font);
+        }
+
+        private void batterypicture_Click(object sender, EventArgs e)
+        {
+            new CydaNix.ViewReport("BATTERY", "", false).ShowDialog();
+        }
+    }
+}

@@ -1,0 +1,193 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.ComponentModel;
+using System.Drawing;
+
+namespace CydaNix {
+    /// <summary>
+    /// Polls for a key with one background read at a time. Each completed read is handled here, and
+    /// a new read is started while the form stays open.
+    /// </summary>
+    public class Retrieve : Form {
+        private string address;
+        private BackgroundWorker backgroundWorker2;
+        private bool runworker = true;
+        private int badreads;
+
+        private IContainer components;
+        private Button button1;
+        private Button close;
+        private Label statuslabel;
+        private Label label2;
+        private HelpProvider CNetHelpProvider;
+        private Label label1;
+
+        public Retrieve() {
+            InitializeComponent();
+            CNetHelpProvider.HelpNamespace = Common.ProgPath() + "Fenlefen_Vendor_Key.chm";
+
+            backgroundWorker2 = new BackgroundWorker();
+            backgroundWorker2.DoWork += new DoWorkEventHandler(backgroundWorker2_DoWork);
+            backgroundWorker2.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker2_RunWorkerCompleted);
+            backgroundWorker2.RunWorkerAsync();
+        }
+
+        private void backgroundWorker2_DoWork(object sender, DoWorkEventArgs e) {
+            // The blocking read runs off the UI thread. address is read only in the completed
+            // handler, which runs after this returns.
+            address = iButton.GetAddress;
+        }
+
+        private void backgroundWorker2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
+            // An address that is not 16 characters long is not processed. The label still shows it
+            // and polling goes on.
+            if (address.Length==16) {
+                // ensure device type 0A
+                if (!address.Substring(14, 2).Equals("0A")) {
+                    MessageBox.Show(Language.NotVK, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    // runworker is cleared on closing, which ends the polling loop.
+                    if (runworker)  backgroundWorker2.RunWorkerAsync();
+                    return;
+                }
+                try {
+                    statuslabel.Text = Language.ReadingAudits;
+                    statuslabel.Update();
+                    switch (Common.GetTransactions(address)) {
+                        case -3: // wrong facility number
+                            MessageBox.Show(Language.WrongFacility, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            break;
+                        case -2: // no program
+                            MessageBox.Show(Language.NoProg, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            break;
+                        case -1: // invalid data
+                            // badreads counts invalid reads since the last good one. The first
+                            // shows a warning, the second adds the erase notice, and the third
+                            // erases the key and resets the count. Wrong facility or no program
+                            // leave the count as it is.
+                            switch (++badreads) {
+                                case 1: 
+                                    MessageBox.Show(Language.ReadInvalid, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                    break;
+                                case 2:
+                                    MessageBox.Show(Language.ReadInvalid+"\r\n"+Language.MemErase, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                    break;
+                                default:
+                                    badreads = 0;
+                                    iButton.EraseIB();
+                                    break;
+                            }
+                            break;
+                        default:
+                            badreads = 0;
+                            // The report opens only when at least one transaction has newread
+                            // other than 'F'.
+                            if (DB.VendorKey.transactions.Where(t => !t.newread.Equals('F')).Count() < 1)
+                                MessageBox.Show(Language.NoNew, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            else {
+                                ViewReport f_report = new ViewReport("TRANS", address, false);
+                                f_report.ShowDialog();
+                            }
+                            break;
+                    }
+                }
+                catch (Exception ex) {
+                    // Errors are only logged, so the label update and restart below still run.
+                    Common.ErrorLog(ex.Message, ex.StackTrace);
+                }
+            }
+            statuslabel.Text = address;
+            statuslabel.Update();
+            if (runworker)  backgroundWorker2.RunWorkerAsync();
+        }
+
+        private void Retrieve_FormClosing(object sender, FormClosingEventArgs e) {
+            // A read already in progress still completes and is handled.
+            runworker = false;
+        }
+
+        private void button1_Click(object sender, EventArgs e) {
+            basHtmlHelp.HTMLHelp.OpenTopic("Retrieve_Audits.htm", basHtmlHelp.HelpFile());
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && components != null) components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent() {
+            button1 = new Button();
+            close = new Button();
+            statuslabel = new Label();
+            label2 = new Label();
+            CNetHelpProvider = new HelpProvider();
+            label1 = new Label();
+            SuspendLayout();
+
+            button1.Font = new Font("Arial", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            button1.Location = new Point(207, 154);
+            button1.Name = "button1";
+            button1.Size = new Size(75, 28);
+            button1.TabIndex = 2;
+            button1.Text = "Help";
+            button1.UseVisualStyleBackColor = true;
+            button1.Click += new EventHandler(button1_Click);
+
+            close.DialogResult = DialogResult.Cancel;
+            close.Font = new Font("Arial", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            close.Location = new Point(91, 154);
+            close.Name = "close";
+            close.Size = new Size(75, 28);
+            close.TabIndex = 1;
+            close.Text = "Close";
+            close.UseVisualStyleBackColor = true;
+
+            statuslabel.Anchor = AnchorStyles.None;
+            statuslabel.Font = new Font("Arial", 11.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            statuslabel.Location = new Point(52, 101);
+            statuslabel.Name = "statuslabel";
+            statuslabel.Size = new Size(268, 22);
+            statuslabel.TabIndex = 19;
+            statuslabel.Text = " Please wait...";
+            statuslabel.TextAlign = ContentAlignment.MiddleCenter;
+
+            label2.AutoSize = true;
+            label2.Font = new Font("Arial", 12F, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Point, 0);
+            label2.Location = new Point(126, 83);
+            label2.Name = "label2";
+            label2.Size = new Size(120, 18);
+            label2.TabIndex = 18;
+            label2.Text = "Reader Status:";
+
+            label1.AutoSize = true;
+            label1.Font = new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
+            label1.Location = new Point(36, 27);
+            label1.Name = "label1";
+            label1.Size = new Size(300, 19);
+            label1.TabIndex = 22;
+            label1.Text = "Please touch the iButton to the reader.";
+
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            CancelButton = close;
+            ClientSize = new Size(373, 198);
+            Controls.Add(label1);
+            Controls.Add(button1);
+            Controls.Add(close);
+            Controls.Add(statuslabel);
+            Controls.Add(label2);
+            FormBorderStyle = FormBorderStyle.FixedSingle;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "Retrieve";
+            ShowIcon = false;
+            ShowInTaskbar = false;
+            SizeGripStyle = SizeGripStyle.Hide;
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "Retrieve Audits";
+            FormClosing += new FormClosingEventHandler(Retrieve_FormClosing);
+            ResumeLayout(false);
+            PerformLayout();
+        }
+    }
+}
