@@ -1,14 +1,14 @@
 using System;
 
 
-namespace CydaNix
+namespace CydaNix.Helpers.IniFileHandler
 {
-    class ini
+    class Ini
     {
         /// <summary>
         /// Reads from a fixed path. The default value is passed through to IniReadValue.
         /// </summary>
-        public static String getIniValue(String MainSection, String key, String defaultValue)
+        public static String GetIniValue(String MainSection, String key, String defaultValue)
         {
             IniFile MyIniFile = new IniFile(@"c:\FenlefenExpress\VAM\config.ini");
             String value = "";
@@ -20,7 +20,7 @@ namespace CydaNix
         /// Returns false and logs the error when the write throws, instead of passing the exception
         /// on.
         /// </summary>
-        public static Boolean setIniValue(String MainSection, String key, String value)
+        public static Boolean SetIniValue(String MainSection, String key, String value)
         {
             try
             {
@@ -30,7 +30,7 @@ namespace CydaNix
             }
             catch (Exception ex)
             {
-                Common.ErrorLog(ex.Message, ex.StackTrace);
+                GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
                 return false;
             }
         }

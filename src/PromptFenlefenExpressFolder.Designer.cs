@@ -1,6 +1,6 @@
 namespace CydaNix
 {
-    partial class PromptSMSFolder
+    partial class PromptFenlefenExpressFolder
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label lblSMSFolder;
@@ -139,7 +139,7 @@ namespace CydaNix
             this.label3.TabIndex = 9;
             this.label3.Text = "Please specify Location of Fenlefen Express";
             // 
-            // PromptSMSFolder
+            // PromptFenlefenExpressFolder
             // 
             this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -157,7 +157,7 @@ namespace CydaNix
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnBrowse);
             this.Controls.Add(this.lblSMSFolder);
-            this.Name = "PromptSMSFolder";
+            this.Name = "PromptFenlefenExpressFolder";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Specify Location of Fenlefen Express";
             this.ResumeLayout(false);

@@ -3,7 +3,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 
-namespace CydaNix
+namespace CydaNix.Helpers.Encryption
 {
     static class EncDec
     {
@@ -64,7 +64,7 @@ namespace CydaNix
             return decryptedData; 
         }
 
-        public static string Decrypt(string cipherText, string Password) 
+        public static string Decrypt(this string cipherText, string Password) 
         { 
             try
             {

@@ -3,23 +3,23 @@ using System.Windows.Forms;
 
 namespace CydaNix
 {
-    public partial class PromptSMSFolder : Form
+    public partial class PromptFenlefenExpressFolder : Form
     {
         private string EXEFolderPath;
         private string FACILITYFolderPath;
 
-        public string exeFolderPath
+        public string ExeFolderPath
         {
             get { return EXEFolderPath; }
         }
 
-        public string facilityFolderPath
+        public string FacilityFolderPath
         {
             get { return FACILITYFolderPath; }
         }
 
 
-        public PromptSMSFolder()
+        public PromptFenlefenExpressFolder()
         {
             InitializeComponent();
         }
@@ -95,7 +95,7 @@ namespace CydaNix
             }
             catch (Exception e)
             {
-                CydaNix.Common.ErrorLog(e.Message, e.StackTrace);
+                CydaNix.Helpers.GlobalHelper.ErrorLog(e.Message, e.StackTrace);
                 return false;
             }
         }
