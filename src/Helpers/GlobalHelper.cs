@@ -58,6 +58,16 @@ namespace CydaNix.Helpers
         }
 
         /// <summary>
+        /// The operator function shown for a status: the description of the highest level (40,
+        /// 30, 20, 10 or 0) that the status reaches.
+        /// </summary>
+        public static string StatusDescription(this byte status)
+        {
+            var level = status >= 40 ? 40 : status / 10 * 10;
+            return Language.ResourceManager.GetString("Status" + level, Language.Culture);
+        }
+
+        /// <summary>
         /// A list item that shows Name and carries Value.
         /// </summary>
         public class ComboBoxItem

@@ -336,7 +336,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Not Selected.
+        ///   Looks up a localized string similar to Another user already has this operator name.
         /// </summary>
         internal static string AnotherUsername {
             get {
@@ -345,7 +345,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to At least 4 units must be selected first to store one facility's data..
+        ///   Looks up a localized string similar to The PIN must have at least 4 characters.
         /// </summary>
         internal static string AtLeast4 {
             get {
@@ -354,7 +354,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to At least 5 units must be selected first to store two facilities' data..
+        ///   Looks up a localized string similar to The operator name must have at least 5 characters.
         /// </summary>
         internal static string AtLeast5 {
             get {
@@ -363,7 +363,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to At least one unit must be selected first..
+        ///   Looks up a localized string similar to At least one user must keep function 40.
         /// </summary>
         internal static string AtLeastOne {
             get {
@@ -543,7 +543,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ExitVA.
+        ///   Looks up a localized string similar to Vendor Access Management will close and Fenlefen Express will start. Continue?.
         /// </summary>
         internal static string ExitVA {
             get {
@@ -624,7 +624,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Inactivity.
+        ///   Looks up a localized string similar to You were logged out after a period of inactivity. Log in again?.
         /// </summary>
         internal static string Inactivity {
             get {
@@ -633,7 +633,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Multiple users matching name. Please use Database Search (or copy the file) instead..
+        ///   Looks up a localized string similar to 's information and credentials.
         /// </summary>
         internal static string InfoAndCredential {
             get {
@@ -687,7 +687,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Login failed..
+        ///   Looks up a localized string similar to Login failed. Check the operator name and PIN.
         /// </summary>
         internal static string LoginFailed {
             get {
@@ -723,7 +723,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No active user.
+        ///   Looks up a localized string similar to No active iButtons.
         /// </summary>
         internal static string NoActive {
             get {
@@ -732,7 +732,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No audits on iButton..
+        ///   Looks up a localized string similar to No audits match the selection.
         /// </summary>
         internal static string NoAudits {
             get {
@@ -759,7 +759,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No Low.
+        ///   Looks up a localized string similar to No units with a low battery.
         /// </summary>
         internal static string NoLow {
             get {
@@ -768,7 +768,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid mortise cylinder..
+        ///   Looks up a localized string similar to No PED-500 deadbolts were found for this facility.
         /// </summary>
         internal static string NoPED500 {
             get {
@@ -777,7 +777,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No pending users.
+        ///   Looks up a localized string similar to No pending programs.
         /// </summary>
         internal static string NoPending {
             get {
@@ -849,7 +849,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Plug-In.
+        ///   Looks up a localized string similar to The iButton reader driver (WinUSB) is not installed.
         /// </summary>
         internal static string PlugIn {
             get {
@@ -867,7 +867,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Replaced:.
+        ///   Looks up a localized string similar to Replace the battery of unit(s): .
         /// </summary>
         internal static string Replace1 {
             get {
@@ -876,7 +876,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to You may back-up data before overwriting..
+        ///   Looks up a localized string similar to .
         /// </summary>
         internal static string Replace2 {
             get {
@@ -903,7 +903,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Restored! Please restart key manager to save changes before checking data..
+        ///   Looks up a localized string similar to Restored! The program restarts at the login.
         /// </summary>
         internal static string Restored {
             get {
@@ -921,7 +921,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Running....
+        ///   Looks up a localized string similar to Fenlefen Express is running. Close it before starting Vendor Access Management.
         /// </summary>
         internal static string Running {
             get {
@@ -939,7 +939,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Select.
+        ///   Looks up a localized string similar to Select a facility.
         /// </summary>
         internal static string Select {
             get {
@@ -1029,7 +1029,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Logged In.
+        ///   Looks up a localized string similar to Users.
         /// </summary>
         internal static string Users {
             get {

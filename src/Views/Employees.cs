@@ -9,6 +9,7 @@ namespace CydaNix.Views
     using DatabaseAccess.Interfaces;
     using Helpers;
     using Helpers.Encryption;
+    using HelpFileHandler = Helpers.HelpFileHandler;
     using Models.Employee;
     using Properties;
 
@@ -47,6 +48,8 @@ namespace CydaNix.Views
             CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + Resources.HelpFileName;
 
             EmployeesRepository = new EmployeesRepository();
+            // Mono makes the grid's columns again when the form is shown; the id stays hidden.
+            empGridView.DataBindingComplete += (sender, e) => empGridView.Columns["EmployeeId"].Visible = false;
             // This is the first load and it shows active users. The combo starts with no
             // selection, so ChangeSource's index assignment raises SelectedIndexChanged and
             // re-enters ChangeSource once before this call finishes.

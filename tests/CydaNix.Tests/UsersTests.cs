@@ -1,0 +1,70 @@
+using System.Linq;
+using CydaNix.DatabaseAccess;
+using CydaNix.Helpers.Encryption;
+using CydaNix.Models.Employee;
+using CydaNix.Views;
+using Xunit;
+
+namespace CydaNix.Tests
+{
+    public class UsersTests
+    {
+        private static string Save(Employee employee)
+        {
+            Employees.CurrentEmployee = employee.EmployeeId;
+            return new EmployeeInfo(new EmployeesRepository()).CheckForValidUser(employee);
+        }
+
+        [Fact]
+        public void NewUserIsSavedEncryptedEditedAndLogsIn()
+        {
+            using (var db = new TestDatabase())
+            {
+                var repository = new EmployeesRepository();
+                Assert.Equal(Properties.Resources.Success,
+                    Save(new Employee { LastName = "Smith", FirstName = "Joe", Username = "jsmith", Pin = "5555", Status = 10 }));
+                var id = repository.GetEmployeesListByLastName("Smith").Single().Id;
+                Assert.Equal(EncDec.Encrypt("jsmith", EncDec.Password), db.Execute("SELECT Username FROM Employees WHERE EmployeeId = ?", id));
+
+                Assert.Equal(Properties.Resources.Success,
+                    Save(new Employee { EmployeeId = id, LastName = "Smith", FirstName = "Joseph", Username = "jsmith", Pin = "6666", Status = 20 }));
+                var saved = repository.GetEmployee(id);
+                Assert.Equal("Joseph", saved.FirstName);
+                Assert.Equal((byte)20, saved.Status);
+
+                var login = new Login(new CompanyRepository(), repository, null);
+                Assert.Equal(id, login.GetDetailsOfLoggedInEmployee(EncDec.Encrypt("jsmith", EncDec.Password), EncDec.Encrypt("6666", EncDec.Password)).EmployeeId);
+            }
+        }
+
+        [Fact]
+        public void DuplicateOperatorNameAndLastFullAccessUserAreRefused()
+        {
+            using (new TestDatabase())
+            {
+                Assert.Equal(Properties.Resources.AnotherUsername,
+                    Save(new Employee { LastName = "Other", Username = "admin", Pin = "9999", Status = 10 }));
+                Assert.Equal(Properties.Resources.AtLeastOne,
+                    Save(new Employee { EmployeeId = 1, LastName = "Administrator", Username = "admin", Pin = "1234", Status = 20 }));
+                // The admin keeps its own operator name when edited.
+                Assert.Equal(Properties.Resources.Success,
+                    Save(new Employee { EmployeeId = 1, LastName = "Administrator", Username = "admin", Pin = "1234", Status = 40 }));
+            }
+        }
+
+        [Fact]
+        public void FindListsMatchesByLastFirstAndOperatorName()
+        {
+            using (new TestDatabase())
+            {
+                Save(new Employee { LastName = "Smith", FirstName = "Joe", Username = "jsmith", Pin = "5555", Status = 10 });
+                using (var find = new FindEmployee())
+                {
+                    Assert.Equal("Smith, Joe", find.Search("mit").Single().Name);
+                    Assert.Equal("Smith, Joe", find.Search("jo").Single().Name);
+                    Assert.Equal("Administrator, System", find.Search("admin").Single().Name);
+                }
+            }
+        }
+    }
+}
