@@ -3,6 +3,9 @@ using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
+using CydaNix.DatabaseAccess;
+using CydaNix.Helpers;
+using CydaNix.Helpers.HelpFileHandler;
 
 namespace CydaNix {
     /// <summary>
@@ -25,7 +28,7 @@ namespace CydaNix {
 
         public Retrieve() {
             InitializeComponent();
-            CNetHelpProvider.HelpNamespace = Common.ProgPath() + "Fenlefen_Vendor_Key.chm";
+            CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + "Fenlefen_Vendor_Key.chm";
 
             backgroundWorker2 = new BackgroundWorker();
             backgroundWorker2.DoWork += new DoWorkEventHandler(backgroundWorker2_DoWork);
@@ -53,7 +56,7 @@ namespace CydaNix {
                 try {
                     statuslabel.Text = Language.ReadingAudits;
                     statuslabel.Update();
-                    switch (Common.GetTransactions(address)) {
+                    switch (new AuditsHelper(new IbuttonWrapper()).GetTransactions(address)) {
                         case -3: // wrong facility number
                             MessageBox.Show(Language.WrongFacility, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             break;
@@ -82,10 +85,10 @@ namespace CydaNix {
                             badreads = 0;
                             // The report opens only when at least one transaction has newread
                             // other than 'F'.
-                            if (DB.VendorKey.transactions.Where(t => !t.newread.Equals('F')).Count() < 1)
+                            if (new TransactionRepository().GetNewlyRetrievedAudits().Count < 1)
                                 MessageBox.Show(Language.NoNew, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             else {
-                                ViewReport f_report = new ViewReport("TRANS", address, false);
+                                var f_report = new Views.ViewReports("TRANS", address, false);
                                 f_report.ShowDialog();
                             }
                             break;
@@ -93,7 +96,7 @@ namespace CydaNix {
                 }
                 catch (Exception ex) {
                     // Errors are only logged, so the label update and restart below still run.
-                    Common.ErrorLog(ex.Message, ex.StackTrace);
+                    GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
                 }
             }
             statuslabel.Text = address;
@@ -107,7 +110,7 @@ namespace CydaNix {
         }
 
         private void button1_Click(object sender, EventArgs e) {
-            basHtmlHelp.HTMLHelp.OpenTopic("Retrieve_Audits.htm", basHtmlHelp.HelpFile());
+            BasHtmlHelp.HtmlHelp.OpenTopic("Retrieve_Audits.htm", BasHtmlHelp.HelpFile());
         }
 
         protected override void Dispose(bool disposing) {

@@ -4,6 +4,10 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Collections;
 using System.Drawing;
+using CydaNix.DatabaseAccess;
+using CydaNix.Helpers;
+using CheckBoxItem = CydaNix.Helpers.GlobalHelper.CheckBoxItem;
+using ComboBoxItem = CydaNix.Helpers.GlobalHelper.ComboBoxItem;
 
 namespace CydaNix {
     /// <summary>
@@ -38,7 +42,7 @@ namespace CydaNix {
         public Transactions() {
             InitializeComponent();
             //Add Help Namespace file
-            CNetHelpProvider.HelpNamespace = Common.ProgPath() + "Fenlefen_Vendor_Key.chm";
+            CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + "Fenlefen_Vendor_Key.chm";
 
             // Must follow InitializeComponent, which creates the controls filled here.
             Build_Form();
@@ -47,7 +51,7 @@ namespace CydaNix {
             TransactionsInstance = this;
         }
         private void transactionsbutton_Click(object sender, EventArgs e) {
-            ViewReport f_report = new ViewReport("TRANS", "", false);
+            var f_report = new Views.ViewReports("TRANS", "", false);
             f_report.ShowDialog();
         }
 
@@ -58,14 +62,9 @@ namespace CydaNix {
                 // invariant-culture strings.
                 names.Add(new ComboBoxItem(Language.AllUsers, "0"));
                 // Only employees with status above zero are listed, ordered by last name.
-                foreach (employee e in DB.VendorKey.employees.Where(e => e.status > 0).OrderBy(e => e.last_name)) {
-                    string fullname;
-                    // An empty first name gives the last name alone, with no leading space.
-                    if (e.first_name.Length < 1)
-                        fullname = e.last_name;
-                    else
-                        fullname = e.first_name + " " + e.last_name;
-                    names.Add(new ComboBoxItem(fullname, e.id.ToString(CultureInfo.InvariantCulture)));
+                // The names come as "First Last", or the last name alone when there is no first name.
+                foreach (var e in new EmployeesRepository().GetEmployeesListSortedByLastName()) {
+                    names.Add(new ComboBoxItem(e.Name, e.EmployeeId.ToString(CultureInfo.InvariantCulture)));
                 }
                 employee.DataSource = names;
                 employee.SelectedIndex = 0;
@@ -74,28 +73,27 @@ namespace CydaNix {
                 // the same month at 00:00.
                 from.Value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1, 0, 0, 0, 0);
 
-                var q = from a in DB.VendorKey.activities
-                        orderby a.id
+                var q = from a in new ActivityRepository().GetActivities()
+                        orderby a.ActivityId
                         select new CheckBoxItem {
                             // The id is padded to two digits, so 7 shows as "07 - ...". Ids of 100
                             // or more are not shortened.
-                            Text = a.id.ToString().PadLeft(2, '0') + " - " + a.description,
-                            Value = a.id.ToString()
+                            Text = a.ActivityId.ToString().PadLeft(2, '0') + " - " + a.Description,
+                            Value = a.ActivityId.ToString()
                         };
 
-                activities.DataSource = q;
+                activities.DataSource = q.ToList();
                 activities.DisplayMember = "Text";
                 activities.ValueMember = "Value";
 
-                var q2 = from d in DB.VendorKey.doors
-                         where d.uploaded != 68 // Ignore deleted doors
+                var q2 = from d in new DoorRepository().GetAllDoors() // Deleted doors are left out
                          orderby d.DoorName
                          select new CheckBoxItem {
                              Text = d.DoorName,
                              Value = d.DoorNumber.ToString()
                          };
 
-                units.DataSource = q2;
+                units.DataSource = q2.ToList();
                 units.DisplayMember = "Text";
                 units.ValueMember = "Value";
 
@@ -106,7 +104,7 @@ namespace CydaNix {
             }
             catch (Exception ex) {
                 // A failure leaves the later lists unfilled. The form still opens.
-                Common.ErrorLog(ex.Message, ex.StackTrace);
+                GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
                 MessageBox.Show(ex.Message, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using CydaNix.DatabaseAccess;
+using CydaNix.Helpers;
 using com.dalsemi.onewire;
 using com.dalsemi.onewire.adapter;
 using com.dalsemi.onewire.container;
@@ -42,7 +44,7 @@ namespace CydaNix
             }
             catch (Exception er)
             {
-                Common.ErrorLog(er.Message,er.StackTrace);
+                GlobalHelper.ErrorLog(er.Message,er.StackTrace);
                 adapter = null;
             }
         }
@@ -108,7 +110,7 @@ namespace CydaNix
             }
             catch (Exception er)
             {
-                Common.ErrorLog(er.Message,er.StackTrace);
+                GlobalHelper.ErrorLog(er.Message,er.StackTrace);
                 return false;
             }
         }
@@ -150,7 +152,7 @@ namespace CydaNix
             }
             catch (Exception er)
             {
-                Common.ErrorLog(er.Message,er.StackTrace);
+                GlobalHelper.ErrorLog(er.Message,er.StackTrace);
                 return null;
             }
         }
@@ -200,7 +202,7 @@ namespace CydaNix
                 catch (Exception er)
                 {
                     repeat = 0;
-                    Common.ErrorLog(er.Message,er.StackTrace);
+                    GlobalHelper.ErrorLog(er.Message,er.StackTrace);
                     address = "No iButton";
                 }
 
@@ -215,30 +217,28 @@ namespace CydaNix
             //Forming the bytes
             byte[] newStatus = new byte[32];
 
-            Common.FillJunk(ref newStatus, 0);
+            GlobalHelper.FillJunk(ref newStatus, 0);
 
             newStatus[0] = 0;
 
             newStatus[1] = 0;
 
-            newStatus[6] = Common.GetCRC(newStatus, 0, 6);
+            newStatus[6] = GlobalHelper.GetCrc(newStatus, 0, 6);
 
             //Encrypting bytes
-            Common.EncryptStatus(ref newStatus, address);
+            GlobalHelper.EncryptStatus(ref newStatus, address);
 
             //Write to device
             try
             {
                 //set all transactions to inactive
-                var transactions = from t in DB.VendorKey.wo_ibs where t.ib_id.Equals(address) && t.ends > DateTime.Now select t;
-                foreach (wo_ib tran in transactions) { tran.ends = DateTime.Now; }
-                DB.VendorKey.SubmitChanges();
+                new StoredIbuttonRepository().MarkIbuttonAsNotProgrammed(address);
 
                 return WritePage(63, newStatus, true);
             }
             catch (Exception er)
             {
-                Common.ErrorLog(er.Message, er.StackTrace);
+                GlobalHelper.ErrorLog(er.Message, er.StackTrace);
             }
 
             return false;

@@ -94,7 +94,7 @@ namespace CydaNix.Helpers
                 // erased and nothing is read.
                 if (testEmpty)
                 {
-                    IbuttonHelper.EraseIbutton();
+                    iButton.EraseIB();
                     return 0;
                 }
                 // The CRC over bytes 0-5 must equal byte 6. On a mismatch, -1 makes
@@ -162,7 +162,7 @@ namespace CydaNix.Helpers
                         if (pageCount > 0)
                         {
                             // Each 8-byte record is unscrambled in place just before it is stored.
-                            GlobalHelper.Unscramble(ref data, IbuttonHelper.TranOrder, j);
+                            GlobalHelper.Unscramble(ref data, iButton.tranOrder, j);
                             StoreTransaction(data, j, ibuttonAddress, false);
                             pageCount--;
                         }
@@ -210,7 +210,7 @@ namespace CydaNix.Helpers
                 }
                 for (var j = 0; j < 32; j += 16)
                 {
-                    GlobalHelper.Unscramble(ref data, IbuttonHelper.AuditOrder, j);
+                    GlobalHelper.Unscramble(ref data, iButton.auditOrder, j);
 
                     // Bytes j+9 down to j+2, taken in reverse, form the 8-byte address of the
                     // recorded key.

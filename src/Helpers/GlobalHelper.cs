@@ -1,5 +1,8 @@
 using System;
+using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 
 namespace CydaNix.Helpers
@@ -65,6 +68,143 @@ namespace CydaNix.Helpers
         {
             var level = status >= 40 ? 40 : status / 10 * 10;
             return Language.ResourceManager.GetString("Status" + level, Language.Culture);
+        }
+
+        /// <summary>
+        /// The 1-Wire CRC-8 (polynomial X^8 + X^5 + X^4 + 1) over length bytes from start.
+        /// </summary>
+        public static byte GetCrc(byte[] data, int start, int length)
+        {
+            byte crc = 0;
+            for (var i = start; i < start + length; i++)
+            {
+                var value = data[i];
+                for (var bit = 0; bit < 8; bit++)
+                {
+                    var mix = (byte)((crc ^ value) & 0x01);
+                    crc >>= 1;
+                    if (mix != 0) crc ^= 0x8C;
+                    value >>= 1;
+                }
+            }
+            return crc;
+        }
+
+        /// <summary>
+        /// Encrypts a key's status page with the key's address: each byte is mixed with an address
+        /// byte and the byte encrypted before it. DecryptStatus undoes it.
+        /// </summary>
+        public static void EncryptStatus(ref byte[] page, string address)
+        {
+            int discarded;
+            var key = HexEncoding.GetBytes(address, out discarded);
+            var previous = key[key.Length - 1];
+            for (var i = 0; i < page.Length; i++)
+            {
+                page[i] = (byte)(page[i] ^ key[i % key.Length] ^ previous);
+                previous = page[i];
+            }
+        }
+
+        public static void DecryptStatus(ref byte[] page, string address)
+        {
+            int discarded;
+            var key = HexEncoding.GetBytes(address, out discarded);
+            var previous = key[key.Length - 1];
+            for (var i = 0; i < page.Length; i++)
+            {
+                var encrypted = page[i];
+                page[i] = (byte)(page[i] ^ key[i % key.Length] ^ previous);
+                previous = encrypted;
+            }
+        }
+
+        /// <summary>
+        /// Puts the record at start back in order: its byte k is the stored byte order[k].
+        /// </summary>
+        public static void Unscramble(ref byte[] data, byte[] order, int start)
+        {
+            var record = new byte[order.Length];
+            for (var k = 0; k < order.Length; k++) record[k] = data[start + order[k]];
+            Array.Copy(record, 0, data, start, record.Length);
+        }
+
+        /// <summary>
+        /// Stores the record at start in the key's byte order; Unscramble undoes it.
+        /// </summary>
+        public static void Scramble(ref byte[] data, byte[] order, int start)
+        {
+            var record = new byte[order.Length];
+            for (var k = 0; k < order.Length; k++) record[order[k]] = data[start + k];
+            Array.Copy(record, 0, data, start, record.Length);
+        }
+
+        private static readonly Random Junk = new Random();
+
+        /// <summary>
+        /// Fills the array from start to its end with random bytes.
+        /// </summary>
+        public static void FillJunk(ref byte[] data, int start)
+        {
+            lock (Junk)
+            {
+                for (var i = start; i < data.Length; i++) data[i] = (byte)Junk.Next(256);
+            }
+        }
+
+        public static Font BoldFont(this Font font)
+        {
+            return new Font(font, FontStyle.Bold);
+        }
+
+        public static Font RegularFont(this Font font)
+        {
+            return new Font(font, FontStyle.Regular);
+        }
+
+        /// <summary>
+        /// Hex text and bytes, two digits a byte, most significant digit first.
+        /// </summary>
+        public static class HexEncoding
+        {
+            /// <summary>
+            /// Reads the hex digits of the text; discarded counts the other characters and a last
+            /// odd digit.
+            /// </summary>
+            public static byte[] GetBytes(string hexString, out int discarded)
+            {
+                var digits = new StringBuilder();
+                foreach (var c in hexString)
+                {
+                    if (Uri.IsHexDigit(c)) digits.Append(c);
+                }
+                discarded = hexString.Length - digits.Length + digits.Length % 2;
+                var bytes = new byte[digits.Length / 2];
+                for (var i = 0; i < bytes.Length; i++)
+                    bytes[i] = byte.Parse(digits.ToString(i * 2, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+                return bytes;
+            }
+
+            public static string ToString(byte[] bytes)
+            {
+                var hex = new StringBuilder(bytes.Length * 2);
+                foreach (var b in bytes) hex.Append(b.ToString("X2", CultureInfo.InvariantCulture));
+                return hex.ToString();
+            }
+        }
+
+        /// <summary>
+        /// A checked-list item that shows Text and carries Value.
+        /// </summary>
+        public class CheckBoxItem
+        {
+            public string Text { get; set; }
+            public string Value { get; set; }
+
+            public override string ToString()
+            {
+                return Text;
+            }
         }
 
         /// <summary>
