@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Common = CydaNix.Helpers.GlobalHelper;
 
 namespace CydaNix
 {
@@ -25,7 +26,7 @@ namespace CydaNix
         /// </summary>
         private void activepicture_Click(object sender, EventArgs e)
         {
-            new CydaNix.ViewReport("ACTIVE", "", false).ShowDialog();
+            new Views.ViewReports("ACTIVE", "", false).ShowDialog();
         }
 
         /// <summary>
@@ -54,7 +55,7 @@ namespace CydaNix
 
         private void pendingpicture_Click(object sender, EventArgs e)
         {
-            new CydaNix.ViewReport("PENDING", "", false).ShowDialog();
+            new Views.ViewReports("PENDING", "", false).ShowDialog();
         }
 
         private void pendingpicture_MouseEnter(object sender, EventArgs e)
@@ -83,7 +84,7 @@ namespace CydaNix
 
         private void batterypicture_Click(object sender, EventArgs e)
         {
-            new CydaNix.ViewReport("BATTERY", "", false).ShowDialog();
+            new Views.ViewReports("BATTERY", "", false).ShowDialog();
         }
     }
 }

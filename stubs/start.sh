@@ -18,6 +18,11 @@ done
 if [ ! -e "$VAM_INI_FILE" ] && [ -z "${VAM_NO_INI:-}" ]; then
   printf '[System]\nFenlefenEXEfolder=%s/FenlefenExpress/\nFacilityFolder=%s/Facilities/\n' "$bin" "$VAM_DATA_FOLDER" > "$VAM_INI_FILE"
 fi
+# Printing: the CUPS scheduler with its PDF printer (cups-pdf writes the files to ~/PDF).
+if command -v cupsd >/dev/null; then
+  lpstat -r 2>/dev/null | grep -q "is running" || { cupsd; sleep 1; }
+  lpstat -p PDF >/dev/null 2>&1 || { lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd && lpadmin -d PDF; } 2>/dev/null
+fi
 cd "$bin"
 if [ -z "${DISPLAY:-}" ]; then
   exec xvfb-run -a -s "-screen 0 1024x768x24" mono "CydaNix System.exe" "$@"

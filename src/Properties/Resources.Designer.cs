@@ -318,7 +318,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Active report failed! Database error..
+        ///   Looks up a localized string similar to Active iButtons.
         /// </summary>
         internal static string ActiveReport {
             get {
@@ -714,7 +714,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to LowBat.
+        ///   Looks up a localized string similar to Low Battery Report.
         /// </summary>
         internal static string LowBat {
             get {
@@ -840,7 +840,7 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Pending report failed.
+        ///   Looks up a localized string similar to Pending iButtons.
         /// </summary>
         internal static string PendingReport {
             get {

@@ -61,7 +61,7 @@ namespace CydaNix.Views
             // batterypicture
             // 
             this.batterypicture.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.batterypicture.Image = global::CydaNix.Properties.Resources.battery_caution;
+            this.batterypicture.Image = global::CydaNix.Properties.Resources.batterycaution;
             this.batterypicture.Location = new System.Drawing.Point(39, 189);
             this.batterypicture.Name = "batterypicture";
             this.batterypicture.Size = new System.Drawing.Size(52, 52);

@@ -155,6 +155,13 @@ namespace CydaNix.Views
         {
             try
             {
+                // Mono's printer graphics place text in points whatever the page unit; drawing in
+                // points scaled to hundredths of an inch keeps text and lines where they belong.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
+                    e.Graphics.ScaleTransform(0.72f, 0.72f);
+                }
                 if (_report.Equals("ACTIVE") || _report.Equals("PENDING"))
                 {
                     GenerateReportOfIbuttonRecords(e);
