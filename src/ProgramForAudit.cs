@@ -8,6 +8,13 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using CydaNix.DatabaseAccess;
+using CydaNix.Helpers;
+using CydaNix.Helpers.Encryption;
+using CydaNix.Helpers.HelpFileHandler;
+using CheckBoxItem = CydaNix.Helpers.GlobalHelper.CheckBoxItem;
+using Common = CydaNix.Helpers.GlobalHelper;
+using HexEncoding = CydaNix.Helpers.GlobalHelper.HexEncoding;
 
 namespace CydaNix
 {
@@ -123,10 +130,8 @@ namespace CydaNix
             InitializeComponent();
 
             // Get unique door numbers for the doors for this vendor access key
-            IQueryable<CheckBoxItem> query = from d in DB.VendorKey.doors
-                                        where d.uploaded != 68
-                                        orderby d.DoorName
-                                        select new CheckBoxItem { Text = d.DoorName, Value = d.DoorNumber.ToString() };
+            var query = (from d in new DoorRepository().GetAllDoors()
+                                        select new CheckBoxItem { Text = d.DoorName, Value = d.DoorNumber.ToString() }).ToList();
             // DoorNumber is turned into a string here and parsed back to Int16 when the token is
             // written.
             units.DataSource = query;
@@ -201,7 +206,7 @@ namespace CydaNix
                 {
                     // Runs before the unit-count check, so it is called for every matching token,
                     // even when no units are checked.
-                    Common.GetTransactions(address);
+                    new AuditsHelper(new IbuttonWrapper()).GetTransactions(address);
                     // Called again just before writing so more than five checks are trimmed and
                     // the count is current when the token is touched.
                     if (CheckedUnits() < 1)
@@ -240,10 +245,10 @@ namespace CydaNix
             try
             {
                 // The VendorKey company should have the primary key for all Fenlefen locks
-                var company = DB.VendorKey.companies.FirstOrDefault(p => true);
+                var company = new CompanyRepository().GetCompanyInformation();
 
                 // Check primary key
-                if (company.prog_key == null || company.prog_key.Length != 64)
+                if (company.ProgKey == null || company.ProgKey.Length != 64)
                 {
                     MessageBox.Show(Language.NoProg, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
@@ -271,7 +276,7 @@ namespace CydaNix
                 // The CRC byte sits right after the last door number, so with 5 units numbers fill
                 // bytes 0 to 9 and the CRC lands in byte 10; FillJunk then fills from byte 11
                 // onward.
-                primaryKey[j] = Common.GetCRC(primaryKey, 0, j); // crc it
+                primaryKey[j] = Common.GetCrc(primaryKey, 0, j); // crc it
                 Common.FillJunk(ref primaryKey, j + 1);
 
                 // Write page 0
@@ -292,7 +297,7 @@ namespace CydaNix
 
                 // Get the primary key bytes
                 int keyLength;
-                var key = HexEncoding.GetBytes(EncDec.Decrypt(company.prog_key, EncDec.Password), out keyLength);
+                var key = HexEncoding.GetBytes(EncDec.Decrypt(company.ProgKey, EncDec.Password), out keyLength);
 
                 // Copy the key to the last page copying backward
                 for (var i = 0; i < 4; i++)
@@ -304,7 +309,7 @@ namespace CydaNix
 
                 // CRC covers bytes 0 to 5, the command byte and the four key bytes; byte 1 stays
                 // zero.
-                primaryKey[6] = Common.GetCRC(primaryKey, 0, 6); // crc it
+                primaryKey[6] = Common.GetCrc(primaryKey, 0, 6); // crc it
 
                 // Encryption is tied to this token's address, so the page is only meant for the
                 // token that was read.
@@ -334,7 +339,7 @@ namespace CydaNix
         //===============================================================================================
         private void helpbutton_Click(object sender, EventArgs e)
         {
-            basHtmlHelp.HTMLHelp.OpenTopic("Audit_Retrieval_from_Locks.htm", basHtmlHelp.HelpFile());
+            BasHtmlHelp.HtmlHelp.OpenTopic("Audit_Retrieval_from_Locks.htm", BasHtmlHelp.HelpFile());
         }
 
         private void ProgramForAudit_FormClosing(object sender, FormClosingEventArgs e)

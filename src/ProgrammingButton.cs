@@ -1,6 +1,11 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using CydaNix.DatabaseAccess;
+using CydaNix.Helpers;
+using CydaNix.Helpers.Encryption;
+using CydaNix.Helpers.HelpFileHandler;
+using CydaNix.Models.Company;
 
 namespace CydaNix
 {
@@ -8,7 +13,7 @@ namespace CydaNix
     {
         private string address;
         private bool changes;
-        private company comp;
+        private Company comp;
         private bool runworker = true;
 
         public ProgrammingButton()
@@ -16,9 +21,9 @@ namespace CydaNix
             try
             {
                 InitializeComponent();
-                CNetHelpProvider.HelpNamespace = Common.ProgPath() + "Fenlefen_Vendor_Key.chm";
-                comp = DB.VendorKey.companies.FirstOrDefault(p => true);
-                oldid.Text = comp.prog_key == null || comp.prog_key.Length == 0 ? "" : EncDec.Decrypt(comp.prog_key, EncDec.Password);
+                CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + "Fenlefen_Vendor_Key.chm";
+                comp = new CompanyRepository().GetCompanyInformation();
+                oldid.Text = comp.ProgKey == null || comp.ProgKey.Length == 0 ? "" : EncDec.Decrypt(comp.ProgKey, EncDec.Password);
                 newid.Text = Language.NotSelected;
                 backgroundWorker2 = new System.ComponentModel.BackgroundWorker();
                 backgroundWorker2.DoWork += new System.ComponentModel.DoWorkEventHandler(backgroundWorker2_DoWork);
@@ -27,7 +32,7 @@ namespace CydaNix
             }
             catch (Exception error)
             {
-                Common.ErrorLog(error.Message, error.StackTrace);
+                GlobalHelper.ErrorLog(error.Message, error.StackTrace);
                 MessageBox.Show(error.Message, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
@@ -42,21 +47,21 @@ namespace CydaNix
         {
             try
             {
-                comp.prog_key = EncDec.Encrypt(newid.Text, EncDec.Password);
-                comp.uploaded = 'F';
-                DB.VendorKey.SubmitChanges();
+                comp.ProgKey = EncDec.Encrypt(newid.Text, EncDec.Password);
+                comp.Uploaded = 'F';
+                new CompanyRepository().UpdateCompanyRecord(comp);
                 changes = false;
             }
             catch (Exception error)
             {
-                Common.ErrorLog(error.Message, error.StackTrace);
+                GlobalHelper.ErrorLog(error.Message, error.StackTrace);
                 MessageBox.Show(error.Message, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
         private void button1_Click(object sender, EventArgs e)
         {
-            basHtmlHelp.HTMLHelp.OpenTopic("Fenlefen_Vendor_Key_Form_ProgrammingButton.htm", basHtmlHelp.HelpFile());
+            BasHtmlHelp.HtmlHelp.OpenTopic("Fenlefen_Vendor_Key_Form_ProgrammingButton.htm", BasHtmlHelp.HelpFile());
         }
 
         private void backgroundWorker2_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)

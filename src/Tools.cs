@@ -6,7 +6,12 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Globalization;
 using Microsoft.VisualBasic.ApplicationServices;
+using CydaNix.DatabaseAccess;
+using CydaNix.Helpers.HelpFileHandler;
+using CydaNix.Models.Company;
 using CydaNix.Properties;
+using Common = CydaNix.Helpers.GlobalHelper;
+using ComboBoxItem = CydaNix.Helpers.GlobalHelper.ComboBoxItem;
 
 namespace CydaNix
 {
@@ -16,7 +21,7 @@ namespace CydaNix
         /// Holds the first company row; the form reads it on opening and writes it back when
         /// closing.
         /// </summary>
-        company comp;
+        Company comp;
         #region Startup, Shutdown
 
         public Tools()
@@ -33,11 +38,11 @@ namespace CydaNix
             {
                 // FirstOrDefault returns null when the table is empty, and the next line then
                 // throws into the catch below.
-                comp =DB.VendorKey.companies.FirstOrDefault(p=>true);
+                comp = new CompanyRepository().GetCompanyInformation();
                 // A missing start or end time falls back to 06:00 or 17:00 for display; the
                 // fallback is saved only when the form closes.
-                comp.starts = comp.starts == null ? "06:00" :comp.starts;
-                comp.ends = comp.ends == null ? "17:00" : comp.ends;
+                comp.Starts = comp.Starts == null ? "06:00" :comp.Starts;
+                comp.Ends = comp.Ends == null ? "17:00" : comp.Ends;
                 int startint = 0;
                 ArrayList items = new ArrayList();
                 // The list starts at 06:00 and holds 24 hourly entries, so it runs to 05:00 the
@@ -49,7 +54,7 @@ namespace CydaNix
                     items.Add(new ComboBoxItem(time.ToString("hh:mm tt", CultureInfo.InvariantCulture), time.ToString("HH", CultureInfo.InvariantCulture)));
                     // Only exact "HH:mm" matches are selected; a stored value such as "6:00" or
                     // "06:30" matches nothing and leaves index 0 (06:00).
-                    if (comp.starts.Equals(time.ToString("HH:mm", CultureInfo.InvariantCulture)))
+                    if (comp.Starts.Equals(time.ToString("HH:mm", CultureInfo.InvariantCulture)))
                         startint=i;
                     time=time.AddHours(1);
                 }
@@ -61,7 +66,7 @@ namespace CydaNix
                 for (int i = 0; i < 24; i++)
                 {
                     items.Add(new ComboBoxItem(time.ToString("hh:mm tt", CultureInfo.InvariantCulture), time.ToString("HH", CultureInfo.InvariantCulture)));
-                    if (comp.ends.Equals(time.ToString("HH:mm", CultureInfo.InvariantCulture)))
+                    if (comp.Ends.Equals(time.ToString("HH:mm", CultureInfo.InvariantCulture)))
                         startint=i;
                     time=time.AddHours(1);
                 }
@@ -110,11 +115,11 @@ namespace CydaNix
             {
                 // Saves the time as "HH:00", the same form Build_Tools matches on. uploaded is set
                 // to 'F' on every valid close, even when nothing changed.
-                comp.starts = ((ComboBoxItem)starts.SelectedItem).Value + ":00";
-                comp.ends = ((ComboBoxItem)ends.SelectedItem).Value + ":00";
-                comp.uploaded = 'F';
+                comp.Starts = ((ComboBoxItem)starts.SelectedItem).Value + ":00";
+                comp.Ends = ((ComboBoxItem)ends.SelectedItem).Value + ":00";
+                comp.Uploaded = 'F';
                 // A failed save is logged and shown, but the form still closes.
-                DB.VendorKey.SubmitChanges();
+                new CompanyRepository().UpdateCompanyRecord(comp);
             }
             catch (Exception ex)
             {
@@ -155,7 +160,7 @@ namespace CydaNix
 
         private void button1_Click(object sender, EventArgs e)
         {
-            basHtmlHelp.HTMLHelp.OpenTopic("Fenlefen_Vendor_Key_Form_Tools.htm", basHtmlHelp.HelpFile(), 0);
+            BasHtmlHelp.HtmlHelp.OpenTopic("Fenlefen_Vendor_Key_Form_Tools.htm", BasHtmlHelp.HelpFile(), 0);
         }
 
         private void starts_KeyPress(object sender, KeyPressEventArgs e)

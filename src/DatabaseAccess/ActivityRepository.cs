@@ -43,5 +43,28 @@ namespace CydaNix.DatabaseAccess
             }
             return activities;
         }
+
+        public void UpdateActivity(Activity activity)
+        {
+            try
+            {
+                StartConnection();
+                using (var command = new OleDbCommand("UPDATE Activities SET Description=@description, Uploaded=@uploaded WHERE ActivityId=@activityId;", Connection))
+                {
+                    command.Parameters.AddWithValue("@description", activity.Description);
+                    command.Parameters.AddWithValue("@uploaded", activity.Uploaded);
+                    command.Parameters.AddWithValue("@activityId", activity.ActivityId);
+                    command.ExecuteNonQuery();
+                }
+            }
+            catch (Exception e)
+            {
+                GlobalHelper.ErrorLog(e.Message, Resources.DatabaseErrorMsg);
+            }
+            finally
+            {
+                CloseConnection();
+            }
+        }
     }
 }
