@@ -7,7 +7,7 @@ namespace CydaNix
     internal static class Program
     {
         /// <summary>
-        /// Shows the login; the main menu follows once it compiles.
+        /// Shows the login; a good login opens the main menu for that user.
         /// </summary>
         [STAThread]
         private static void Main()
@@ -16,8 +16,8 @@ namespace CydaNix
             Application.SetCompatibleTextRenderingDefault(false);
             using (var login = new Login())
             {
-                if (login.IsDisposed) return;
-                login.ShowDialog();
+                if (login.IsDisposed || login.ShowDialog() != DialogResult.OK) return;
+                Application.Run(new Views.MainMenu(login.User, login.Status));
             }
         }
     }

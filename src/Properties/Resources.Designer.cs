@@ -642,11 +642,12 @@ namespace CydaNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Key programming is not available to this operator..
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static string KeyProgDisabled {
+        internal static System.Drawing.Bitmap KeyProgDisabled {
             get {
-                return ResourceManager.GetString("KeyProgDisabled", resourceCulture);
+                object obj = ResourceManager.GetObject("KeyProgDisabled", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         

@@ -545,7 +545,7 @@ namespace CydaNix.Views
 
 		private void auditPicBox_Click(object sender, EventArgs e)
 		{
-			var retrieveAudits = new RetrieveAudits();
+			var retrieveAudits = new Retrieve();
 			retrieveAudits.ShowDialog();
 		}
 

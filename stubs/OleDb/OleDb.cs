@@ -80,7 +80,8 @@ namespace System.Data.OleDb
                 last = m.Index + m.Length;
                 if (m.Value[0] == '\'') sql.Append(m.Value);
                 else if (m.Value[0] == '#')
-                    sql.Append('\'').Append(ToSqlite(DateTime.Parse(m.Groups[1].Value, CultureInfo.CurrentCulture))).Append('\'');
+                    // Jet reads #date# literals in US order (month first) whatever the locale.
+                    sql.Append('\'').Append(ToSqlite(DateTime.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture))).Append('\'');
                 else if (m.Value.StartsWith("@@", StringComparison.Ordinal)) sql.Append("last_insert_rowid()");
                 else
                 {
