@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using BasHtmlHelp = CydaNix.Helpers.HelpFileHandler.BasHtmlHelp;
 
 namespace CydaNix
 {
@@ -46,13 +47,13 @@ namespace CydaNix
                 // set up.
                 if (vstrHelpFileNameOrFullPath.Length == 0)
                 {
-                    this.mstrHelpFullPath = basHtmlHelp.HelpFile();
+                    this.mstrHelpFullPath = BasHtmlHelp.HelpFile();
                 }
                 else
                 {
 
                     // use the file or path given
-                    this.mstrHelpFullPath = basHtmlHelp.HelpFileFullPath(vstrHelpFileNameOrFullPath);
+                    this.mstrHelpFullPath = BasHtmlHelp.HelpFileFullPath(vstrHelpFileNameOrFullPath);
                 }
                 this.mobjParent = robjParent;
 
@@ -78,7 +79,7 @@ namespace CydaNix
             {
                 if (!this.mfTerminated)
                 {
-                    basHtmlHelp.HTMLHelp.CloseHelpWindows(this.mHwnd);
+                    BasHtmlHelp.HtmlHelp.CloseHelpWindows(this.mHwnd);
 
                     this.mcmdHelp = null;
                     this.mfrm = null;
@@ -98,7 +99,7 @@ namespace CydaNix
             {
                 // The contents pane is opened first, then the context topic, so the button shows
                 // both.
-                basHtmlHelp.HTMLHelp.OpenTOC(this.mstrHelpFullPath, this.mHwnd);
+                BasHtmlHelp.HtmlHelp.OpenTOC(this.mstrHelpFullPath, this.mHwnd);
                 this.OpenHelp();
             }
             catch (Exception exc)
@@ -163,7 +164,7 @@ namespace CydaNix
             {
                 // Context 10 is used for every F1 press; failures are swallowed so a missing help
                 // file never blocks the form.
-                basHtmlHelp.HTMLHelp.OpenContext(10, this.mstrHelpFullPath, this.mHwnd);
+                BasHtmlHelp.HtmlHelp.OpenContext(10, this.mstrHelpFullPath, this.mHwnd);
             }
             catch
             {

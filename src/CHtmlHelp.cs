@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using BasHtmlHelp = CydaNix.Helpers.HelpFileHandler.BasHtmlHelp;
 
 namespace CydaNix
 {
@@ -171,7 +172,7 @@ namespace CydaNix
             {
                 // Resolves a bare file name to a full path before every HTMLHelp call, so callers
                 // may pass either form.
-                vstrHelpFileNameOrFullPath = basHtmlHelp.HelpFileFullPath(vstrHelpFileNameOrFullPath);
+                vstrHelpFileNameOrFullPath = BasHtmlHelp.HelpFileFullPath(vstrHelpFileNameOrFullPath);
 
                 int lngHWND;
                 HH_FTS_QUERY udtQuery = new HH_FTS_QUERY();
@@ -226,7 +227,7 @@ namespace CydaNix
         {
             try
             {
-                vstrHelpFileNameOrFullPath = basHtmlHelp.HelpFileFullPath(vstrHelpFileNameOrFullPath);
+                vstrHelpFileNameOrFullPath = BasHtmlHelp.HelpFileFullPath(vstrHelpFileNameOrFullPath);
 
                 int lngHWND;
 
@@ -252,7 +253,7 @@ namespace CydaNix
         {
             try
             {
-                vstrHelpFileNameOrFullPath = basHtmlHelp.HelpFileFullPath(vstrHelpFileNameOrFullPath);
+                vstrHelpFileNameOrFullPath = BasHtmlHelp.HelpFileFullPath(vstrHelpFileNameOrFullPath);
 
                 int lngHWND;
 

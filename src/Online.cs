@@ -63,7 +63,7 @@ namespace CydaNix
             }
             catch (Exception error)
             {
-                Common.ErrorLog(error.Message, error.StackTrace);
+                Helpers.GlobalHelper.ErrorLog(error.Message, error.StackTrace);
                 return false;
             }
         }
@@ -144,7 +144,7 @@ namespace CydaNix
             }
             catch (Exception error)
             {
-                Common.ErrorLog(error.Message, error.StackTrace);
+                Helpers.GlobalHelper.ErrorLog(error.Message, error.StackTrace);
                 return false;
             }
         }

@@ -80,9 +80,10 @@ namespace CydaNix.Views
             try
             {
                 // This process is counted too if its name matches, so more than one means another
-                // copy is already running.
+                // copy is already running. A relaunch for a new login ("Relog") starts while the
+                // closing copy still runs.
                 processObj = Process.GetProcessesByName(@"CydaNix System");
-                if (processObj.Length > 1)
+                if (processObj.Length > 1 && !Environment.GetCommandLineArgs().Contains("Relog"))
                 {
                     Close();
                 }

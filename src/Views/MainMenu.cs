@@ -248,7 +248,7 @@ namespace CydaNix.Views
 				if (string.IsNullOrEmpty(errorMessage))
 				{
 					MessageBox.Show(Resources.Restored, Resources.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-					System.Diagnostics.Process.Start(Application.StartupPath + "\\CydaNix System.exe", "Relog");
+					System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "CydaNix System.exe"), "Relog");
 					// The relaunch is started before Status is cleared and the form closes. This
 					// makes the operator log in again against the restored data.
 					Status = 0;
@@ -270,12 +270,12 @@ namespace CydaNix.Views
 		{
 			try
 			{
-				// Any exception is logged and reported as the generic RestoreFailed text rather
-				// than the exception message.
+				// A failed copy, or any exception, is logged and reported as the generic
+				// RestoreFailed text rather than the exception message.
 				string error = BackUpHandler.RestoreBackup(fileName);
 				if (error.Length > 0)
 				{
-					return error;
+					return Resources.RestoreFailed;
 				}
 				return null;
 			}
@@ -384,7 +384,7 @@ namespace CydaNix.Views
 						);
 				if (questionBox.ShowDialog() == DialogResult.OK)
 				{
-					System.Diagnostics.Process.Start(Application.StartupPath + "\\CydaNix System.exe", "Relog");
+					System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "CydaNix System.exe"), "Relog");
 				}
 				return;
 			}
@@ -412,7 +412,7 @@ namespace CydaNix.Views
 		{
 			try
 			{
-				Process.Start(Application.StartupPath + "\\CydaNix System.exe", "Relog");
+				Process.Start(System.IO.Path.Combine(Application.StartupPath, "CydaNix System.exe"), "Relog");
 			}
 			catch (Exception ex)
 			{
