@@ -2,6 +2,7 @@ using System.Linq;
 using CydaNix.DatabaseAccess;
 using CydaNix.Helpers.Encryption;
 using CydaNix.Models.Employee;
+using System.Windows.Forms;
 using CydaNix.Views;
 using Xunit;
 
@@ -49,6 +50,27 @@ namespace CydaNix.Tests
                 // The admin keeps its own operator name when edited.
                 Assert.Equal(Properties.Resources.Success,
                     Save(new Employee { EmployeeId = 1, LastName = "Administrator", Username = "admin", Pin = "1234", Status = 40 }));
+            }
+        }
+
+        [Fact]
+        public void EntriesAreCheckedBeforeSaving()
+        {
+            using (new TestDatabase())
+            using (var dialogs = new Dialogs())
+            {
+                Employees.CurrentEmployee = 0;
+                using (var info = new EmployeeInfo())
+                {
+                    Assert.False((bool)Dialogs.Call(info, "SaveChanges"));
+                    Dialogs.Find<TextBox>(info, "last_name").Text = "Smith";
+                    Dialogs.Find<TextBox>(info, "username").Text = "js";
+                    Assert.False((bool)Dialogs.Call(info, "SaveChanges"));
+                    Dialogs.Find<TextBox>(info, "username").Text = "jsmith";
+                    Dialogs.Find<TextBox>(info, "pin").Text = "55";
+                    Assert.False((bool)Dialogs.Call(info, "SaveChanges"));
+                }
+                Assert.Equal(new[] { Properties.Resources.EnterLast, Properties.Resources.AtLeast5, Properties.Resources.AtLeast4 }, dialogs.Shown);
             }
         }
 
