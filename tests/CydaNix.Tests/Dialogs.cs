@@ -52,6 +52,19 @@ namespace CydaNix.Tests
             target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
         }
 
+        /// <summary>
+        /// Stops a reader screen's polling and lets its first read (of the empty reader) end, so
+        /// that a key the test touches next is handled by the test alone.
+        /// </summary>
+        public static void EndReading(Form form, string runField, string workerField)
+        {
+            Set(form, runField, false);
+            var reader = (System.ComponentModel.BackgroundWorker)form.GetType()
+                .GetField(workerField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            while (reader.IsBusy) Application.DoEvents();
+            Application.DoEvents();
+        }
+
         public static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();

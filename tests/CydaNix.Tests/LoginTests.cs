@@ -1,4 +1,3 @@
-using System.Linq;
 using CydaNix.DatabaseAccess;
 using CydaNix.Helpers.Encryption;
 using CydaNix.Views;

@@ -1,8 +1,6 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CydaNix.DatabaseAccess;
 using CydaNix.Helpers;
@@ -39,10 +37,7 @@ namespace CydaNix.Tests
         private static ProgramKeys Screen(params int[] units)
         {
             var screen = new ProgramKeys(null);
-            Dialogs.Set(screen, "_runworker", false);
-            var reader = (BackgroundWorker)typeof(ProgramKeys).GetField("_reader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
-            while (reader.IsBusy) Application.DoEvents();
-            Application.DoEvents();
+            Dialogs.EndReading(screen, "_runworker", "_reader");
             var combos = screen.Controls.OfType<ComboBox>().ToList();
             combos[0].SelectedIndex = combos[0].Items.Cast<GlobalHelper.ComboBoxItem>().ToList().FindIndex(i => i.Name == "Smith, Joe");
             combos[1].SelectedIndex = 2;

@@ -74,11 +74,7 @@ namespace CydaNix.Tests
         private static ProgramForAudit AuditForm()
         {
             var form = new ProgramForAudit();
-            Dialogs.Set(form, "runworker", false);
-            // The form's first read of the empty reader ends before a key is touched.
-            var reader = (System.ComponentModel.BackgroundWorker)typeof(ProgramForAudit)
-                .GetField("backgroundWorker2", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
-            while (reader.IsBusy) Application.DoEvents();
+            Dialogs.EndReading(form, "runworker", "backgroundWorker2");
             LockKeys.Transactions(Vendor, LockKeys.ProgrammingKey);
             Assert.Equal(Vendor, iButton.GetAddress);
             Dialogs.Set(form, "address", Vendor);
