@@ -18,8 +18,8 @@ namespace CydaNix
     public partial class Tools : Form
     {
         /// <summary>
-        /// Holds the first company row; the form reads it on opening and writes it back when
-        /// closing.
+        /// Holds the first company row; the form reads it on opening, and again when closing so
+        /// that what another screen saved meanwhile (the programming key) is written back with it.
         /// </summary>
         Company comp;
         #region Startup, Shutdown
@@ -115,6 +115,7 @@ namespace CydaNix
             {
                 // Saves the time as "HH:00", the same form Build_Tools matches on. uploaded is set
                 // to 'F' on every valid close, even when nothing changed.
+                comp = new CompanyRepository().GetCompanyInformation();
                 comp.Starts = ((ComboBoxItem)starts.SelectedItem).Value + ":00";
                 comp.Ends = ((ComboBoxItem)ends.SelectedItem).Value + ":00";
                 comp.Uploaded = 'F';

@@ -30,11 +30,18 @@ namespace CydaNix.Tests
                 Assert.False(tools.IsDisposed);
 
                 Dialogs.Find<ComboBox>(tools, "ends").SelectedIndex = 11;   // 17:00
+                var button = new ProgrammingButton();
+                Dialogs.EndReading(button, "runworker", "backgroundWorker2");
+                Dialogs.Find<Label>(button, "newid").Text = "7700000012345604";
+                Dialogs.Call(button, "SaveChanges");
+                button.Dispose();
                 tools.Close();
                 var company = new CompanyRepository().GetCompanyInformation();
                 Assert.Equal("08:00", company.Starts);
                 Assert.Equal("17:00", company.Ends);
                 Assert.Equal('F', company.Uploaded);
+                Assert.Equal(64, company.ProgKey.Length);
+                Assert.Equal("7700000012345604", EncDec.Decrypt(company.ProgKey, EncDec.Password));
                 using (var again = new Tools())
                     Assert.Equal("08:00 AM", Dialogs.Find<ComboBox>(again, "starts").Text);
             }
@@ -51,23 +58,6 @@ namespace CydaNix.Tests
                 Assert.Equal("F", db.Execute("SELECT Uploaded FROM Activities WHERE ActivityId = 7"));
                 using (var filter = new Transactions())
                     Assert.Contains("07 - Vacancy check", filter.activities.Items.Cast<GlobalHelper.CheckBoxItem>().Select(i => i.Text));
-            }
-        }
-
-        [Fact]
-        public void ProgrammingButtonStoresTheAddressEncrypted()
-        {
-            using (var db = new TestDatabase())
-            {
-                LockKeys.ClearReader();
-                var form = new ProgrammingButton();
-                Dialogs.Set(form, "runworker", false);
-                Dialogs.Find<Label>(form, "newid").Text = "7700000012345604";
-                Dialogs.Call(form, "SaveChanges");
-                var progKey = new CompanyRepository().GetCompanyInformation().ProgKey;
-                Assert.Equal(64, progKey.Length);
-                Assert.Equal("7700000012345604", EncDec.Decrypt(progKey, EncDec.Password));
-                form.Dispose();
             }
         }
 
