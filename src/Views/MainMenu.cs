@@ -493,8 +493,8 @@ namespace CydaNix.Views
 		}
 
 		/// <summary>
-		/// This runs on a pool thread, so ProgramKeys shows its dialog on that thread. EnableMain
-		/// then marshals back to the UI thread, and it runs even when no callback was passed.
+		/// ProgramKeys shows its dialog on the calling thread. EnableMain marshals to the UI thread
+		/// when needed, and it runs even when no callback was passed.
 		/// </summary>
 		private void Do_Program(object status)
 		{
@@ -525,10 +525,12 @@ namespace CydaNix.Views
 					Text = Resources.Opening
 				};
 
-				// The work is queued before ShowDialog because ShowDialog blocks until the
-				// progress window closes.
-				ThreadPool.QueueUserWorkItem(Do_Program, frm);
-				frm.ShowDialog();
+				// Under Mono, forms on a pool thread share the modal state and the drawing library
+				// with this thread, which loses the progress window's close and crashes; so the
+				// screen loads and opens here, and closes the progress window when it is ready.
+				frm.Show();
+				frm.Refresh();
+				Do_Program(frm);
 			}
 			catch (Exception ex)
 			{

@@ -37,11 +37,14 @@ namespace CydaNix.Views
         private readonly ICompanyRepository _companyRepository = new CompanyRepository();
         private readonly List<Models.Door.Door> _doors = new DoorRepository().GetAllDoors().ToList();
 
+        // Mono's drop-down calendar draws no days at the default 8.25 pt font; it does at 8 pt.
+        private static readonly Font CalendarDays = new Font(DefaultFont.FontFamily, 8f);
+
         private readonly ComboBox _vendor = new ComboBox { Left = 90, Top = 90, Width = 220, DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly ComboBox _activity = new ComboBox { Left = 90, Top = 120, Width = 220, DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly CheckedListBox _units = new CheckedListBox { Left = 90, Top = 150, Width = 220, Height = 100, CheckOnClick = true };
-        private readonly DateTimePicker _starts = new DateTimePicker { Left = 90, Top = 258, Width = 220, Format = DateTimePickerFormat.Custom, CustomFormat = "MM/dd/yyyy hh:mm tt", ShowCheckBox = true };
-        private readonly DateTimePicker _ends = new DateTimePicker { Left = 90, Top = 288, Width = 220, Format = DateTimePickerFormat.Custom, CustomFormat = "MM/dd/yyyy hh:mm tt", ShowCheckBox = true };
+        private readonly DateTimePicker _starts = new DateTimePicker { Left = 90, Top = 258, Width = 220, Format = DateTimePickerFormat.Custom, CustomFormat = "MM/dd/yyyy hh:mm tt", ShowCheckBox = true, CalendarFont = CalendarDays };
+        private readonly DateTimePicker _ends = new DateTimePicker { Left = 90, Top = 288, Width = 220, Format = DateTimePickerFormat.Custom, CustomFormat = "MM/dd/yyyy hh:mm tt", ShowCheckBox = true, CalendarFont = CalendarDays };
         private readonly ListView _programs = new ListView { Left = 330, Top = 90, Width = 420, Height = 190, View = View.Details, FullRowSelect = true, HideSelection = false };
         private readonly Label _keyLabel = new Label { Left = 330, Top = 330, Width = 420, Text = Language.NotSelected };
         private readonly Label _status = new Label { Left = 330, Top = 355, Width = 420 };
@@ -102,14 +105,12 @@ namespace CydaNix.Views
             _starts.Value = tomorrow.Add(Hour(company == null ? null : company.Starts, 8));
             _ends.Value = tomorrow.Add(Hour(company == null ? null : company.Ends, 17));
 
-            Shown += (sender, e) =>
-            {
-                if (_progressCallback != null) _progressCallback.End();
-            };
             FormClosing += (sender, e) => _runworker = false;
             _reader.DoWork += (sender, e) => _address = iButton.GetAddress;
             _reader.RunWorkerCompleted += ReaderCompleted;
             _reader.RunWorkerAsync();
+            // Loaded: the progress window closes before this screen opens.
+            if (_progressCallback != null) _progressCallback.End();
         }
 
         private static TimeSpan Hour(string time, int fallback)

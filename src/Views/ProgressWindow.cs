@@ -46,6 +46,12 @@ namespace CydaNix.Views
 
         private void RunWhenShown(Action action)
         {
+            // On the window's own thread (a screen that loads there) there is nothing to wait for.
+            if (IsHandleCreated && !InvokeRequired)
+            {
+                action();
+                return;
+            }
             _shown.WaitOne();
             if (InvokeRequired)
                 BeginInvoke(action);

@@ -1,8 +1,10 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CydaNix.DatabaseAccess;
 using CydaNix.Helpers.DatabaseBackupHandler;
+using CydaNix.Views;
 using MainMenu = CydaNix.Views.MainMenu;
 using Xunit;
 
@@ -54,6 +56,32 @@ namespace CydaNix.Tests
                         Assert.Equal(level >= 20, items["backupVendorAccessDataToolStripMenuItem"]);
                     }
                 }
+            }
+        }
+
+        [Fact]
+        public void ProgramIbuttonsClosesTheOpeningWindowBeforeItsScreenShows()
+        {
+            using (new TestDatabase())
+            using (var menu = new MainMenu(1, 40))
+            {
+                LockKeys.ClearReader();
+                var openingLeft = -1;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (sender, e) =>
+                {
+                    var screen = Application.OpenForms.OfType<ProgramKeys>().FirstOrDefault(f => f.Visible);
+                    if (screen == null) return;
+                    timer.Stop();
+                    var opening = Application.OpenForms.OfType<ProgressWindow>().Where(f => f.Visible).ToList();
+                    openingLeft = opening.Count;
+                    // An Opening window left up is hidden, which ends its modal loop.
+                    opening.ForEach(f => f.BeginInvoke(new Action(f.Hide)));
+                    screen.BeginInvoke(new Action(screen.Close));
+                };
+                timer.Start();
+                Dialogs.Call(menu, "programIbuttonsPicBox_Click", menu, EventArgs.Empty);
+                Assert.Equal(0, openingLeft);
             }
         }
     }
