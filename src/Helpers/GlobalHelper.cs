@@ -61,13 +61,13 @@ namespace CydaNix.Helpers
         }
 
         /// <summary>
-        /// The operator function shown for a status: the description of the highest level (40,
-        /// 30, 20, 10 or 0) that the status reaches.
+        /// The operator function shown for a status: the name of the highest level (40, 30, 20,
+        /// 10 or 0) that the status reaches, as the user dialog's tooltips describe them.
         /// </summary>
         public static string StatusDescription(this byte status)
         {
             var level = status >= 40 ? 40 : status / 10 * 10;
-            return Language.ResourceManager.GetString("Status" + level, Language.Culture);
+            return Properties.Resources.ResourceManager.GetString("Function" + level, Properties.Resources.Culture);
         }
 
         /// <summary>

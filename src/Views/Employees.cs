@@ -78,8 +78,8 @@ namespace CydaNix.Views
             // Zero marks that no existing row is chosen. Edit and double-click put a real id here
             // before opening the same dialog.
             CurrentEmployee = 0;
-            var info = new EmployeeInfo();
-            info.ShowDialog();
+            using (var info = new EmployeeInfo())
+                info.ShowDialog();
         }
 
 
@@ -235,7 +235,8 @@ namespace CydaNix.Views
             // edit.
             if (empGridView.SelectedRows.Count < 1) return;
             CurrentEmployee = (int)empGridView.SelectedRows[0].Cells["EmployeeId"].Value;
-            new EmployeeInfo().ShowDialog();
+            using (var info = new EmployeeInfo())
+                info.ShowDialog();
         }
 
         /// <summary>
@@ -278,7 +279,8 @@ namespace CydaNix.Views
             // selected does nothing.
             if (empGridView.SelectedRows.Count < 1) return;
             CurrentEmployee = (int)empGridView.SelectedRows[0].Cells["EmployeeId"].Value;
-            new EmployeeInfo().ShowDialog();
+            using (var info = new EmployeeInfo())
+                info.ShowDialog();
         }
 
         /// <summary>
@@ -288,7 +290,8 @@ namespace CydaNix.Views
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
         private void Findbutton_Click(object sender, EventArgs e)
         {
-            new FindEmployee().ShowDialog();
+            using (var find = new FindEmployee())
+                find.ShowDialog();
         }
     }
 }

@@ -39,6 +39,7 @@ namespace CydaNix.Views
             Controls.AddRange(new Control[] { _searchText, findButton, _matches, _status, selectButton, closeButton });
             AcceptButton = findButton;
             CancelButton = closeButton;
+            Shown += (sender, e) => _searchText.Focus();
         }
 
         /// <summary>
@@ -53,6 +54,7 @@ namespace CydaNix.Views
             if (text.Length < 1)
             {
                 MessageBox.Show(Language.EnterLast, Resources.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                _searchText.Focus();
                 return new List<EmployeeSearch>();
             }
             var found = EmployeesRepository.GetEmployeesListByLastName(text)

@@ -382,6 +382,7 @@ namespace CydaNix.Views
 						Resources.Login,
 						Resources.ExitString
 						);
+				using (questionBox)
 				if (questionBox.ShowDialog() == DialogResult.OK)
 				{
 					System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "CydaNix System.exe"), "Relog");
@@ -476,7 +477,8 @@ namespace CydaNix.Views
 		private void usersPicBox_Click(object sender, EventArgs e)
 		{
 			var employees = new Employees();
-			employees.ShowDialog();
+			using (employees)
+				employees.ShowDialog();
 		}
 
 		private void EnableMain()
@@ -502,8 +504,8 @@ namespace CydaNix.Views
 			if (progcall != null)
 			{
 				progcall.Begin(0, 100);
-				var pk = new ProgramKeys(progcall);
-				pk.ShowDialog();
+				using (var pk = new ProgramKeys(progcall))
+					pk.ShowDialog();
 			}
 			EnableMain();
 		}
@@ -542,43 +544,50 @@ namespace CydaNix.Views
 		private void toolsPicBox_Click(object sender, EventArgs e)
 		{
 			var tools = new Tools();
-			tools.ShowDialog();
+			using (tools)
+				tools.ShowDialog();
 		}
 
 		private void auditPicBox_Click(object sender, EventArgs e)
 		{
 			var retrieveAudits = new Retrieve();
-			retrieveAudits.ShowDialog();
+			using (retrieveAudits)
+				retrieveAudits.ShowDialog();
 		}
 
 		private void programIButtonForAuditRetriavalToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			var prog = new ProgramForAudit();
-			prog.ShowDialog();
+			using (prog)
+				prog.ShowDialog();
 		}
 
 		private void reportsPicBox_Click(object sender, EventArgs e)
 		{
 			var rep = new Reports();
-			rep.ShowDialog();
+			using (rep)
+				rep.ShowDialog();
 		}
 
 		private void viewAuditsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			var view = new Transactions();
-			view.ShowDialog();
+			using (view)
+				view.ShowDialog();
 		}
 
 		private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			var ab = new About();
-			ab.ShowDialog();
+			using (ab)
+				ab.ShowDialog();
 		}
 
 		private void troubleshootingContactToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			var con = new Contact();
-			con.ShowDialog();
+			using (con)
+				con.ShowDialog();
 		}
 
 		private void contentsAndIndexToolStripMenuItem_Click(object sender, EventArgs e)

@@ -305,7 +305,7 @@ namespace CydaNix.Views
                 {
                     dateRange = true;
                     from = Transactions.TransactionsInstance.from.Value;
-                    to = Transactions.TransactionsInstance.to.Value;
+                    to = Transactions.TransactionsInstance.to.Value.Date.AddDays(1).AddTicks(-1);
                 }
             }
             // A new repository is created for every draw, replacing whatever the property held.

@@ -54,6 +54,25 @@ namespace CydaNix.Tests
         }
 
         [Fact]
+        public void AuditFilterCountsTheWholeToDay()
+        {
+            using (new TestDatabase())
+            using (var dialogs = new Dialogs())
+            using (var filter = new Transactions())
+            {
+                Audit(1, "A-01", 1, Day.AddDays(3).AddHours(23).AddMinutes(59), 10);
+                filter.alldates.Checked = false;
+                filter.from.Value = Day;
+                filter.to.Value = Day.AddDays(3).AddHours(10);
+                using (var report = new ViewReports("TRANS", "", false))
+                    Assert.Empty(dialogs.Shown);
+                filter.to.Value = Day.AddDays(2).AddHours(10);
+                using (var report = new ViewReports("TRANS", "", false))
+                    Assert.Equal(new[] { Properties.Resources.NoAudits }, dialogs.Shown);
+            }
+        }
+
+        [Fact]
         public void ActiveAndPendingReportsSplitProgramsByStoredKeys()
         {
             using (var db = new TestDatabase())

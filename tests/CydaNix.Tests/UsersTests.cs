@@ -75,6 +75,22 @@ namespace CydaNix.Tests
         }
 
         [Fact]
+        public void FunctionsAreNamedOnTheUsersScreenAndInTheUserDialog()
+        {
+            using (new TestDatabase())
+            {
+                using (var users = new Employees())
+                {
+                    users.FormUpdate(0);
+                    Assert.EndsWith(Properties.Resources.Function + ": Administrator", Dialogs.Find<TextBox>(users, "personalinfo").Text);
+                }
+                using (var info = new EmployeeInfo())
+                    Assert.Equal(new[] { "Administrator", "Full Access Supervisor", "Self-Programming Employee", "Employee", "Removed" },
+                        new[] { 40, 30, 20, 10, 0 }.Select(level => Dialogs.Find<RadioButton>(info, "function" + level).Text));
+            }
+        }
+
+        [Fact]
         public void FindListsMatchesByLastFirstAndOperatorName()
         {
             using (new TestDatabase())

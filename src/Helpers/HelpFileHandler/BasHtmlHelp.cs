@@ -16,8 +16,8 @@ namespace CydaNix.Helpers.HelpFileHandler
         }
 
         /// <summary>
-        /// An empty name falls back to the default help file. A name containing \ or / after its
-        /// first character is returned unchanged; otherwise it is prefixed with the current
+        /// An empty name falls back to the default help file. A name containing \ or / (a Unix
+        /// path starts with one) is returned unchanged; otherwise it is prefixed with the current
         /// directory, so "x.chm" becomes "&lt;cwd&gt;\x.chm".
         /// </summary>
         public static string HelpFileFullPath(string vstrHelpFileNameOrFullPath)
@@ -26,7 +26,7 @@ namespace CydaNix.Helpers.HelpFileHandler
             {
                 vstrHelpFileNameOrFullPath = HelpFile();
             }
-            if (vstrHelpFileNameOrFullPath.IndexOf("\\") > 0 | vstrHelpFileNameOrFullPath.IndexOf("/") > 0)
+            if (vstrHelpFileNameOrFullPath.IndexOf("\\") >= 0 | vstrHelpFileNameOrFullPath.IndexOf("/") >= 0)
             {
                 return vstrHelpFileNameOrFullPath;
             }
