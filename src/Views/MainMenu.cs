@@ -383,10 +383,10 @@ namespace CydaNix.Views
 						Resources.ExitString
 						);
 				using (questionBox)
-				if (questionBox.ShowDialog() == DialogResult.OK)
-				{
-					System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "CydaNix System.exe"), "Relog");
-				}
+					if (questionBox.ShowDialog() == DialogResult.OK)
+					{
+						System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "CydaNix System.exe"), "Relog");
+					}
 				return;
 			}
 			// Operators above level 10 are asked to back up on close. Cancel keeps the form open,
