@@ -418,8 +418,8 @@ namespace CydaNix
 
         /// <summary>
         /// When CloseForm is set, the close came from inactivity, so only the relogin-or-exit
-        /// choice is offered and no backup prompt. Otherwise operators above level 10 are asked to
-        /// back up first; Cancel keeps the form open, Yes backs up and then closes, No just closes.
+        /// choice is offered and no backup prompt. Otherwise operators who may back up (level 20
+        /// and up) are asked to back up first; Cancel keeps the form open, Yes backs up and then closes, No just closes.
         /// Callers set status to 0 before Close() so this prompt is skipped.
         /// </summary>
         private void MainMenu_FormClosing(object sender, FormClosingEventArgs e)
@@ -435,7 +435,7 @@ namespace CydaNix
             }
             else
             {
-                if (status > 10)
+                if (status >= 20)
                 {
                     DialogResult dr = MessageBox.Show(Language.BackupClosing, Language.Backup, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Error);
                     if (dr == DialogResult.Cancel)

@@ -13,6 +13,9 @@ namespace CydaNix
     {
         public static bool Upgrade(BackgroundWorker bworker)
         {
+            // Closed in finally, so a failed read or write leaves no socket or file open.
+            TcpClient tcpClient = null;
+            FileStream fileStream = null;
             try
             {
                 var response = "";
@@ -24,7 +27,7 @@ namespace CydaNix
                 {
                     throw new ArgumentException("WebServer settings missing in config file.", "WebServer");
                 }
-                var tcpClient = new TcpClient(serverName, 80);
+                tcpClient = new TcpClient(serverName, 80);
                 var networkStream = tcpClient.GetStream();
                 var networkReader = new StreamReader(networkStream);
                 var networkWriter = new StreamWriter(networkStream);
@@ -40,10 +43,15 @@ namespace CydaNix
                     buffer = rawReader.ReadBytes(1);
                     response += Encoding.ASCII.GetString(buffer);
                 } while (!(response.EndsWith("\r\n\r\n", StringComparison.Ordinal) || response.EndsWith("\n\n", StringComparison.Ordinal) || buffer.Length <= 0));
+                // Only a 200 answer carries the installer; an error page is not saved.
+                if (!Regex.IsMatch(response, "^HTTP/\\d\\.\\d 200\\b"))
+                {
+                    throw new InvalidDataException(response.Split('\r', '\n')[0]);
+                }
                 match = Regex.Match(response, "Content-Length: \\d+");
                 match = Regex.Match(match.Value, "\\d+");
                 length = Convert.ToInt32(match.Value, CultureInfo.InvariantCulture);
-                var fileStream = File.Create(Path.GetTempPath() + @"FenlefenSetup.msi");
+                fileStream = File.Create(Path.GetTempPath() + @"FenlefenSetup.msi");
                 var writer = new BinaryWriter(fileStream);
                 var bytesWritten = 0;
                 do
@@ -66,10 +74,16 @@ namespace CydaNix
                 Helpers.GlobalHelper.ErrorLog(error.Message, error.StackTrace);
                 return false;
             }
+            finally
+            {
+                if (fileStream != null) fileStream.Close();
+                if (tcpClient != null) tcpClient.Close();
+            }
         }
 
         public static bool UpgradeCheck()
         {
+            TcpClient tcpClient = null;
             try
             {
                 string response, text;
@@ -80,7 +94,7 @@ namespace CydaNix
                 {
                     throw new ArgumentException("WebServer settings missing in config file.", "WebServer");
                 }
-                var tcpClient = new TcpClient(serverName, 80);
+                tcpClient = new TcpClient(serverName, 80);
                 var networkStream = tcpClient.GetStream();
                 var networkReader = new StreamReader(networkStream);
                 var networkWriter = new StreamWriter(networkStream);
@@ -89,6 +103,11 @@ namespace CydaNix
                 request1 += "User-Agent: Fenlefen\r\n";
                 networkWriter.WriteLine(request1);
                 networkWriter.Flush();
+                // The numbers of an error page are no version.
+                if (!Regex.IsMatch(networkReader.ReadLine() ?? "", "^HTTP/\\d\\.\\d 200\\b"))
+                {
+                    return false;
+                }
                 while (!networkReader.EndOfStream)
                 {
                     text = networkReader.ReadLine();
@@ -146,6 +165,10 @@ namespace CydaNix
             {
                 Helpers.GlobalHelper.ErrorLog(error.Message, error.StackTrace);
                 return false;
+            }
+            finally
+            {
+                if (tcpClient != null) tcpClient.Close();
             }
         }
     }

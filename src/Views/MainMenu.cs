@@ -389,10 +389,10 @@ namespace CydaNix.Views
 					}
 				return;
 			}
-			// Operators above level 10 are asked to back up on close. Cancel keeps the form open,
-			// and Yes runs the backup before the close continues. Callers set Status to 0 before
-			// Close() to skip this prompt.
-			if (Status > 10)
+			// Operators who may back up (level 20 and up) are asked to back up on close. Cancel keeps
+			// the form open, and Yes runs the backup before the close continues. Callers set Status
+			// to 0 before Close() to skip this prompt.
+			if (Status >= 20)
 			{
 				DialogResult result = MessageBox.Show(Resources.BackupClosing,
 													  Resources.Backup,

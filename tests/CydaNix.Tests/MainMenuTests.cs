@@ -1,6 +1,11 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using CydaNix.DatabaseAccess;
 using CydaNix.Helpers.DatabaseBackupHandler;
@@ -54,9 +59,59 @@ namespace CydaNix.Tests
                         Assert.Equal(full, items["viewAuditsToolStripMenuItem"]);
                         Assert.Equal(full, items["restoreVendorAccessDataToolStripMenuItem"]);
                         Assert.Equal(level >= 20, items["backupVendorAccessDataToolStripMenuItem"]);
+
+                        // Only those who may back up are offered the backup on closing.
+                        using (var dialogs = new Dialogs())
+                        {
+                            Dialogs.Call(menu, "MainMenu_FormClosing", menu, new FormClosingEventArgs(CloseReason.UserClosing, false));
+                            Assert.Equal(level >= 20, dialogs.Shown.Contains(Properties.Resources.BackupClosing));
+                        }
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Serves one answer on this machine's port 80, where the WebServer setting points.
+        /// </summary>
+        private static bool Upgrade(string answer)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 80);
+            listener.Start();
+            try
+            {
+                var server = Task.Run(() =>
+                {
+                    using (var client = listener.AcceptTcpClient())
+                    {
+                        var stream = client.GetStream();
+                        var reader = new StreamReader(stream);
+                        while (reader.ReadLine().Length > 0) { }
+                        var bytes = Encoding.ASCII.GetBytes(answer);
+                        stream.Write(bytes, 0, bytes.Length);
+                    }
+                });
+                var result = Online.Upgrade(new BackgroundWorker { WorkerReportsProgress = true });
+                server.Wait();
+                return result;
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void UpgradeSavesOnlyAnInstallerServedWithStatus200()
+        {
+            var saved = Path.GetTempPath() + "FenlefenSetup.msi";
+            File.Delete(saved);
+            Assert.False(Upgrade("HTTP/1.0 404 Not Found\r\nContent-Length: 9\r\n\r\nNot found"));
+            Assert.False(File.Exists(saved));
+
+            Assert.True(Upgrade("HTTP/1.0 200 OK\r\nContent-Length: 7\r\n\r\nMSI-001"));
+            Assert.Equal("MSI-001", File.ReadAllText(saved));
+            File.Delete(saved);
         }
 
         [Fact]
