@@ -53,12 +53,15 @@ namespace CydaNix.Helpers.Encryption
         { 
             MemoryStream ms = new MemoryStream(); 
 
-            Rijndael alg = Rijndael.Create(); 
-            alg.Key = Key;
-            alg.IV = IV;
-            CryptoStream cs = new CryptoStream(ms, alg.CreateDecryptor(), CryptoStreamMode.Write); 
-            cs.Write(cipherData, 0, cipherData.Length); 
-            cs.Close(); 
+            // Disposed also when a bad padding makes the final block throw.
+            using (Rijndael alg = Rijndael.Create())
+            {
+                alg.Key = Key;
+                alg.IV = IV;
+                using (ICryptoTransform transform = alg.CreateDecryptor())
+                using (CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write))
+                    cs.Write(cipherData, 0, cipherData.Length);
+            }
 
             byte[] decryptedData = ms.ToArray(); 
             return decryptedData; 
