@@ -43,6 +43,11 @@ namespace CydaNix {
         }
 
         private void backgroundWorker2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
+            // A failed read counts as no key, as iButton.GetAddress reports its own errors.
+            if (e.Error != null) {
+                GlobalHelper.ErrorLog(e.Error.Message, e.Error.StackTrace);
+                address = "No iButton";
+            }
             // An address that is not 16 characters long is not processed. The label still shows it
             // and polling goes on.
             if (address.Length==16) {
@@ -88,15 +93,16 @@ namespace CydaNix {
                             if (new TransactionRepository().GetNewlyRetrievedAudits().Count < 1)
                                 MessageBox.Show(Language.NoNew, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             else {
-                                var f_report = new Views.ViewReports("TRANS", address, false);
-                                f_report.ShowDialog();
+                                using (var f_report = new Views.ViewReports("TRANS", address, false))
+                                    f_report.ShowDialog();
                             }
                             break;
                     }
                 }
                 catch (Exception ex) {
-                    // Errors are only logged, so the label update and restart below still run.
+                    // Errors are logged and shown; the label update and restart below still run.
                     GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
+                    MessageBox.Show(ex.Message, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
             statuslabel.Text = address;

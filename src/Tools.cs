@@ -62,6 +62,7 @@ namespace CydaNix
                 starts.SelectedIndex = startint;
 
                 items = new ArrayList();
+                startint = 0;
                 time = new DateTime(2000, 1, 1, 6, 0, 0);
                 for (int i = 0; i < 24; i++)
                 {
@@ -131,12 +132,14 @@ namespace CydaNix
 
         private void pictureEdit_Click(object sender, EventArgs e)
         {
-            new ChangeActivities().ShowDialog();
+            using (var change = new ChangeActivities())
+                change.ShowDialog();
         }
 
         private void pictureProgram_Click(object sender, EventArgs e)
         {
-            new ProgrammingButton().ShowDialog();
+            using (var button = new ProgrammingButton())
+                button.ShowDialog();
         }
 
         private void pictureEdit_MouseEnter(object sender, EventArgs e)

@@ -231,10 +231,12 @@ namespace CydaNix
             //Write to device
             try
             {
-                //set all transactions to inactive
-                new StoredIbuttonRepository().MarkIbuttonAsNotProgrammed(address);
+                //set all transactions to inactive once the key is erased, so both stay in step
+                var written = WritePage(63, newStatus, true);
+                if (written)
+                    new StoredIbuttonRepository().MarkIbuttonAsNotProgrammed(address);
 
-                return WritePage(63, newStatus, true);
+                return written;
             }
             catch (Exception er)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using CydaNix.DatabaseAccess.Interfaces;
@@ -80,7 +81,7 @@ namespace CydaNix.DatabaseAccess
                 // Validity is judged only by Ends being later than the current time. Starts and
                 // Uploaded are not checked, so rows that have not started yet and 'D' rows are
                 // included.
-                string sqlSelect = "Select * FROM StoredIbuttons WHERE IbuttonId=@address AND Ends > #" + DateTime.Now + "#;";
+                string sqlSelect = "Select * FROM StoredIbuttons WHERE IbuttonId=@address AND Ends > #" + DateTime.Now.ToString(CultureInfo.InvariantCulture) + "#;";
                 using(var command = new OleDbCommand(sqlSelect, Connection))
                 {
                     command.Parameters.AddWithValue("@address", address);
@@ -122,8 +123,9 @@ namespace CydaNix.DatabaseAccess
                 const string sqlSelect = "UPDATE StoredIbuttons SET Ends = @ends WHERE ID=@id;";
                 using(var command = new OleDbCommand(sqlSelect, Connection))
                 {
-                    command.Parameters.AddWithValue("@id", iButton.Id);
+                    // Bound by position: Ends first, then the ID of the WHERE clause.
                     command.Parameters.AddWithValue("@ends", iButton.Ends);
+                    command.Parameters.AddWithValue("@id", iButton.Id);
                     command.ExecuteNonQuery();
                 }
             }
@@ -155,10 +157,10 @@ namespace CydaNix.DatabaseAccess
                 string startTime = "", endTime = "";
                 try {
                     // The explicit pattern puts the month before the day, the order Jet expects
-                    // inside # literals. Seconds are dropped, so a time of 14:05:59 is stored as
-                    // 2:05 PM.
-                    startTime = newIbutton.Starts.ToString("M/d/yyyy h:mm tt");
-                    endTime = newIbutton.Ends.ToString("M/d/yyyy h:mm tt");
+                    // inside # literals, whatever the machine's culture. Seconds are dropped, so
+                    // a time of 14:05:59 is stored as 2:05 PM.
+                    startTime = newIbutton.Starts.ToString("M/d/yyyy h:mm tt", CultureInfo.InvariantCulture);
+                    endTime = newIbutton.Ends.ToString("M/d/yyyy h:mm tt", CultureInfo.InvariantCulture);
                 }
                 catch (Exception err) {
                     GlobalHelper.ErrorLog("Error is - " + err.Message, "");
@@ -219,8 +221,8 @@ namespace CydaNix.DatabaseAccess
                                 "SET IbuttonProgramId=@iButtonProgramId, " +
                                 "IbuttonId=@iButtonId, " +
                                 "Uploaded=@uploaded, " +
-                                "Ends= #" + ibutton.Ends + "#, " +
-                                "Starts= #" + ibutton.Starts + "# " +
+                                "Ends= #" + ibutton.Ends.ToString(CultureInfo.InvariantCulture) + "#, " +
+                                "Starts= #" + ibutton.Starts.ToString(CultureInfo.InvariantCulture) + "# " +
                                 "WHERE ID=@id";
                 using (OleDbCommand command = new OleDbCommand(sqlString, Connection))
                 {
@@ -253,9 +255,11 @@ namespace CydaNix.DatabaseAccess
         {
             try {
                 StartConnection();
-                var sqlString = "UPDATE StoredIbuttons SET Ends=@ends WHERE ID=@id AND Ends > #" + DateTime.Now + "#";
+                var sqlString = "UPDATE StoredIbuttons SET Ends=@ends WHERE ID=@id AND Ends > #" + DateTime.Now.ToString(CultureInfo.InvariantCulture) + "#";
                 using (var command = new OleDbCommand(sqlString, Connection))
                 {
+                    // The row ends now; bound by position before the ID.
+                    command.Parameters.AddWithValue("@ends", DateTime.Now);
                     command.Parameters.AddWithValue("@id", iButtonId);
                     command.ExecuteNonQuery();
                 }
@@ -356,7 +360,7 @@ namespace CydaNix.DatabaseAccess
                                    "FROM (((StoredIbuttons ibuttons INNER JOIN Activities activities ON ibuttons.Activity = activities.ActivityId) " +
                                    "LEFT OUTER JOIN Employees employees ON ibuttons.Employee = employees.EmployeeId) LEFT OUTER JOIN " +
                                    "Employees employees1 ON ibuttons.AddedBy = employees1.EmployeeId) " +
-                                   "WHERE (ibuttons.Ends > #" + DateTime.Now + "#) " +
+                                   "WHERE (ibuttons.Ends > #" + DateTime.Now.ToString(CultureInfo.InvariantCulture) + "#) " +
                                    "AND (ibuttons.Uploaded NOT IN ('D') OR ibuttons.Uploaded IS NULL) " +
                                    "ORDER BY ibuttons.IbuttonId DESC";
                 using (var command = new OleDbCommand(sql, Connection))
@@ -413,7 +417,7 @@ namespace CydaNix.DatabaseAccess
                                    "employees1.Status AS Expr8 " +
                                    "FROM ((((IbuttonPrograms programs LEFT OUTER JOIN StoredIbuttons ibuttons ON programs.ID = ibuttons.IbuttonProgramId) INNER JOIN Activities activities ON programs.Activity = activities.ActivityId) " +
                                    "LEFT OUTER JOIN Employees employees ON programs.Employee = employees.EmployeeId) LEFT OUTER JOIN Employees employees1 ON programs.AddedBy = employees1.EmployeeId) " +
-                                   "WHERE (programs.Ends > #" + DateTime.Now + "#) " +
+                                   "WHERE (programs.Ends > #" + DateTime.Now.ToString(CultureInfo.InvariantCulture) + "#) " +
                                    "AND (programs.Uploaded NOT IN ('D')) " +
                                    "AND (ibuttons.Uploaded NOT IN ('D') OR ibuttons.Uploaded IS NULL) " +
                                    "AND  (ibuttons.Ends IS NULL OR ibuttons.Starts IS NULL OR programs.Ends NOT IN(ibuttons.Ends) OR programs.Starts NOT IN(ibuttons.Starts)) ";
@@ -476,7 +480,7 @@ namespace CydaNix.DatabaseAccess
                 // One timestamp serves as both the new end and the cutoff. Every updated row
                 // therefore ends exactly at the cutoff and no longer passes the "Ends later than
                 // now" test used by GetIbuttons and GetActiveRecords.
-                var dt = DateTime.Now;
+                var dt = DateTime.Now.ToString(CultureInfo.InvariantCulture);
                 // This matches on the IbuttonId column, so every still-valid row for that address
                 // is ended, across all programs.
                 var sqlString = "UPDATE StoredIbuttons " +

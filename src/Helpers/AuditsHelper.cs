@@ -259,7 +259,7 @@ namespace CydaNix.Helpers
         /// <summary>
         /// Record layout from start: bytes 0-1 are the door id, bytes 2-5 are Unix seconds, byte 6
         /// holds flags and byte 7 is the CRC over bytes 0-6. Returns the transaction id, or 0 for a
-        /// bad CRC, an unknown door or a bad battery code.
+        /// bad CRC, an unknown door or a bad battery code. Throws when the record cannot be stored.
         /// </summary>
         public virtual int StoreTransaction(byte[] memory, int start, string ibuttonAddress, bool retrievedFromLock)
         {
@@ -353,6 +353,11 @@ namespace CydaNix.Helpers
                 if (oldTransaction == null)
                 {
                     newTransactionId = TransactionRepository.AddTransaction(t);
+                    // 0 is a failed insert: the record is not stored, so the key must not be erased.
+                    if (newTransactionId == 0)
+                    {
+                        throw new InvalidOperationException(Properties.Resources.DatabaseErrorMsg);
+                    }
                 }
                 else
                 {
@@ -364,9 +369,10 @@ namespace CydaNix.Helpers
             }
             catch (Exception ex)
             {
-                // Returns 0 unless AddTransaction had already returned an id.
+                // A record that could not be stored ends the read as failed (-1), so the key
+                // keeps its records and is not erased.
                 GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
-                return newTransactionId;
+                throw;
             }
         }
     }

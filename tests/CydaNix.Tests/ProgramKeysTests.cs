@@ -1,10 +1,13 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using CydaNix.DatabaseAccess;
 using CydaNix.Helpers;
 using CydaNix.Models.Door;
+using CydaNix.Models.StoredIbutton;
 using CydaNix.Views;
 using Xunit;
 
@@ -104,6 +107,34 @@ namespace CydaNix.Tests
                 Assert.Equal(Vendor, iButton.GetAddress);
                 Assert.True(iButton.EraseIB());
                 Assert.Empty(stored.GetActiveRecords());
+            }
+        }
+
+        [Fact]
+        public void StoredKeyUpdatesKeepTheirRowAndDatesWhateverTheCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            using (var db = Facility())
+            using (new Dialogs())
+            try
+            {
+                // Day before month, as on a British machine.
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+                var stored = new StoredIbuttonRepository();
+                var next = Tomorrow.Year + 1;
+                var id = stored.AddIbutton(new StoredIbutton { IbuttonProgramId = 1, IbuttonId = Vendor, Location = "A-01", Employee = 2, AddedBy = 1, Activity = 3, Uploaded = 'F', Starts = Tomorrow.AddHours(8), Ends = Tomorrow.AddHours(17) });
+                stored.Update(new StoredIbutton { Id = id, Ends = new DateTime(next, 1, 5, 17, 0, 0) });
+                Assert.Equal(new DateTime(next, 1, 5, 17, 0, 0), db.Execute("SELECT Ends FROM StoredIbuttons WHERE ID = ?", id));
+                stored.UpdateIbutton(new StoredIbutton { Id = id, IbuttonProgramId = 1, IbuttonId = Vendor, Uploaded = 'T', Starts = new DateTime(next, 3, 1, 8, 0, 0), Ends = new DateTime(next, 3, 2, 17, 0, 0) });
+                Assert.Equal(new DateTime(next, 3, 2, 17, 0, 0), db.Execute("SELECT Ends FROM StoredIbuttons WHERE ID = ?", id));
+                Assert.Equal(id, stored.GetIbuttons(Vendor).Single().Id);
+
+                stored.MarkIbuttonAsDeleted(id.ToString(CultureInfo.InvariantCulture));
+                Assert.Empty(stored.GetIbuttons(Vendor));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

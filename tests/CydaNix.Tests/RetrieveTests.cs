@@ -65,11 +65,30 @@ namespace CydaNix.Tests
             }
         }
 
+        private class LostConnection : TransactionRepository
+        {
+            public override int AddTransaction(Transaction transaction)
+            {
+                throw new InvalidOperationException("connection lost");
+            }
+        }
+
         [Fact]
         public void KeyStatusBranches()
         {
             using (var db = Facility())
             {
+                // Records that cannot be stored stay on the key.
+                LockKeys.Transactions(Vendor, LockKeys.ProgrammingKey, LockKeys.Record(1, Day.AddHours(9), true, 10));
+                Assert.Equal(Vendor, iButton.GetAddress);
+                Assert.Equal(-1, new AuditsHelper(new IbuttonWrapper(), new DoorRepository(), new StoredIbuttonRepository(), new LostConnection(), new CompanyRepository()).GetTransactions(Vendor));
+                Assert.Equal(1, LockKeys.ReadStatus(Vendor)[1]);
+
+                // A key taken off before its erase is written keeps its stored programs.
+                System.IO.File.Delete(LockKeys.Folder + "/" + Vendor);
+                Assert.False(iButton.EraseIB());
+                Assert.Equal(new DateTime(2099, 1, 1), db.Execute("SELECT Ends FROM StoredIbuttons"));
+
                 // A blank key has nothing to read.
                 var blank = new byte[2048];
                 var status = Enumerable.Repeat((byte)0x55, 32).ToArray();
