@@ -40,7 +40,7 @@ namespace CydaNix
         /// <summary>
         /// Returns the full path of the facility file to read, or null after showing a message. The
         /// legacy registry lookup is tried before the folder search; only the folder search sets
-        /// ExpressFacilityFolder.
+        /// ExpressFacilityFolder, so it also runs after a legacy find.
         /// </summary>
         public static string GetSMSlld()
         {
@@ -50,7 +50,7 @@ namespace CydaNix
                 bool success = false;
                 // Check for Express version 1.0
                 success = FindSMS_Legacy();
-                if (!success)
+                if (!success || String.IsNullOrEmpty(ExpressFacilityFolder))
                 {
                     // check for version 2.0
                     success = FindSMS();
@@ -87,7 +87,7 @@ namespace CydaNix
                     // A forced file name is used once and then cleared, so the next call goes back
                     // to picking the newest file. It is appended directly, so the folder must
                     // already end in a backslash.
-                    File = new FileInfo(SMSfolder + forcelld);
+                    File = new FileInfo(ExpressFacilityFolder + forcelld);
                     forcelld = null;
                 }
                 else
@@ -122,6 +122,7 @@ namespace CydaNix
         public static string GetDoors()
         {
             bool hasrows;
+            OleDbConnection accessdb = null;
             try
             {
                 Hashtable Doors = new Hashtable();
@@ -181,15 +182,14 @@ namespace CydaNix
                     }
                 }
                 
-                OleDbConnection accessdb = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER;Data Source=" + mdbfile + ";Jet OLEDB:System database=" + GetFenlefenExeFolder + @"DefaultSystem.mdw");
+                accessdb = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER;Data Source=" + mdbfile + ";Jet OLEDB:System database=" + GetFenlefenExeFolder + @"DefaultSystem.mdw");
                 accessdb.Open();
 
                 OleDbCommand accesscmd = new OleDbCommand("SELECT * FROM Facility", accessdb);
                 OleDbDataReader accessrdr = accesscmd.ExecuteReader();
                 accessrdr.Read();
-                // The name is cut to 25 characters; a shorter name makes Substring throw and the
-                // old name is kept.
-                try { FacCompany.name = accessrdr.GetValue(1).ToString().Substring(0, 25); }
+                // The name is cut to 25 characters; a shorter name is kept whole.
+                try { var name = accessrdr.GetValue(1).ToString(); FacCompany.name = name.Substring(0, Math.Min(25, name.Length)); }
                 catch { }
                 FacCompany.uploaded = 'F';
                 accessrdr.Close();
@@ -217,7 +217,7 @@ namespace CydaNix
                     newDoor.DoorName = (string)DN.Value;
                  
                     // Matches an existing door by name or by number, so a door whose number
-                    // changed but name stayed is found yet not updated.
+                    // changed but name stayed is found and given its new number.
                     door d = DB.VendorKey.doors.FirstOrDefault(dr => dr.DoorName.Equals(newDoor.DoorName) || dr.DoorNumber == newDoor.DoorNumber);
                     if (d == null) // it isn't already in the database, so add it
                     {
@@ -240,6 +240,11 @@ namespace CydaNix
                         if (d.DoorNumber == newDoor.DoorNumber) // the name has changed but not the number
                         {
                             d.DoorName = newDoor.DoorName;
+                            d.uploaded = 'C';
+                        }
+                        else // the number has changed but not the name
+                        {
+                            d.DoorNumber = newDoor.DoorNumber;
                             d.uploaded = 'C';
                         }
                         DB.VendorKey.SubmitChanges();
@@ -275,6 +280,8 @@ namespace CydaNix
             catch (Exception e)
             {
                 Common.ErrorLog(e.Message, e.StackTrace);
+                // Closing the connection closes its readers and frees the file.
+                if (accessdb != null) accessdb.Close();
                 return Language.FailedSMSFacility + "\n(" + e.Message + ")";
             } 
             // An empty Door query is reported only after the merge, which has already marked every
@@ -297,6 +304,7 @@ namespace CydaNix
                 if (key == null || key.ValueCount < 1 || key.GetValue("Path") == null)
                 {
                     // No Express Version 1.0
+                    if (key != null) key.Close();
                     return false;
                 }
             }
@@ -307,6 +315,7 @@ namespace CydaNix
             }
 
             FenlefenExeFolder = key.GetValue("Path").ToString();
+            key.Close();
             if (string.IsNullOrEmpty(FenlefenExeFolder)) // can get null exe folder
                 return false;
             return true;

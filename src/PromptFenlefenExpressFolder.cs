@@ -102,16 +102,15 @@ namespace CydaNix
 
         private void btnBrowseExe_Click(object sender, EventArgs e)
         {
-            // The dialog result is ignored, so cancelling the browser keeps whatever SelectedPath
-            // held from the previous pick.
-            fbdSMSFolder.ShowDialog();
-            txtFenlefenExeFolderPath.Text = fbdSMSFolder.SelectedPath;
+            // The browser is shared by both fields, so a cancelled pick leaves the field as it was.
+            if (fbdSMSFolder.ShowDialog() == DialogResult.OK)
+                txtFenlefenExeFolderPath.Text = fbdSMSFolder.SelectedPath;
         }
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            fbdSMSFolder.ShowDialog();
-            txtFenlefenFacilityFolderPath.Text = fbdSMSFolder.SelectedPath;
+            if (fbdSMSFolder.ShowDialog() == DialogResult.OK)
+                txtFenlefenFacilityFolderPath.Text = fbdSMSFolder.SelectedPath;
         }              
 
         /// <summary>

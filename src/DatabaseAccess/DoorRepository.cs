@@ -261,6 +261,31 @@ namespace CydaNix.DatabaseAccess
 			}
 		}
 
+		public void UpdateDoorNumber(Door door)
+		{
+			try
+			{
+				StartConnection();
+				// A door that keeps its name under a new number is flagged 'C' like a renamed one.
+				door.Uploaded = 'C';
+				using (var command = new OleDbCommand("UPDATE Doors SET Uploaded = @uploaded, DoorNumber = @doorNumber WHERE DoorName = @doorName;", Connection))
+				{
+					command.Parameters.AddWithValue("@uploaded", door.Uploaded);
+					command.Parameters.AddWithValue("@doorNumber", door.DoorNumber);
+					command.Parameters.AddWithValue("@doorName", door.DoorName);
+					command.ExecuteNonQuery();
+				}
+			}
+			catch (Exception e)
+			{
+				GlobalHelper.ErrorLog(e.Message, Resources.DatabaseErrorMsg);
+			}
+			finally
+			{
+				CloseConnection();
+			}
+		}
+
 		public void MarkDoorAsExistingDoor(Door existingDoor)
 		{
 			try

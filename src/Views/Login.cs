@@ -86,6 +86,7 @@ namespace CydaNix.Views
                 if (processObj.Length > 1 && !Environment.GetCommandLineArgs().Contains("Relog"))
                 {
                     Close();
+                    return;
                 }
             }
             catch (Exception ex)
@@ -100,6 +101,7 @@ namespace CydaNix.Views
                     MessageBox.Show(CydaNix.Properties.Resources.PlugIn, CydaNix.Properties.Resources.ProgramName,
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     Close();
+                    return;
                 }
             }
             catch (Exception ex)
@@ -111,7 +113,7 @@ namespace CydaNix.Views
             try
             {
                 // The warning repeats while Fenlefen Express is running. Acknowledging it closes
-                // the form and leaves the loop.
+                // the form and ends the start.
                 do
                 {
                     processObj = Process.GetProcessesByName(@"Fenlefen Express");
@@ -121,7 +123,7 @@ namespace CydaNix.Views
                             MessageBoxButtons.OK, MessageBoxIcon.Hand) == DialogResult.OK)
                         {
                             Close();
-                            break;
+                            return;
                         }
                     }
                 } while (processObj.Length > 0);
@@ -229,9 +231,10 @@ namespace CydaNix.Views
                             FileInfo infoNew = new FileInfo(GlobalHelper.ProgPath() + @"\VAM-Empty-DB\VAM-DB.mdb");
                             FileInfo infoProject = new FileInfo(GlobalHelper.ProgPath() + name + @".mdb");
 
-                            // Whenever the template is newer than the facility database, that
-                            // database is deleted and replaced by a fresh template copy.
-                            if (infoNew.LastWriteTime > infoProject.LastWriteTime)
+                            // A facility database older than the template is replaced by a fresh
+                            // template copy only when it holds nothing (an empty file left by a
+                            // failed copy); one with data, e.g. restored or copied, is kept.
+                            if (infoNew.LastWriteTime > infoProject.LastWriteTime && infoProject.Length == 0)
                             {
 
                                 infoProject.Delete();
@@ -261,12 +264,13 @@ namespace CydaNix.Views
 
             if (_backgroundWorker.IsBusy)
             {
-                var progressWindow = new ProgressWindow { Text = CydaNix.Properties.Resources.LoginProgressMsg };
-
-                // The wait runs on a pool thread while the progress window stays modal on the UI
-                // thread.
-                ThreadPool.QueueUserWorkItem(CompleteLogin, progressWindow);
-                progressWindow.ShowDialog();
+                using (var progressWindow = new ProgressWindow { Text = CydaNix.Properties.Resources.LoginProgressMsg })
+                {
+                    // The wait runs on a pool thread while the progress window stays modal on the
+                    // UI thread.
+                    ThreadPool.QueueUserWorkItem(CompleteLogin, progressWindow);
+                    progressWindow.ShowDialog();
+                }
             }
             else
             {
@@ -417,7 +421,9 @@ namespace CydaNix.Views
                 // Replaces any retriever given to the constructor.
                 FenlefenExpressDataRetriever = new FenlefenExpressDataRetriever();
 
-                _getDoors = FenlefenExpressDataRetriever.GetDoors();
+                var doors = FenlefenExpressDataRetriever.GetDoors();
+                // A load for a facility that is no longer chosen does not count.
+                if (sender == _backgroundWorker) _getDoors = doors;
             }
             catch (Exception ex)
             {
@@ -464,6 +470,8 @@ namespace CydaNix.Views
 
             // Set before the worker starts its door load for this facility.
             FenlefenExpressLocator.SelectedLld = ((GlobalHelper.ComboBoxItem)facility.SelectedItem).Name + ".lld";
+            // The last facility's result does not stand for this one.
+            _getDoors = "";
 
             _backgroundWorker.RunWorkerAsync();
         }

@@ -4,6 +4,7 @@ using System.IO;
 using CydaNix.DatabaseAccess;
 using CydaNix.Helpers.FenlefenExpressHandler;
 using CydaNix.Helpers.IniFileHandler;
+using Microsoft.Win32;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -66,10 +67,46 @@ namespace CydaNix.Tests
                 Assert.Equal(Properties.Resources.Success, retriever.GetDoors());
                 Assert.Equal("1:A-01:F 2:A-2B:F 3:A-03:D", Doors(db));
 
+                // Door A-01 under a new number is the same door.
+                WriteLld(lld, new DateTime(2026, 1, 3, 8, 0, 0), 5, "A-01", 9, 2, "A-2B", 9, 7, "Gate", 2);
+                Assert.Equal(Properties.Resources.Success, retriever.GetDoors());
+                Assert.Equal("2:A-2B:F 3:A-03:D 5:A-01:F", Doors(db));
+
                 // An unchanged file is not read again: a door deleted here stays deleted.
-                db.Execute("DELETE FROM Doors WHERE DoorNumber = 1");
+                db.Execute("DELETE FROM Doors WHERE DoorNumber = 5");
                 Assert.Equal(Properties.Resources.Success, retriever.GetDoors());
                 Assert.Equal("2:A-2B:F 3:A-03:D", Doors(db));
+            }
+        }
+
+        [Fact]
+        public void LegacyProgramEntryStillFindsTheChosenFacilityFile()
+        {
+            const string appPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\SMS Express.exe";
+            using (var db = new TestDatabase())
+            {
+                var sites = db.Folder + "sites/";
+                Directory.CreateDirectory(sites);
+                WriteLld(sites + "Lakeside.lld", new DateTime(2026, 1, 1, 8, 0, 0), 1, "A-01", 9);
+                WriteLld(sites + "Newer.lld", new DateTime(2026, 1, 2, 8, 0, 0), 1, "A-01", 9);
+                // The legacy entry names the program's folder only; the ini names the facilities'.
+                // Without MONO_IOMAP the backslash of the program's path is part of its file name.
+                using (var key = Registry.LocalMachine.CreateSubKey(appPath))
+                    key.SetValue("Path", db.Folder + "fe");
+                File.WriteAllText(db.Folder + @"fe\Fenlefen Express.exe", "");
+                Ini.SetIniValue("System", "FacilityFolder", sites);
+                FenlefenExpressLocator.FenlefenExpressFacilityFolder = "";
+                FenlefenExpressLocator.FenlefenExeFolder = "";
+                // Chosen at the login before the folders are known.
+                FenlefenExpressLocator.SelectedLld = "Lakeside.lld";
+                try
+                {
+                    Assert.Equal(sites + "Lakeside.lld", new FenlefenExpressDataRetriever().GetLastUsedLldFile());
+                }
+                finally
+                {
+                    Registry.LocalMachine.DeleteSubKeyTree(appPath);
+                }
             }
         }
 

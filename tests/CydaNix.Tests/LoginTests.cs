@@ -1,5 +1,11 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using CydaNix.DatabaseAccess;
 using CydaNix.Helpers.Encryption;
+using CydaNix.Helpers.FenlefenExpressHandler;
 using CydaNix.Views;
 using Xunit;
 
@@ -39,6 +45,80 @@ namespace CydaNix.Tests
                 Assert.Equal("B-07", db.Execute("SELECT Location FROM IbuttonPrograms"));
                 // Dates are stored so that they compare and read back as dates.
                 Assert.Single(new IbuttonProgramRepository().GetProgramsForAUser(2), p => p.Starts == new System.DateTime(2026, 1, 1, 8, 0, 0));
+            }
+        }
+
+        /// <summary>
+        /// The sample facilities Harbor (newest) and Maple in a facility folder, and the WinUSB
+        /// driver file where the login looks for it, if it is to be there. Without MONO_IOMAP the
+        /// backslashes of the login's paths are part of the file names.
+        /// </summary>
+        private static void Install(TestDatabase db, bool usbDriver)
+        {
+            var sites = db.Folder + "sites/";
+            Directory.CreateDirectory(sites);
+            foreach (var site in new[] { "Maple", "Harbor" })
+            {
+                File.Copy(Path.Combine(TestDatabase.SourceFolder, "stubs/FenlefenExpress/Facilities/" + site + ".lld"), sites + site + ".lld");
+                File.SetLastWriteTime(sites + site + ".lld", site == "Harbor" ? DateTime.Now : DateTime.Now.AddDays(-1));
+            }
+            FenlefenExpressLocator.FenlefenExpressFacilityFolder = sites;
+            FenlefenExpressLocator.FenlefenExpressInstalled = true;
+            FenlefenExpressLocator.SelectedLld = null;
+            Environment.SetEnvironmentVariable("windir", db.Folder + "windows");
+            if (usbDriver) File.WriteAllText(db.Folder + @"windows\system32\winusb.dll", "");
+        }
+
+        private static void WaitForDoors(Login login)
+        {
+            var worker = (BackgroundWorker)typeof(Login).GetField("_backgroundWorker", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(login);
+            while (worker.IsBusy) Application.DoEvents();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void WithoutTheUsbDriverTheLoginStopsBeforeChoosingAFacility()
+        {
+            using (var db = new TestDatabase())
+            using (var dialogs = new Dialogs())
+            {
+                Install(db, false);
+                var login = new Login();
+                Assert.True(login.IsDisposed);
+                Assert.Equal(db.File, Database.DbName);
+                Assert.Equal(new[] { Properties.Resources.PlugIn }, dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void OlderFacilityDatabaseIsKeptAndAFacilityWhoseDoorsDoNotLoadIsRefused()
+        {
+            using (var db = new TestDatabase())
+            using (var dialogs = new Dialogs())
+            {
+                Install(db, true);
+                // The template is newer than Harbor's database, as after a restore or a copy.
+                File.Copy(db.File, db.Folder + @"\VAM-Empty-DB\VAM-DB.mdb");
+                db.Execute("INSERT INTO Employees (FirstName, LastName, Status) VALUES ('Joe', 'Smith', 10)");
+                File.Copy(db.File, db.Folder + "Harbor.mdb");
+                File.SetLastWriteTime(db.Folder + "Harbor.mdb", new DateTime(2020, 1, 1));
+                File.WriteAllText(db.Folder + "Maple.mdb", "not a database");
+                File.SetLastWriteTime(db.Folder + "Maple.mdb", new DateTime(2020, 1, 1));
+                using (var login = new Login())
+                {
+                    WaitForDoors(login);
+                    Assert.Equal(db.Folder + "Harbor.mdb", Database.DbName);
+                    Assert.Equal(2, new EmployeesRepository().GetEmployeesListSortedByLastName().Count());
+
+                    // Maple's database cannot be read, so its doors are not loaded.
+                    Dialogs.Find<ComboBox>(login, "facility").SelectedIndex = 1;
+                    Dialogs.Call(login, "facility_SelectionChangeCommitted", login, EventArgs.Empty);
+                    WaitForDoors(login);
+                    Dialogs.Find<TextBox>(login, "credential").Text = "admin";
+                    Dialogs.Find<TextBox>(login, "pin").Text = "1234";
+                    Dialogs.Call(login, "CheckLogin");
+                    Assert.Equal(new[] { "Error occurred in getting doors" }, dialogs.Shown);
+                }
             }
         }
 

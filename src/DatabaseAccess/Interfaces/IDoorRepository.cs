@@ -12,6 +12,7 @@ namespace CydaNix.DatabaseAccess.Interfaces
         int AddDoor(Door door);
         void UpdateDoorName(string newDoorName, string existingDoorName);
         void UpdateDoor(Door door);
+        void UpdateDoorNumber(Door door);
         void MarkDoorAsExistingDoor(Door existingDoor);
         void MarkDoorsAsDeleted();
         void MarkDoorsAsNotUploaded();

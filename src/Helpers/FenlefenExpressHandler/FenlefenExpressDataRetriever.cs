@@ -75,7 +75,7 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
                 {
                     // Joined without a separator, so it relies on the facility folder ending in a
                     // backslash.
-                    lld = new FileInfo(folder + SelectedLld);
+                    lld = new FileInfo(FenlefenExpressFacilityFolder + SelectedLld);
                     SelectedLld = null;
                 }
                 else
@@ -111,6 +111,9 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
             bool hasrows = false;
             Hashtable myPass;
             Company company;
+            // Kept outside the try, so a failed sync closes the file and deletes the decrypted copy.
+            OleDbConnection conn = null;
+            string mdbFileName = null;
             try
             {
                 myPass = new Hashtable();
@@ -146,9 +149,9 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
 
                 //Decrypt the file
                 var lld = new FileInfo(LastUsedLldFilePath);
-                // Replace changes every ".lld" in the path, e.g. C:\F\Site.lld becomes
+                // Only the extension changes, whatever its case, e.g. C:\F\Site.LLD becomes
                 // C:\F\Site.mdb.
-                var destinationFile = lld.FullName.Replace(".lld", ".mdb");
+                var destinationFile = lld.FullName.Substring(0, lld.FullName.LastIndexOf(".", StringComparison.Ordinal)) + ".mdb";
 
                 var decrypter = new LldDecrypter(LastUsedLldFilePath, destinationFile);
                 if (!decrypter.DecryptLldFile())
@@ -158,7 +161,7 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
 
 
                 //This is just to replace the lld in the path above, to make sure the path is correct if the facility folder changes
-                var mdbFileName =
+                mdbFileName =
                     FenlefenExpressLocator.LastUsedLldFilePath.Substring(0,
                         FenlefenExpressLocator.LastUsedLldFilePath.LastIndexOf(".", StringComparison.Ordinal)) +
                     ".mdb";
@@ -189,7 +192,7 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
                                     ";" +
                                     "Jet OLEDB:System database=" + FenlefenExeFolder + "DefaultSystem.mdw";
 
-                var conn = new OleDbConnection(connStr);
+                conn = new OleDbConnection(connStr);
 
                 conn.Open();
 
@@ -251,7 +254,7 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
 
                     foreach (var deadbolt in deadbolts)
                     {
-                        // A door found with a different number gets no call here.
+                        // A door found by name under a new number gets that number.
                         var doorOnFile = DoorRepository.GetExistingDoor(deadbolt);
                         if (doorOnFile == null) //New deadbolt
                         {
@@ -266,6 +269,10 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
                             DoorRepository.UpdateDoor(deadbolt);
                             // Arguments are the new name, then the old one.
                             DoorRepository.UpdateDoorName(deadbolt.DoorName, doorOnFile.DoorName);
+                        }
+                        else //Number change
+                        {
+                            DoorRepository.UpdateDoorNumber(deadbolt);
                         }
                     }
                     // Runs after every deadbolt has been added or marked in the loop above.
@@ -287,6 +294,8 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
             catch (Exception ex)
             {
                 GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
+                if (conn != null) conn.Close();
+                if (mdbFileName != null) File.Delete(mdbFileName);
                 return Resources.FailureInFenlefenExpressDatabase + "\n(" + ex.Message + ")";
             }
 

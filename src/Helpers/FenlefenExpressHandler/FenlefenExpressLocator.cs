@@ -54,7 +54,11 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
                 key = Registry.LocalMachine
                     .OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\SMS Express.exe");
 
-                if (key == null || key.ValueCount < 1 || key.GetValue("Path") == null) return false;
+                if (key == null || key.ValueCount < 1 || key.GetValue("Path") == null)
+                {
+                    if (key != null) key.Close();
+                    return false;
+                }
             }
             catch (Exception ex)
             {
@@ -63,6 +67,7 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
             }
             // Reached only when the Path value is non-null.
             FenlefenExeFolder = key.GetValue("Path").ToString();
+            key.Close();
 
             return !string.IsNullOrEmpty(FenlefenExeFolder);
         }
@@ -118,8 +123,9 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
         public static bool FenlefenExpressInstalled { get; set; }
 
         /// <summary>
-        /// Checks the legacy registry lookup first and falls back to the folder search only when
-        /// that fails. Any exception counts as not installed.
+        /// Checks the legacy registry lookup first and falls back to the folder search when that
+        /// fails or leaves the facility folder unknown, as the legacy entry names only the
+        /// program. Any exception counts as not installed.
         /// </summary>
         public virtual bool CheckFenlefenExpressInstallation()
         {
@@ -131,7 +137,7 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
 
                 FenlefenExpressInstalled = FindSMS_Legacy();
 
-                if (!FenlefenExpressInstalled)
+                if (!FenlefenExpressInstalled || string.IsNullOrEmpty(FenlefenExpressFacilityFolder))
                 {
                     FenlefenExpressInstalled = FindFenlefenExpress();
                 }
