@@ -133,8 +133,8 @@ namespace CydaNix
             Boolean Cancel_Renamed = eventArgs.Cancel;
             try
             {
-                // need to process the form closing event
-                if (this.mobjParent != null)
+                // need to process the form closing event; a cancelled close is no close
+                if (this.mobjParent != null && !Cancel_Renamed)
                 {
                     this.mobjParent.FormClosing(ref this.mfrm);
                     // The parent is dropped after its one notification so a repeated Closing does

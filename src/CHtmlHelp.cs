@@ -99,6 +99,10 @@ namespace CydaNix
         [DllImport("HHCtrl.ocx", EntryPoint = "#14", SetLastError = false)]
         static extern private int HTMLHelp(int hWndCaller, string pszFile, int uCommand, int dwData);
 
+        // HH_INITIALIZE writes the cookie through its data pointer.
+        [DllImport("HHCtrl.ocx", EntryPoint = "#14", SetLastError = false)]
+        static extern private int HTMLHelp(int hWndCaller, string pszFile, int uCommand, ref int dwData);
+
         [DllImport("HHCtrl.ocx", EntryPoint = "#14", SetLastError = false)]
         static extern private int HTMLHelpS(int hWndCaller, string pszFile, int uCommand, string dwData);
 
@@ -188,7 +192,8 @@ namespace CydaNix
                     // cbStruct must hold the marshalled size of the struct, not its managed size,
                     // because the native side uses it to check the layout.
                     udtQuery.cbStruct = Marshal.SizeOf(udtQuery.GetType());
-                    udtQuery.fUniCodeStrings = 1;
+                    // The strings go to HtmlHelpA (#14) as ANSI, as they are marshalled.
+                    udtQuery.fUniCodeStrings = 0;
                     udtQuery.pszSearchQuery = "";
                     udtQuery.iProximity = 0;
                     udtQuery.fStemmedSearch = 0;
@@ -281,6 +286,8 @@ namespace CydaNix
                     int lngHelpHWNDFromKey;
                     string strKey;
 
+                    // Other callers' windows stay on record, so they can still be closed later.
+                    var kept = new Microsoft.VisualBasic.Collection();
                     var enumHWNDs = mcolHWNDs.GetEnumerator();
                     enumHWNDs.Reset();
 
@@ -301,9 +308,13 @@ namespace CydaNix
                             // before the next one is sent.
                             Application.DoEvents();
                         }
+                        else if (!(lngCallerHWNDFromKey == vlngCallerHWND | vlngCallerHWND == 0))
+                        {
+                            kept.Add(strKey, strKey);
+                        }
                     }
-                    // Clear the collection and start again.
-                    mcolHWNDs = new Microsoft.VisualBasic.Collection();
+                    // Start again with the windows of the other callers.
+                    mcolHWNDs = kept;
                 }
             }
             catch (Exception ex)
@@ -359,9 +370,9 @@ namespace CydaNix
             // This is used to dynamically load the HHCtrl libary
             mcolHWNDs = new Microsoft.VisualBasic.Collection();
 
-            // The cookie field is passed by value, so it stays 0 here unless it is set elsewhere,
-            // and the uninitialise call below runs only when it is non-zero.
-            HTMLHelp(0, Convert.ToString(0), HH_INITIALIZE, mlngCookie);
+            // The library writes the cookie into the field; the uninitialise call below runs only
+            // when it is non-zero.
+            HTMLHelp(0, Convert.ToString(0), HH_INITIALIZE, ref mlngCookie);
 
             mcolFormsHelpHandlers = new Microsoft.VisualBasic.Collection();
         }

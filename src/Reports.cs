@@ -17,7 +17,8 @@ namespace CydaNix
 
         private void auditpicture_Click(object sender, EventArgs e)
         {
-            new Transactions().ShowDialog();
+            using (var report = new Transactions())
+                report.ShowDialog();
         }
 
         /// <summary>
@@ -26,7 +27,8 @@ namespace CydaNix
         /// </summary>
         private void activepicture_Click(object sender, EventArgs e)
         {
-            new Views.ViewReports("ACTIVE", "", false).ShowDialog();
+            using (var report = new Views.ViewReports("ACTIVE", "", false))
+                report.ShowDialog();
         }
 
         /// <summary>
@@ -55,7 +57,8 @@ namespace CydaNix
 
         private void pendingpicture_Click(object sender, EventArgs e)
         {
-            new Views.ViewReports("PENDING", "", false).ShowDialog();
+            using (var report = new Views.ViewReports("PENDING", "", false))
+                report.ShowDialog();
         }
 
         private void pendingpicture_MouseEnter(object sender, EventArgs e)
@@ -84,7 +87,8 @@ namespace CydaNix
 
         private void batterypicture_Click(object sender, EventArgs e)
         {
-            new Views.ViewReports("BATTERY", "", false).ShowDialog();
+            using (var report = new Views.ViewReports("BATTERY", "", false))
+                report.ShowDialog();
         }
     }
 }

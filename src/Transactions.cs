@@ -51,8 +51,8 @@ namespace CydaNix {
             TransactionsInstance = this;
         }
         private void transactionsbutton_Click(object sender, EventArgs e) {
-            var f_report = new Views.ViewReports("TRANS", "", false);
-            f_report.ShowDialog();
+            using (var f_report = new Views.ViewReports("TRANS", "", false))
+                f_report.ShowDialog();
         }
 
         private void Build_Form() {

@@ -97,6 +97,11 @@ namespace CydaNix
                 Common.ErrorLog(ex.Message, ex.StackTrace);
                 MessageBox.Show(ex.Message, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
+            finally
+            {
+                // Also when the drawing throws or the report name matches none.
+                tmpbmp.Dispose();
+            }
         }
 
 

@@ -35,7 +35,8 @@ namespace CydaNix.Views
         private void auditpicture_Click(object sender, EventArgs e)
         {
             // The audit entry opens the Transactions dialog rather than ViewReports.
-            new Transactions().ShowDialog();
+            using (var report = new Transactions())
+                report.ShowDialog();
         }
 
 
@@ -48,7 +49,8 @@ namespace CydaNix.Views
         {
             // The first argument selects the report kind. All three ViewReports entries pass the
             // same empty second argument and false.
-            new ViewReports("ACTIVE","",false).ShowDialog();
+            using (var report = new ViewReports("ACTIVE","",false))
+                report.ShowDialog();
         }
 
         /// <summary>
@@ -104,7 +106,8 @@ namespace CydaNix.Views
         private void pendingpicture_Click(object sender, EventArgs e)
         {
             // Pending report: same arguments as the active report apart from the kind.
-            new ViewReports("PENDING","",false).ShowDialog();
+            using (var report = new ViewReports("PENDING","",false))
+                report.ShowDialog();
         }
 
         /// <summary>
@@ -157,7 +160,8 @@ namespace CydaNix.Views
         private void batterypicture_Click(object sender, EventArgs e)
         {
             // Battery report: same arguments as the other ViewReports entries apart from the kind.
-            new ViewReports("BATTERY","",false).ShowDialog();
+            using (var report = new ViewReports("BATTERY","",false))
+                report.ShowDialog();
         }
     }
 }

@@ -127,6 +127,11 @@ namespace CydaNix.Views
                     exp.Message, Resources.ProgramName,
                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
+            finally
+            {
+                // Also when the drawing throws or the report name matches none.
+                wholeReportScreen.Dispose();
+            }
         }
 
         private void Printbutton_Click(object sender, EventArgs e)
@@ -319,6 +324,7 @@ namespace CydaNix.Views
             if (!transactionRecordsList.Any())
             {
                 _skipped = 0;
+                if (target is Bitmap) g.Dispose();
                 return 0;
             }
             int iLinePos = yPos;
@@ -547,6 +553,7 @@ namespace CydaNix.Views
             // Returns the total height in pixels, covering the title, headers and all rows, plus
             // one extra line. The constructor uses it as the panel height. When printing stops for
             // a page break, 0 is returned instead and that value is not used.
+            if (target is Bitmap) g.Dispose();
             return iLinePos + height;
         }
 
@@ -608,6 +615,7 @@ namespace CydaNix.Views
             if (!transactionRecordsList.Any())
             {
                 _skipped = 0;
+                if (target is Bitmap) g.Dispose();
                 return 0;
             }
             int iLinePos = yPos;
@@ -724,6 +732,7 @@ namespace CydaNix.Views
             if (target is PrintPageEventArgs)
                 ev.HasMorePages = false;
             _skipped = 0;
+            if (target is Bitmap) g.Dispose();
             return iLinePos + height;
         }
 
@@ -766,6 +775,7 @@ namespace CydaNix.Views
             if (ibuttonProgramRecordsList.ToList().Count < 1)
             {
                 _skipped = 0;
+                if (target is Bitmap) g.Dispose();
                 return 0;
             }
             int iLinePos = yPos;
@@ -910,6 +920,7 @@ namespace CydaNix.Views
             if (target is PrintPageEventArgs)
                 ev.HasMorePages = false;
             _skipped = 0;
+            if (target is Bitmap) g.Dispose();
             return iLinePos + height;
         }
 

@@ -2,7 +2,8 @@
  * (GetLastInputInfo, IsWindow, SendMessageA) and HHCtrl.ocx's HtmlHelp (ordinal 14).
  * Built by the build into libvamnative.so and mapped by the dllmap entries of the exe's config.
  * GetLastInputInfo reports the real idle time of the X display through the XScreenSaver
- * extension; HtmlHelp writes the requested help file and command to standard error. */
+ * extension; HtmlHelp writes the requested help file and command to standard error, and hands
+ * back a cookie for HH_INITIALIZE. */
 #include <stdint.h>
 #include <stdio.h>
 #include <time.h>
@@ -44,6 +45,7 @@ int SendMessageA(int hwnd, int msg, int wparam, int lparam)
 int HtmlHelp(int caller, const char *file, int command, intptr_t data)
 {
     (void)caller;
+    if (command == 0x1C && data) *(int *)data = 1; /* HH_INITIALIZE hands back its cookie */
     if ((command == 0 || command == 2 || command == 0xD) && data)
         fprintf(stderr, "HtmlHelp: file=%s command=%d topic=%s\n", file ? file : "", command, (const char *)data);
     else

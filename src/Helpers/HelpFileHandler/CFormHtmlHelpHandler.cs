@@ -105,13 +105,13 @@ namespace CydaNix.Helpers.HelpFileHandler
 
         private void mfrm_Closing(Object eventSender, CancelEventArgs eventArgs)
         {
-            // The parent is notified and dropped even when closing is cancelled. Only Terminate
-            // depends on Cancel.
+            // The parent is notified and dropped only when the close goes ahead, so a cancelled
+            // close leaves it to be told of the real one.
             bool Cancel = eventArgs.Cancel;
 
             try
             {
-                if (mobjParent!= null)
+                if (mobjParent!= null && !Cancel)
                 {
                     mobjParent.FormClosing(ref mfrm);
                     mobjParent = null;

@@ -58,6 +58,10 @@ namespace CydaNix.Helpers.HelpFileHandler
         [DllImport("HHCtrl.ocx", EntryPoint = "#14")]
         private static extern int HTMLHelp(int hWndCaller, string pszFile, int uCommand, int dwData);
 
+        // HH_INITIALIZE writes the cookie through its data pointer.
+        [DllImport("HHCtrl.ocx", EntryPoint = "#14")]
+        private static extern int HTMLHelp(int hWndCaller, string pszFile, int uCommand, ref int dwData);
+
         [DllImport("HHCtrl.ocx", EntryPoint = "#14")]
         private static extern int HTMLHelpS(int hWndCaller, string pszFile, int uCommand, string dwData);
 
@@ -157,7 +161,8 @@ namespace CydaNix.Helpers.HelpFileHandler
                 else if (vlngDisplayOption == HH_DISPLAY_SEARCH)
                 {
                     HH_FTS_QUERY.cbStruct = Marshal.SizeOf(HH_FTS_QUERY.GetType());
-                    HH_FTS_QUERY.fUniCodeStrings = 1;
+                    // The strings go to HtmlHelpA (#14) as ANSI, as they are marshalled.
+                    HH_FTS_QUERY.fUniCodeStrings = 0;
                     HH_FTS_QUERY.pszSearchQuery = "";
                     HH_FTS_QUERY.iProximity = 0;
                     HH_FTS_QUERY.fStemmedSearch = 0;
@@ -238,6 +243,8 @@ namespace CydaNix.Helpers.HelpFileHandler
             {
                 if (mcolHWNDs.Count > 0)
                 {
+                    // Other callers' windows stay on record, so they can still be closed later.
+                    var kept = new Collection();
                     var wEnum = mcolHWNDs.GetEnumerator();
                     wEnum.Reset();
 
@@ -261,9 +268,13 @@ namespace CydaNix.Helpers.HelpFileHandler
                                 Application.DoEvents();
                             }
                         }
+                        else
+                        {
+                            kept.Add(tstr, tstr, null, null);
+                        }
                     }
 
-                    mcolHWNDs = new Collection();
+                    mcolHWNDs = kept;
                 }
             }
             catch (Exception ex)
@@ -313,7 +324,7 @@ namespace CydaNix.Helpers.HelpFileHandler
         {
             mcolHWNDs = new Collection();
             // Runs once, before any help window opens, and its result is not checked.
-            HTMLHelp(0, System.Convert.ToString(0), HH_INITIALIZE, mlngCookie);
+            HTMLHelp(0, System.Convert.ToString(0), HH_INITIALIZE, ref mlngCookie);
             mcolFormsHelpHandlers = new Collection();
         }
 
