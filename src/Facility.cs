@@ -44,7 +44,6 @@ namespace CydaNix
         /// </summary>
         public static string GetSMSlld()
         {
-            string SMSfolder = ExpressFacilityFolder;
             if (String.IsNullOrEmpty(ExpressFacilityFolder))
             {
                 bool success = false;

@@ -44,8 +44,6 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
         /// </summary>
         public virtual string GetLastUsedLldFile()
         {
-            string folder = FenlefenExpressFacilityFolder;
-
             if (!CheckFenlefenExpressInstallation())
                 return null;
 
