@@ -59,9 +59,17 @@ namespace CydaNix.Tests
         public static void EndReading(Form form, string runField, string workerField)
         {
             Set(form, runField, false);
-            var reader = (System.ComponentModel.BackgroundWorker)form.GetType()
+            WaitFor(form, workerField);
+        }
+
+        /// <summary>
+        /// Lets the form's background worker finish and its completion be handled.
+        /// </summary>
+        public static void WaitFor(Form form, string workerField)
+        {
+            var worker = (System.ComponentModel.BackgroundWorker)form.GetType()
                 .GetField(workerField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-            while (reader.IsBusy) Application.DoEvents();
+            while (worker.IsBusy) Application.DoEvents();
             Application.DoEvents();
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -69,13 +68,6 @@ namespace CydaNix.Tests
             if (usbDriver) File.WriteAllText(db.Folder + @"windows\system32\winusb.dll", "");
         }
 
-        private static void WaitForDoors(Login login)
-        {
-            var worker = (BackgroundWorker)typeof(Login).GetField("_backgroundWorker", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(login);
-            while (worker.IsBusy) Application.DoEvents();
-            Application.DoEvents();
-        }
-
         [Fact]
         public void WithoutTheUsbDriverTheLoginStopsBeforeChoosingAFacility()
         {
@@ -106,14 +98,14 @@ namespace CydaNix.Tests
                 File.SetLastWriteTime(db.Folder + "Maple.mdb", new DateTime(2020, 1, 1));
                 using (var login = new Login())
                 {
-                    WaitForDoors(login);
+                    Dialogs.WaitFor(login, "_backgroundWorker");
                     Assert.Equal(db.Folder + "Harbor.mdb", Database.DbName);
                     Assert.Equal(2, new EmployeesRepository().GetEmployeesListSortedByLastName().Count());
 
                     // Maple's database cannot be read, so its doors are not loaded.
                     Dialogs.Find<ComboBox>(login, "facility").SelectedIndex = 1;
                     Dialogs.Call(login, "facility_SelectionChangeCommitted", login, EventArgs.Empty);
-                    WaitForDoors(login);
+                    Dialogs.WaitFor(login, "_backgroundWorker");
                     Dialogs.Find<TextBox>(login, "credential").Text = "admin";
                     Dialogs.Find<TextBox>(login, "pin").Text = "1234";
                     Dialogs.Call(login, "CheckLogin");
