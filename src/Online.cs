@@ -11,6 +11,9 @@ namespace CydaNix
 {
     internal class Online
     {
+        // The status line of an answer that carries the requested file.
+        private const string StatusOk = "^HTTP/\\d\\.\\d 200\\b";
+
         public static bool Upgrade(BackgroundWorker bworker)
         {
             // Closed in finally, so a failed read or write leaves no socket or file open.
@@ -44,7 +47,7 @@ namespace CydaNix
                     response += Encoding.ASCII.GetString(buffer);
                 } while (!(response.EndsWith("\r\n\r\n", StringComparison.Ordinal) || response.EndsWith("\n\n", StringComparison.Ordinal) || buffer.Length <= 0));
                 // Only a 200 answer carries the installer; an error page is not saved.
-                if (!Regex.IsMatch(response, "^HTTP/\\d\\.\\d 200\\b"))
+                if (!Regex.IsMatch(response, StatusOk))
                 {
                     throw new InvalidDataException(response.Split('\r', '\n')[0]);
                 }
@@ -104,7 +107,7 @@ namespace CydaNix
                 networkWriter.WriteLine(request1);
                 networkWriter.Flush();
                 // The numbers of an error page are no version.
-                if (!Regex.IsMatch(networkReader.ReadLine() ?? "", "^HTTP/\\d\\.\\d 200\\b"))
+                if (!Regex.IsMatch(networkReader.ReadLine() ?? "", StatusOk))
                 {
                     return false;
                 }
