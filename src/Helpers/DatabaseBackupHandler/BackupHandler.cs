@@ -17,35 +17,35 @@ namespace CydaNix.Helpers.DatabaseBackupHandler
     /// </summary>
     public class BackupHandler : IBackUpHandler
     {
-        public static string Errormsg;
+        public static string ErrorMessage;
 
-        public static string Backupfile { get; set; }
+        public static string BackupFile { get; set; }
 
         public virtual string BackupDatabase(string file)
         {
-            Errormsg = "";
-            Backupfile = file;
-            var pw = new ProgressWindow {Text = Resources.BackingUp};
-            // The worker is queued before ShowDialog, and Errormsg is read only after the dialog
+            ErrorMessage = "";
+            BackupFile = file;
+            var progressWindow = new ProgressWindow {Text = Resources.BackingUp};
+            // The worker is queued before ShowDialog, and ErrorMessage is read only after the dialog
             // closes.
-            ThreadPool.QueueUserWorkItem(StartBackupProcess, pw);
-            pw.ShowDialog();
-            return Errormsg;
+            ThreadPool.QueueUserWorkItem(StartBackupProcess, progressWindow);
+            progressWindow.ShowDialog();
+            return ErrorMessage;
         }
 
         public virtual void StartBackupProcess(object status)
         {
-            var pc = status as IProgressCallback;
+            var progressCallback = status as IProgressCallback;
 
-            if (pc != null)
+            if (progressCallback != null)
             {
-                pc.Begin(0, 100);
-                Errormsg = Do_Backup();
-                pc.End();
+                progressCallback.Begin(0, 100);
+                ErrorMessage = Do_Backup();
+                progressCallback.End();
             }
             else
             {
-                // When status is not a progress callback, no copy runs and Errormsg stays at the
+                // When status is not a progress callback, no copy runs and ErrorMessage stays at the
                 // empty value set by BackupDatabase.
                 MessageBox.Show(Resources.BackupFailed, Resources.Backup, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -58,9 +58,9 @@ namespace CydaNix.Helpers.DatabaseBackupHandler
         /// </summary>
         public string Do_Backup()
         {
-            var tstr = "";
-            var f = Backupfile.Substring(0, Backupfile.LastIndexOf(".", StringComparison.Ordinal));
-            var s = Database.DbName.Substring(0, Database.DbName.LastIndexOf(".", StringComparison.Ordinal));
+            var error = "";
+            var backupPath = BackupFile.Substring(0, BackupFile.LastIndexOf(".", StringComparison.Ordinal));
+            var databasePath = Database.DbName.Substring(0, Database.DbName.LastIndexOf(".", StringComparison.Ordinal));
             int i;
             // Up to 10 attempts, 100 ms apart, in case the file is locked. Returns an empty string
             // on success or the last error message if all attempts fail.
@@ -68,42 +68,42 @@ namespace CydaNix.Helpers.DatabaseBackupHandler
             {
                 try
                 {
-                    File.Copy(s + ".mdb", f + ".bak", true);
+                    File.Copy(databasePath + ".mdb", backupPath + ".bak", true);
                 }
                 catch (Exception e)
                 {
                     GlobalHelper.ErrorLog(e.Message, e.StackTrace);
                     Thread.Sleep(100);
-                    tstr = e.Message;
+                    error = e.Message;
                     continue;
                 }
                 break;
             }
             if (i < 10)
             {
-                tstr = "";
+                error = "";
             }
-            return tstr;
+            return error;
         }
 
         public virtual string RestoreBackup(string file)
         {
-            Errormsg = "";
-            Backupfile = file;
-            var pw = new ProgressWindow {Text = Resources.Restoring};
-            ThreadPool.QueueUserWorkItem(StartBackUpRestoreProcess, pw);
-            pw.ShowDialog();
-            return Errormsg;
+            ErrorMessage = "";
+            BackupFile = file;
+            var progressWindow = new ProgressWindow {Text = Resources.Restoring};
+            ThreadPool.QueueUserWorkItem(StartBackUpRestoreProcess, progressWindow);
+            progressWindow.ShowDialog();
+            return ErrorMessage;
         }
 
         public virtual void StartBackUpRestoreProcess(object status)
         {
-            var pc = status as IProgressCallback;
-            if (pc != null)
+            var progressCallback = status as IProgressCallback;
+            if (progressCallback != null)
             {
-                pc.Begin(0, 100);
-                Errormsg = Do_Restore();
-                pc.End();
+                progressCallback.Begin(0, 100);
+                ErrorMessage = Do_Restore();
+                progressCallback.End();
             }
             else
             {
@@ -113,9 +113,9 @@ namespace CydaNix.Helpers.DatabaseBackupHandler
 
         public string Do_Restore()
         {
-            var tstr = "";
-            string f = Backupfile.Substring(0, Backupfile.LastIndexOf(".", StringComparison.Ordinal));
-            string s = Database.DbName.Substring(0, Database.DbName.LastIndexOf(".", StringComparison.Ordinal));
+            var error = "";
+            string backupPath = BackupFile.Substring(0, BackupFile.LastIndexOf(".", StringComparison.Ordinal));
+            string databasePath = Database.DbName.Substring(0, Database.DbName.LastIndexOf(".", StringComparison.Ordinal));
             int i;
             for (i = 0; i < 10; i++)
             {
@@ -123,23 +123,23 @@ namespace CydaNix.Helpers.DatabaseBackupHandler
                 {
                     // Opening the backup for reading first means a missing or unreadable file
                     // fails before the database is overwritten.
-                    File.OpenRead(f + ".bak").Close();
-                    File.Copy(f + ".bak", s + ".mdb", true);
+                    File.OpenRead(backupPath + ".bak").Close();
+                    File.Copy(backupPath + ".bak", databasePath + ".mdb", true);
                 }
                 catch (Exception e)
                 {
                     GlobalHelper.ErrorLog(e.Message, e.StackTrace);
                     Thread.Sleep(100);
-                    tstr = e.Message;
+                    error = e.Message;
                     continue;
                 }
                 break;
             }
             if (i < 10)
             {
-                tstr = "";
+                error = "";
             }
-            return tstr;
+            return error;
         }
     }
 }
