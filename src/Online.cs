@@ -14,7 +14,7 @@ namespace CydaNix
         // The status line of an answer that carries the requested file.
         private const string StatusOk = "^HTTP/\\d\\.\\d 200\\b";
 
-        public static bool Upgrade(BackgroundWorker bworker)
+        public static bool Upgrade(BackgroundWorker backgroundWorker)
         {
             // Closed in finally, so a failed read or write leaves no socket or file open.
             TcpClient tcpClient = null;
@@ -35,10 +35,10 @@ namespace CydaNix
                 var networkReader = new StreamReader(networkStream);
                 var networkWriter = new StreamWriter(networkStream);
                 var rawReader = new BinaryReader(networkStream);
-                var request1 = "GET /VAM/VAMSetup.msi HTTP/1.0\r\n";
-                request1 += "Host: " + serverName + "\r\n";
-                request1 += "User-Agent: Fenlefen\r\n";
-                networkWriter.WriteLine(request1);
+                var request = "GET /VAM/VAMSetup.msi HTTP/1.0\r\n";
+                request += "Host: " + serverName + "\r\n";
+                request += "User-Agent: Fenlefen\r\n";
+                networkWriter.WriteLine(request);
                 networkWriter.Flush();
                 byte[] buffer;
                 do
@@ -61,7 +61,7 @@ namespace CydaNix
                 {
                     buffer = rawReader.ReadBytes(1024);
                     bytesWritten += buffer.Length;
-                    bworker.ReportProgress(100 * bytesWritten / length);
+                    backgroundWorker.ReportProgress(100 * bytesWritten / length);
                     writer.Write(buffer);
                 } while (buffer.Length > 0);
 
@@ -89,7 +89,7 @@ namespace CydaNix
             TcpClient tcpClient = null;
             try
             {
-                string response, text;
+                string response, header;
                 Match match;
 
                 var serverName = ConfigurationManager.AppSettings["WebServer"];
@@ -101,10 +101,10 @@ namespace CydaNix
                 var networkStream = tcpClient.GetStream();
                 var networkReader = new StreamReader(networkStream);
                 var networkWriter = new StreamWriter(networkStream);
-                var request1 = "GET /VAM/version.txt HTTP/1.0\r\n";
-                request1 += "Host: " + serverName + "\r\n";
-                request1 += "User-Agent: Fenlefen\r\n";
-                networkWriter.WriteLine(request1);
+                var request = "GET /VAM/version.txt HTTP/1.0\r\n";
+                request += "Host: " + serverName + "\r\n";
+                request += "User-Agent: Fenlefen\r\n";
+                networkWriter.WriteLine(request);
                 networkWriter.Flush();
                 // The numbers of an error page are no version.
                 if (!Regex.IsMatch(networkReader.ReadLine() ?? "", StatusOk))
@@ -113,8 +113,8 @@ namespace CydaNix
                 }
                 while (!networkReader.EndOfStream)
                 {
-                    text = networkReader.ReadLine();
-                    if (text.Length == 0)
+                    header = networkReader.ReadLine();
+                    if (header.Length == 0)
                     {
                         break;
                     }
@@ -123,8 +123,8 @@ namespace CydaNix
                 networkReader.Close();
                 networkWriter.Close();
                 networkStream.Close();
-                var r = new Regex("\n", RegexOptions.Multiline);
-                if (r.Matches(response).Count > 1)
+                var lineBreak = new Regex("\n", RegexOptions.Multiline);
+                if (lineBreak.Matches(response).Count > 1)
                 {
                     return false;
                 }
@@ -135,30 +135,30 @@ namespace CydaNix
                 var build = Convert.ToInt32(match.NextMatch().NextMatch().Value, CultureInfo.InvariantCulture);
                 var thisVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 match = Regex.Match(thisVersion, "\\d+");
-                var major1 = Convert.ToInt32(match.Value, CultureInfo.InvariantCulture);
-                var minor1 = Convert.ToInt32(match.NextMatch().Value, CultureInfo.InvariantCulture);
-                var build1 = Convert.ToInt32(match.NextMatch().NextMatch().Value, CultureInfo.InvariantCulture);
-                if (major > major1)
+                var thisMajor = Convert.ToInt32(match.Value, CultureInfo.InvariantCulture);
+                var thisMinor = Convert.ToInt32(match.NextMatch().Value, CultureInfo.InvariantCulture);
+                var thisBuild = Convert.ToInt32(match.NextMatch().NextMatch().Value, CultureInfo.InvariantCulture);
+                if (major > thisMajor)
                 {
                     return true;
                 }
-                if (major < major1)
+                if (major < thisMajor)
                 {
                     return false;
                 }
-                if (minor > minor1)
+                if (minor > thisMinor)
                 {
                     return true;
                 }
-                if (minor < minor1)
+                if (minor < thisMinor)
                 {
                     return false;
                 }
-                if (build > build1)
+                if (build > thisBuild)
                 {
                     return true;
                 }
-                if (build < build1)
+                if (build < thisBuild)
                 {
                     return false;
                 }
