@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace CydaNix.Views {
     public class Contact : Form {
         private readonly IContainer components;
-        private TextBox textBox1;
+        private TextBox supportTextBox;
         private HelpProvider CNetHelpProvider;
         private Button okButton;
 
@@ -24,22 +24,22 @@ namespace CydaNix.Views {
         ///     the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            textBox1 = new TextBox();
+            supportTextBox = new TextBox();
             okButton = new Button();
             CNetHelpProvider = new HelpProvider();
             SuspendLayout();
-            textBox1.Font = new Font("Microsoft Sans Serif", 10F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            CNetHelpProvider.SetHelpKeyword(textBox1, "Fenlefen Vendor Key_Form_AboutBox2.htm#AboutBox2_textBox1");
-            CNetHelpProvider.SetHelpNavigator(textBox1, HelpNavigator.Topic);
-            textBox1.Location = new Point(32, 17);
-            textBox1.Multiline = true;
-            textBox1.Name = "textBox1";
-            textBox1.ReadOnly = true;
-            CNetHelpProvider.SetShowHelp(textBox1, true);
-            textBox1.Size = new Size(270, 82);
-            textBox1.TabIndex = 27;
-            textBox1.Text = "\r\nFor Support Contact:\r\n\r\nhttp://www.lock-support.example/support";
-            textBox1.TextAlign = HorizontalAlignment.Center;
+            supportTextBox.Font = new Font("Microsoft Sans Serif", 10F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            CNetHelpProvider.SetHelpKeyword(supportTextBox, "Fenlefen Vendor Key_Form_AboutBox2.htm#AboutBox2_textBox1");
+            CNetHelpProvider.SetHelpNavigator(supportTextBox, HelpNavigator.Topic);
+            supportTextBox.Location = new Point(32, 17);
+            supportTextBox.Multiline = true;
+            supportTextBox.Name = "supportTextBox";
+            supportTextBox.ReadOnly = true;
+            CNetHelpProvider.SetShowHelp(supportTextBox, true);
+            supportTextBox.Size = new Size(270, 82);
+            supportTextBox.TabIndex = 27;
+            supportTextBox.Text = "\r\nFor Support Contact:\r\n\r\nhttp://www.lock-support.example/support";
+            supportTextBox.TextAlign = HorizontalAlignment.Center;
             okButton.Anchor = AnchorStyles.None;
             okButton.DialogResult = DialogResult.Cancel;
             CNetHelpProvider.SetHelpKeyword(okButton, "Fenlefen Vendor Key_Form_AboutBox2.htm#AboutBox2_okButton");
@@ -54,7 +54,7 @@ namespace CydaNix.Views {
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(334, 156);
-            Controls.Add(textBox1);
+            Controls.Add(supportTextBox);
             Controls.Add(okButton);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             MaximizeBox = false;

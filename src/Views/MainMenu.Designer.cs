@@ -295,7 +295,7 @@ namespace CydaNix.Views
 			this.programIButtonForAuditRetrievalToolStripMenuItem.Name = "programIButtonForAuditRetrievalToolStripMenuItem";
 			this.programIButtonForAuditRetrievalToolStripMenuItem.Size = new System.Drawing.Size(299, 22);
 			this.programIButtonForAuditRetrievalToolStripMenuItem.Text = "Program iButton for Audit Retrieval";
-			this.programIButtonForAuditRetrievalToolStripMenuItem.Click += new System.EventHandler(this.programIButtonForAuditRetriavalToolStripMenuItem_Click);
+			this.programIButtonForAuditRetrievalToolStripMenuItem.Click += new System.EventHandler(this.programIButtonForAuditRetrievalToolStripMenuItem_Click);
 			// 
 			// viewAuditsToolStripMenuItem
 			// 

@@ -476,8 +476,7 @@ namespace CydaNix.Views
 
 		private void usersPicBox_Click(object sender, EventArgs e)
 		{
-			var employees = new Employees();
-			using (employees)
+			using (var employees = new Employees())
 				employees.ShowDialog();
 		}
 
@@ -498,14 +497,14 @@ namespace CydaNix.Views
 		/// ProgramKeys shows its dialog on the calling thread. EnableMain marshals to the UI thread
 		/// when needed, and it runs even when no callback was passed.
 		/// </summary>
-		private void Do_Program(object status)
+		private void Do_Program(object progressWindow)
 		{
-			var progcall = status as IProgressCallback;
-			if (progcall != null)
+			var progressCallback = progressWindow as IProgressCallback;
+			if (progressCallback != null)
 			{
-				progcall.Begin(0, 100);
-				using (var pk = new ProgramKeys(progcall))
-					pk.ShowDialog();
+				progressCallback.Begin(0, 100);
+				using (var programKeys = new ProgramKeys(progressCallback))
+					programKeys.ShowDialog();
 			}
 			EnableMain();
 		}
@@ -522,7 +521,7 @@ namespace CydaNix.Views
 					return;
 				}
 
-				var frm = new ProgressWindow
+				var progressWindow = new ProgressWindow
 				{
 					Text = Resources.Opening
 				};
@@ -530,9 +529,9 @@ namespace CydaNix.Views
 				// Under Mono, forms on a pool thread share the modal state and the drawing library
 				// with this thread, which loses the progress window's close and crashes; so the
 				// screen loads and opens here, and closes the progress window when it is ready.
-				frm.Show();
-				frm.Refresh();
-				Do_Program(frm);
+				progressWindow.Show();
+				progressWindow.Refresh();
+				Do_Program(progressWindow);
 			}
 			catch (Exception ex)
 			{
@@ -543,51 +542,44 @@ namespace CydaNix.Views
 
 		private void toolsPicBox_Click(object sender, EventArgs e)
 		{
-			var tools = new Tools();
-			using (tools)
+			using (var tools = new Tools())
 				tools.ShowDialog();
 		}
 
 		private void auditPicBox_Click(object sender, EventArgs e)
 		{
-			var retrieveAudits = new Retrieve();
-			using (retrieveAudits)
+			using (var retrieveAudits = new Retrieve())
 				retrieveAudits.ShowDialog();
 		}
 
-		private void programIButtonForAuditRetriavalToolStripMenuItem_Click(object sender, EventArgs e)
+		private void programIButtonForAuditRetrievalToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			var prog = new ProgramForAudit();
-			using (prog)
-				prog.ShowDialog();
+			using (var programForAudit = new ProgramForAudit())
+				programForAudit.ShowDialog();
 		}
 
 		private void reportsPicBox_Click(object sender, EventArgs e)
 		{
-			var rep = new Reports();
-			using (rep)
-				rep.ShowDialog();
+			using (var reports = new Reports())
+				reports.ShowDialog();
 		}
 
 		private void viewAuditsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			var view = new Transactions();
-			using (view)
-				view.ShowDialog();
+			using (var transactions = new Transactions())
+				transactions.ShowDialog();
 		}
 
 		private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			var ab = new About();
-			using (ab)
-				ab.ShowDialog();
+			using (var about = new About())
+				about.ShowDialog();
 		}
 
 		private void troubleshootingContactToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			var con = new Contact();
-			using (con)
-				con.ShowDialog();
+			using (var contact = new Contact())
+				contact.ShowDialog();
 		}
 
 		private void contentsAndIndexToolStripMenuItem_Click(object sender, EventArgs e)
