@@ -12,14 +12,14 @@ namespace CydaNix.Helpers.Encryption
         public static string Password { get { return PASSWORD; } }
 
         //Encrypt
-        public static  byte[] Encrypt(byte[] clearData, byte[] Key, byte[] IV) 
+        public static  byte[] Encrypt(byte[] clearData, byte[] key, byte[] iv) 
         {
             MemoryStream ms = new MemoryStream(); 
 
-            Rijndael alg = Rijndael.Create(); 
-            alg.Key = Key;
-            alg.IV = IV;
-            CryptoStream cs = new CryptoStream(ms, alg.CreateEncryptor(), CryptoStreamMode.Write); 
+            Rijndael rijndael = Rijndael.Create(); 
+            rijndael.Key = key;
+            rijndael.IV = iv;
+            CryptoStream cs = new CryptoStream(ms, rijndael.CreateEncryptor(), CryptoStreamMode.Write); 
             cs.Write(clearData, 0, clearData.Length); 
             cs.Close(); 
 
@@ -27,18 +27,18 @@ namespace CydaNix.Helpers.Encryption
             return encryptedData; 
         }
 
-        public static string Encrypt(string clearText, string Password) 
+        public static string Encrypt(string clearText, string password) 
         { 
             try
             {
-                byte[] clearBytes = System.Text.Encoding.Unicode.GetBytes(clearText); 
-                PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[]
+                byte[] clearBytes = Encoding.Unicode.GetBytes(clearText); 
+                PasswordDeriveBytes deriveBytes = new PasswordDeriveBytes(password, new byte[]
                     { 0x01, 0x02, 0x03, 0x04, 
                         0x05, 0x06, 0x07, 0x08, 
                         0x09, 0x0a, 0x0b, 0x0c, 0x0d });
              
                 byte[] encryptedData = Encrypt(clearBytes, 
-                    pdb.GetBytes(32), pdb.GetBytes(16)); 
+                    deriveBytes.GetBytes(32), deriveBytes.GetBytes(16)); 
              
                 return Convert.ToBase64String(encryptedData); 
             }
@@ -49,16 +49,16 @@ namespace CydaNix.Helpers.Encryption
         }
 
         //Decrypt
-        public static byte[] Decrypt(byte[] cipherData, byte[] Key, byte[] IV) 
+        public static byte[] Decrypt(byte[] cipherData, byte[] key, byte[] iv) 
         { 
             MemoryStream ms = new MemoryStream(); 
 
             // Disposed also when a bad padding makes the final block throw.
-            using (Rijndael alg = Rijndael.Create())
+            using (Rijndael rijndael = Rijndael.Create())
             {
-                alg.Key = Key;
-                alg.IV = IV;
-                using (ICryptoTransform transform = alg.CreateDecryptor())
+                rijndael.Key = key;
+                rijndael.IV = iv;
+                using (ICryptoTransform transform = rijndael.CreateDecryptor())
                 using (CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write))
                     cs.Write(cipherData, 0, cipherData.Length);
             }
@@ -67,18 +67,18 @@ namespace CydaNix.Helpers.Encryption
             return decryptedData; 
         }
 
-        public static string Decrypt(this string cipherText, string Password) 
+        public static string Decrypt(this string cipherText, string password) 
         { 
             try
             {
                 byte[] cipherBytes = Convert.FromBase64String(cipherText); 
-                PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[] {0x01, 0x02, 0x03, 0x04, 
+                PasswordDeriveBytes deriveBytes = new PasswordDeriveBytes(password, new byte[] {0x01, 0x02, 0x03, 0x04, 
                         0x05, 0x06, 0x07, 0x08, 
                         0x09, 0x0a, 0x0b, 0x0c, 0x0d });
 
-                byte[] decryptedData = Decrypt(cipherBytes, pdb.GetBytes(32), pdb.GetBytes(16));
+                byte[] decryptedData = Decrypt(cipherBytes, deriveBytes.GetBytes(32), deriveBytes.GetBytes(16));
              
-                return System.Text.Encoding.Unicode.GetString(decryptedData); 
+                return Encoding.Unicode.GetString(decryptedData); 
             }
             catch
             {
