@@ -33,9 +33,9 @@ namespace CydaNix.DatabaseAccess
                 StartConnection();
                 // Only one of these two fixed literals is concatenated into the SQL, so no caller
                 // text reaches the query string.
-                var statuseCondition = inactive ? "Status = 0" : "Status > 0";
+                var statusCondition = inactive ? "Status = 0" : "Status > 0";
                 string query =
-                    @"Select * FROM Employees WHERE " + statuseCondition + " ORDER BY LastName;";
+                    @"Select * FROM Employees WHERE " + statusCondition + " ORDER BY LastName;";
 
                 using (var cmd = new OleDbCommand(query, Connection))
                 {

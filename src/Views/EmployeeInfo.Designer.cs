@@ -60,13 +60,13 @@ namespace CydaNix.Views {
                 pin.Text = EncDec.Decrypt(emp.Pin, EncDec.Password);
 
                 // Check appropriate RADIO Button
-                byte i;
-                foreach (Control ctl in Controls) {
-                    if (ctl is RadioButton && ctl.Name.Contains("function")) {
-                        i = Convert.ToByte(ctl.Name.Remove(0, 8), CultureInfo.InvariantCulture);
-                        if (i == emp.Status) {
-                            RadioButton r = ctl as RadioButton;
-                            r.Checked = true;
+                byte level;
+                foreach (Control control in Controls) {
+                    if (control is RadioButton && control.Name.Contains("function")) {
+                        level = Convert.ToByte(control.Name.Remove(0, 8), CultureInfo.InvariantCulture);
+                        if (level == emp.Status) {
+                            var radioButton = (RadioButton)control;
+                            radioButton.Checked = true;
                         }
                     }
                 }
@@ -86,11 +86,11 @@ namespace CydaNix.Views {
         private bool SaveChanges() {
             // First Determine which radio button is checked
             byte status = 0;
-            foreach (Control ctl in Controls) {
-                if (ctl is RadioButton && ctl.Name.Contains("function")) {
-                    RadioButton r = ctl as RadioButton;
-                    if (r.Checked) {
-                        status = Convert.ToByte(ctl.Name.Remove(0, 8), CultureInfo.InvariantCulture);
+            foreach (Control control in Controls) {
+                if (control is RadioButton && control.Name.Contains("function")) {
+                    var radioButton = (RadioButton)control;
+                    if (radioButton.Checked) {
+                        status = Convert.ToByte(control.Name.Remove(0, 8), CultureInfo.InvariantCulture);
                         break;
                     }
                 }
@@ -127,7 +127,7 @@ namespace CydaNix.Views {
                     EmployeeId = Employees.CurrentEmployee
                 };
 
-                string msg = CheckForValidUser(employee);
+                string msg = SaveValidUser(employee);
                 if (msg != Resources.Success) {
                     if (msg.Equals(Resources.AnotherUsername)) {
                         username.Focus();
@@ -146,7 +146,7 @@ namespace CydaNix.Views {
                         // mark the row as selected so that when it is deselected the FormUpdate is not executed
                         item.Selected = true;
                         Employees.EmployeesInstance.FormUpdate(_currentEmployee);
-                        Employees.SelectedCell = item;
+                        Employees.SelectedRow = item;
                         break;
                     }
                 }
@@ -159,23 +159,23 @@ namespace CydaNix.Views {
             return true;
         }
 
-        public string CheckForValidUser(Employee emp) {
+        public string SaveValidUser(Employee emp) {
             try {
                 if (emp.Username.Length > 0) {
-                    Employee employee4 =
+                    Employee sameUsername =
                         EmployeesRepository.GetEmployeeWithSameUsername(emp.Username, EncDec.Password, Employees.CurrentEmployee);
-                    if (employee4 != null) {
+                    if (sameUsername != null) {
                         return Resources.AnotherUsername;
                     }
                 }
                 if (emp.EmployeeId > 0) {
                     if (emp.Status.HasValue && emp.Status < 40) {
-                        Employee employee3 = EmployeesRepository.GetEmployeeWithAdminRights(emp.EmployeeId);
-                        if (employee3 == null) {
+                        Employee otherAdministrator = EmployeesRepository.GetEmployeeWithAdminRights(emp.EmployeeId);
+                        if (otherAdministrator == null) {
                             return Resources.AtLeastOne;
                         }
                     }
-                    var employee2 = new Employee {
+                    var changed = new Employee {
                         FirstName = emp.FirstName,
                         LastName = emp.LastName,
                         Username = EncDec.Encrypt(emp.Username, EncDec.Password),
@@ -183,7 +183,7 @@ namespace CydaNix.Views {
                         Status = emp.Status,
                         Uploaded = 'F'
                     };
-                    EmployeesRepository.SaveEmployee(employee2, emp.EmployeeId);
+                    EmployeesRepository.SaveEmployee(changed, emp.EmployeeId);
                     _currentEmployee = emp.EmployeeId;
                 }
                 else {
@@ -226,11 +226,11 @@ namespace CydaNix.Views {
             // change the color back to White
 
             byte status = 0;
-            foreach (Control ctl in Controls) {
-                if (ctl is RadioButton && ctl.Name.Contains("function")) {
-                    RadioButton r = ctl as RadioButton;
-                    if (r.Checked) {
-                        status = Convert.ToByte(ctl.Name.Remove(0, 8), CultureInfo.InvariantCulture);
+            foreach (Control control in Controls) {
+                if (control is RadioButton && control.Name.Contains("function")) {
+                    var radioButton = (RadioButton)control;
+                    if (radioButton.Checked) {
+                        status = Convert.ToByte(control.Name.Remove(0, 8), CultureInfo.InvariantCulture);
                     }
                 }
             }

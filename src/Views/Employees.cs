@@ -9,7 +9,7 @@ namespace CydaNix.Views
     using DatabaseAccess.Interfaces;
     using Helpers;
     using Helpers.Encryption;
-    using HelpFileHandler = Helpers.HelpFileHandler;
+    using Helpers.HelpFileHandler;
     using Models.Employee;
     using Properties;
 
@@ -64,9 +64,9 @@ namespace CydaNix.Views
         } 
 
         /// <summary>
-        /// The Selected Cell
+        /// The selected row
         /// </summary>
-        public static DataGridViewRow SelectedCell;
+        public static DataGridViewRow SelectedRow;
 
         /// <summary>
         /// Handles the Click event of the Newbutton control.
@@ -109,14 +109,14 @@ namespace CydaNix.Views
                 // call sees no change, so it does not recurse further.
                 Group.SelectedIndex = inactive ? 1 : 0;
 
-                var employee = EmployeesRepository.GetEmployees(inactive);
-                empBindingSource.DataSource = employee;
+                var employees = EmployeesRepository.GetEmployees(inactive);
+                empBindingSource.DataSource = employees;
                 empGridView.DataSource = empBindingSource;
                 // The id column is hidden, not removed. Edit, double-click and CellClick read the
                 // id from the "EmployeeId" cell, so the column must stay bound.
-                var empIdColumn = empGridView.Columns["EmployeeId"];
-                if (empIdColumn != null) empIdColumn.Visible = false;
-                empCountLabel.Text = employee.Count() + " " + Resources.Users;
+                var idColumn = empGridView.Columns["EmployeeId"];
+                if (idColumn != null) idColumn.Visible = false;
+                empCountLabel.Text = employees.Count() + " " + Resources.Users;
 
 
                 // Zero asks FormUpdate to show the first row of the new list.
@@ -137,7 +137,7 @@ namespace CydaNix.Views
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
         private void HelpButton_Click(object sender, EventArgs e)
         {
-            HelpFileHandler.BasHtmlHelp.HtmlHelp.OpenTopic("Users.htm",HelpFileHandler.BasHtmlHelp.HelpFile());
+            BasHtmlHelp.HtmlHelp.OpenTopic("Users.htm",BasHtmlHelp.HelpFile());
         }
 
 
@@ -145,7 +145,7 @@ namespace CydaNix.Views
         /// <summary>
         /// Forms the update.
         /// </summary>
-        public void FormUpdate(int rowIndex)
+        public void FormUpdate(int employeeId)
         {
             try
             {
@@ -160,9 +160,9 @@ namespace CydaNix.Views
 
                 // The argument is treated as an employee id, not a grid index. Zero always falls
                 // back to the first row's id.
-                if (rowIndex != 0)
+                if (employeeId != 0)
                 {
-                    CurrentEmployee = rowIndex;
+                    CurrentEmployee = employeeId;
                 }
                 else
                 {
@@ -174,10 +174,10 @@ namespace CydaNix.Views
                 if (employee != null)
                 {
                     //decrypt username
-                    byte statUp = 0;
+                    byte status = 0;
                     // A null status is shown with the description for 0.
                     if (employee.Status != null)
-                            statUp= (byte) employee.Status;
+                            status= (byte) employee.Status;
 
                     // Usernames are stored encrypted with EncDec.Password and decrypted only for
                     // display.
@@ -187,13 +187,13 @@ namespace CydaNix.Views
                                         @"
 " + Resources.OperatorName + @": " + employee.Username.Decrypt(EncDec.Password) +
                                         @"
-" + Resources.Function + @": " + statUp.StatusDescription();
+" + Resources.Function + @": " + status.StatusDescription();
 
                     // An empty first name shows the last name alone. A null first name throws here
                     // and ends in the message box below.
-                    var empname = employee.FirstName.Length < 1 ? employee.LastName :
+                    var name = employee.FirstName.Length < 1 ? employee.LastName :
                         (employee.FirstName + @" " + employee.LastName);
-                    infocred.Text = empname + Resources.InfoAndCredential;
+                    infocred.Text = name + Resources.InfoAndCredential;
                 }
             } // try
             catch (Exception ex)

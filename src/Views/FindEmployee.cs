@@ -96,7 +96,7 @@ namespace CydaNix.Views
                     if (!row.Cells["EmployeeId"].Value.Equals(employeeId)) continue;
                     row.Selected = true;
                     users.FormUpdate(employeeId);
-                    Employees.SelectedCell = row;
+                    Employees.SelectedRow = row;
                     return;
                 }
             }

@@ -13,7 +13,7 @@ namespace CydaNix.Tests
         private static string Save(Employee employee)
         {
             Employees.CurrentEmployee = employee.EmployeeId;
-            return new EmployeeInfo(new EmployeesRepository()).CheckForValidUser(employee);
+            return new EmployeeInfo(new EmployeesRepository()).SaveValidUser(employee);
         }
 
         [Fact]

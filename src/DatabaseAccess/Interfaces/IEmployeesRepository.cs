@@ -13,13 +13,13 @@ namespace CydaNix.DatabaseAccess.Interfaces
         /// how it is matched.
         /// </summary>
         Models.Employee.Employee GetEmployeeWithSameUsername(string username, string password, int id);
-        Models.Employee.Employee GetEmployeeWithAdminRights(int id);
+        Models.Employee.Employee GetEmployeeWithAdminRights(int employeeId);
         /// <summary>
         /// Saving returns an Employee, while CreateEmployee returns only an int.
         /// </summary>
-        Models.Employee.Employee SaveEmployee(Models.Employee.Employee emp, int id);
-        int CreateEmployee(Models.Employee.Employee emp);
-        Models.Employee.Employee GetLoggedInEmployee(string username, string password);
+        Models.Employee.Employee SaveEmployee(Models.Employee.Employee employee, int id);
+        int CreateEmployee(Models.Employee.Employee employee);
+        Models.Employee.Employee GetLoggedInEmployee(string username, string pin);
         List<Models.Employee.Employee> GetAllEmployees();
         /// <summary>
         /// Deletion is keyed by username, not by the int id the lookups use.
