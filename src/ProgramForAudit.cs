@@ -13,7 +13,6 @@ using CydaNix.Helpers;
 using CydaNix.Helpers.Encryption;
 using CydaNix.Helpers.HelpFileHandler;
 using CheckBoxItem = CydaNix.Helpers.GlobalHelper.CheckBoxItem;
-using Common = CydaNix.Helpers.GlobalHelper;
 using HexEncoding = CydaNix.Helpers.GlobalHelper.HexEncoding;
 
 namespace CydaNix
@@ -30,7 +29,7 @@ namespace CydaNix
         private CheckedListBox units;
         private string address;
         
-        private BackgroundWorker backgroundWorker2;
+        private BackgroundWorker backgroundWorker;
 
         private bool runworker;
 
@@ -101,7 +100,7 @@ namespace CydaNix
             CNetHelpProvider.HelpNamespace = "Fenlefen Vendor Key.chm";
             AutoScaleDimensions = new SizeF(6f, 13f);
             AutoScaleMode = AutoScaleMode.Font;
-            CancelButton = (IButtonControl) cancelbutton;
+            CancelButton = cancelbutton;
             ClientSize = new Size(331, 309);
             Controls.Add(units);
             Controls.Add(label4);
@@ -130,20 +129,20 @@ namespace CydaNix
             InitializeComponent();
 
             // Get unique door numbers for the doors for this vendor access key
-            var query = (from d in new DoorRepository().GetAllDoors()
+            var doors = (from d in new DoorRepository().GetAllDoors()
                                         select new CheckBoxItem { Text = d.DoorName, Value = d.DoorNumber.ToString() }).ToList();
             // DoorNumber is turned into a string here and parsed back to Int16 when the token is
             // written.
-            units.DataSource = query;
+            units.DataSource = doors;
             units.DisplayMember = @"Text";
             units.ValueMember = @"Value";
 
-            CNetHelpProvider.HelpNamespace = Common.ProgPath() + @"Fenlefen_Vendor_Key.chm";
+            CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + @"Fenlefen_Vendor_Key.chm";
 
-            backgroundWorker2 = new BackgroundWorker();
-            backgroundWorker2.DoWork += backgroundWorker2_DoWork;
-            backgroundWorker2.RunWorkerCompleted += backgroundWorker2_RunWorkerCompleted;
-            backgroundWorker2.RunWorkerAsync();
+            backgroundWorker = new BackgroundWorker();
+            backgroundWorker.DoWork += backgroundWorker_DoWork;
+            backgroundWorker.RunWorkerCompleted += backgroundWorker_RunWorkerCompleted;
+            backgroundWorker.RunWorkerAsync();
         }
 
         private int CheckedUnits()
@@ -175,7 +174,7 @@ namespace CydaNix
             CheckedUnits();
         }
 
-        private void backgroundWorker2_DoWork(object sender, DoWorkEventArgs e)
+        private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             address = iButton.GetAddress;
         }
@@ -183,7 +182,7 @@ namespace CydaNix
         //===============================================================================================
         // When thread is completed.
         //===============================================================================================
-        private void backgroundWorker2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (address.Length == 16)
             {
@@ -196,7 +195,7 @@ namespace CydaNix
                     if (runworker)
                     {
 
-                        backgroundWorker2.RunWorkerAsync();
+                        backgroundWorker.RunWorkerAsync();
                     }
                     return;
                 }
@@ -220,8 +219,7 @@ namespace CydaNix
                 }
                 catch (Exception ex)
                 {
-                    var ex2 = ex;
-                    Common.ErrorLog(ex2.Message, ex2.StackTrace);
+                    GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
                 }
             }
             // Shows whatever the reader returned, including addresses that were not 16 characters
@@ -232,15 +230,15 @@ namespace CydaNix
             if (runworker)
             {
                 
-                backgroundWorker2.RunWorkerAsync();
+                backgroundWorker.RunWorkerAsync();
             }
         }
 
 
         private void LoadIb()
         {
-            var primaryKey = new byte[32];
-            var majack = new byte[2];
+            var page = new byte[32];
+            var doorNumberBytes = new byte[2];
 
             try
             {
@@ -254,9 +252,9 @@ namespace CydaNix
                     return;
                 }
                 // Init array to zeros
-                for (int i = 0; i < primaryKey.Length; i++)
+                for (int i = 0; i < page.Length; i++)
                 {
-                    primaryKey[i] = 0;
+                    page[i] = 0;
                 }
                 var j = 0;
                 for (var i = 0; i < units.Items.Count; i++)
@@ -268,32 +266,32 @@ namespace CydaNix
                         // Each door number takes two bytes in BitConverter order, so the token's
                         // byte order follows the host machine's; Convert.ToInt16 throws if a value
                         // exceeds the Int16 range.
-                        majack = BitConverter.GetBytes(number);
-                        primaryKey[j++] = majack[0];
-                        primaryKey[j++] = majack[1];
+                        doorNumberBytes = BitConverter.GetBytes(number);
+                        page[j++] = doorNumberBytes[0];
+                        page[j++] = doorNumberBytes[1];
                     }
                 }
                 // The CRC byte sits right after the last door number, so with 5 units numbers fill
                 // bytes 0 to 9 and the CRC lands in byte 10; FillJunk then fills from byte 11
                 // onward.
-                primaryKey[j] = Common.GetCrc(primaryKey, 0, j); // crc it
-                Common.FillJunk(ref primaryKey, j + 1);
+                page[j] = GlobalHelper.GetCrc(page, 0, j); // crc it
+                GlobalHelper.FillJunk(ref page, j + 1);
 
                 // Write page 0
-                if (!iButton.WritePage(0, primaryKey, true))
+                if (!iButton.WritePage(0, page, true))
                 {
                     MessageBox.Show(Language.RemoveIb, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
                 
                 // Init array to zeros
-                for (var i = 0; i < primaryKey.Length; i++)
+                for (var i = 0; i < page.Length; i++)
                 {
-                    primaryKey[i] = 0;
+                    page[i] = 0;
                 }
                 // Low 7 bits carry the checked-unit count: j holds two bytes per unit, so j / 2 is
                 // 1 to 5 and the byte runs from 129 to 133.
-                primaryKey[0] = (byte)(128 + j / 2);  // Audit command is 128 plus the number of items in the audit array divided by 2
+                page[0] = (byte)(128 + j / 2);  // Audit command is 128 plus the number of items in the audit array divided by 2
 
                 // Get the primary key bytes
                 int keyLength;
@@ -304,20 +302,20 @@ namespace CydaNix
                 {
                     // Takes four bytes from the decrypted key in reverse, skipping the final byte:
                     // for a 32-byte key, indexes 30, 29, 28 and 27 land in bytes 2 to 5.
-                    primaryKey[i + 2] = key[key.Length - i - 2];
+                    page[i + 2] = key[key.Length - i - 2];
                 }
 
                 // CRC covers bytes 0 to 5, the command byte and the four key bytes; byte 1 stays
                 // zero.
-                primaryKey[6] = Common.GetCrc(primaryKey, 0, 6); // crc it
+                page[6] = GlobalHelper.GetCrc(page, 0, 6); // crc it
 
                 // Encryption is tied to this token's address, so the page is only meant for the
                 // token that was read.
-                Common.EncryptStatus(ref primaryKey, address);
+                GlobalHelper.EncryptStatus(ref page, address);
 
 
                 // Write page 63
-                if (!iButton.WritePage(63, primaryKey, true))
+                if (!iButton.WritePage(63, page, true))
                 {
                     MessageBox.Show(Language.RemoveIb, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
@@ -328,7 +326,7 @@ namespace CydaNix
             }
             catch (Exception ex)
             {
-                Common.ErrorLog(ex.Message, ex.StackTrace);
+                GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
                 MessageBox.Show(ex.Message, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
             }

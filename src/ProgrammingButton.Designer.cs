@@ -20,8 +20,8 @@ namespace CydaNix
         private Button close;
         private Label label1;
         private Label label3;
-        private System.ComponentModel.BackgroundWorker backgroundWorker2;
-        private Button button1;
+        private System.ComponentModel.BackgroundWorker backgroundWorker;
+        private Button helpButton;
         private HelpProvider CNetHelpProvider;
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace CydaNix
             close = new Button();
             label1 = new Label();
             label3 = new Label();
-            button1 = new Button();
+            helpButton = new Button();
             CNetHelpProvider = new HelpProvider();
             SuspendLayout();
             // 
@@ -141,16 +141,16 @@ namespace CydaNix
             label3.TabIndex = 16;
             label3.Text = "New Programming iButton:";
             // 
-            // button1
+            // helpButton
             // 
-            button1.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            button1.Location = new System.Drawing.Point(167, 226);
-            button1.Name = "button1";
-            button1.Size = new System.Drawing.Size(75, 28);
-            button1.TabIndex = 3;
-            button1.Text = "Help";
-            button1.UseVisualStyleBackColor = true;
-            button1.Click += new System.EventHandler(button1_Click);
+            helpButton.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            helpButton.Location = new System.Drawing.Point(167, 226);
+            helpButton.Name = "helpButton";
+            helpButton.Size = new System.Drawing.Size(75, 28);
+            helpButton.TabIndex = 3;
+            helpButton.Text = "Help";
+            helpButton.UseVisualStyleBackColor = true;
+            helpButton.Click += new System.EventHandler(helpButton_Click);
             // 
             // ProgrammingButton
             // 
@@ -158,7 +158,7 @@ namespace CydaNix
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             CancelButton = close;
             ClientSize = new System.Drawing.Size(292, 266);
-            Controls.Add(button1);
+            Controls.Add(helpButton);
             Controls.Add(label3);
             Controls.Add(label1);
             Controls.Add(close);

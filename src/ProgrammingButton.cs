@@ -13,7 +13,7 @@ namespace CydaNix
     {
         private string address;
         private bool changes;
-        private Company comp;
+        private Company company;
         private bool runworker = true;
 
         public ProgrammingButton()
@@ -22,13 +22,13 @@ namespace CydaNix
             {
                 InitializeComponent();
                 CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + "Fenlefen_Vendor_Key.chm";
-                comp = new CompanyRepository().GetCompanyInformation();
-                oldid.Text = comp.ProgKey == null || comp.ProgKey.Length == 0 ? "" : EncDec.Decrypt(comp.ProgKey, EncDec.Password);
+                company = new CompanyRepository().GetCompanyInformation();
+                oldid.Text = company.ProgKey == null || company.ProgKey.Length == 0 ? "" : EncDec.Decrypt(company.ProgKey, EncDec.Password);
                 newid.Text = Language.NotSelected;
-                backgroundWorker2 = new System.ComponentModel.BackgroundWorker();
-                backgroundWorker2.DoWork += new System.ComponentModel.DoWorkEventHandler(backgroundWorker2_DoWork);
-                backgroundWorker2.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(backgroundWorker2_RunWorkerCompleted);
-                backgroundWorker2.RunWorkerAsync();
+                backgroundWorker = new System.ComponentModel.BackgroundWorker();
+                backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(backgroundWorker_DoWork);
+                backgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
+                backgroundWorker.RunWorkerAsync();
             }
             catch (Exception error)
             {
@@ -47,9 +47,9 @@ namespace CydaNix
         {
             try
             {
-                comp.ProgKey = EncDec.Encrypt(newid.Text, EncDec.Password);
-                comp.Uploaded = 'F';
-                new CompanyRepository().UpdateCompanyRecord(comp);
+                company.ProgKey = EncDec.Encrypt(newid.Text, EncDec.Password);
+                company.Uploaded = 'F';
+                new CompanyRepository().UpdateCompanyRecord(company);
                 changes = false;
             }
             catch (Exception error)
@@ -59,17 +59,17 @@ namespace CydaNix
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void helpButton_Click(object sender, EventArgs e)
         {
             BasHtmlHelp.HtmlHelp.OpenTopic("Fenlefen_Vendor_Key_Form_ProgrammingButton.htm", BasHtmlHelp.HelpFile());
         }
 
-        private void backgroundWorker2_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        private void backgroundWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             address = iButton.GetAddress;
         }
 
-        private void backgroundWorker2_RunWorkerCompleted(object sender,
+        private void backgroundWorker_RunWorkerCompleted(object sender,
                                                           System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             if (address.Length == 16)
@@ -79,7 +79,7 @@ namespace CydaNix
                     MessageBox.Show(Language.NotProgramming, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     if (runworker)
                     {
-                        backgroundWorker2.RunWorkerAsync();
+                        backgroundWorker.RunWorkerAsync();
                     }
                     return;
                 }
@@ -90,7 +90,7 @@ namespace CydaNix
             statuslabel.Text = address;
             if (runworker)
             {
-                backgroundWorker2.RunWorkerAsync();
+                backgroundWorker.RunWorkerAsync();
             }
         }
 

@@ -14,12 +14,12 @@ namespace CydaNix {
     /// </summary>
     public class Retrieve : Form {
         private string address;
-        private BackgroundWorker backgroundWorker2;
+        private BackgroundWorker backgroundWorker;
         private bool runworker = true;
-        private int badreads;
+        private int badReads;
 
         private IContainer components;
-        private Button button1;
+        private Button helpButton;
         private Button close;
         private Label statuslabel;
         private Label label2;
@@ -30,19 +30,19 @@ namespace CydaNix {
             InitializeComponent();
             CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + "Fenlefen_Vendor_Key.chm";
 
-            backgroundWorker2 = new BackgroundWorker();
-            backgroundWorker2.DoWork += new DoWorkEventHandler(backgroundWorker2_DoWork);
-            backgroundWorker2.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker2_RunWorkerCompleted);
-            backgroundWorker2.RunWorkerAsync();
+            backgroundWorker = new BackgroundWorker();
+            backgroundWorker.DoWork += new DoWorkEventHandler(backgroundWorker_DoWork);
+            backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
+            backgroundWorker.RunWorkerAsync();
         }
 
-        private void backgroundWorker2_DoWork(object sender, DoWorkEventArgs e) {
+        private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e) {
             // The blocking read runs off the UI thread. address is read only in the completed
             // handler, which runs after this returns.
             address = iButton.GetAddress;
         }
 
-        private void backgroundWorker2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
+        private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             // A failed read counts as no key, as iButton.GetAddress reports its own errors.
             if (e.Error != null) {
                 GlobalHelper.ErrorLog(e.Error.Message, e.Error.StackTrace);
@@ -55,7 +55,7 @@ namespace CydaNix {
                 if (!address.Substring(14, 2).Equals("0A")) {
                     MessageBox.Show(Language.NotVK, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // runworker is cleared on closing, which ends the polling loop.
-                    if (runworker)  backgroundWorker2.RunWorkerAsync();
+                    if (runworker)  backgroundWorker.RunWorkerAsync();
                     return;
                 }
                 try {
@@ -69,11 +69,11 @@ namespace CydaNix {
                             MessageBox.Show(Language.NoProg, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             break;
                         case -1: // invalid data
-                            // badreads counts invalid reads since the last good one. The first
+                            // badReads counts invalid reads since the last good one. The first
                             // shows a warning, the second adds the erase notice, and the third
                             // erases the key and resets the count. Wrong facility or no program
                             // leave the count as it is.
-                            switch (++badreads) {
+                            switch (++badReads) {
                                 case 1: 
                                     MessageBox.Show(Language.ReadInvalid, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                     break;
@@ -81,20 +81,20 @@ namespace CydaNix {
                                     MessageBox.Show(Language.ReadInvalid+"\r\n"+Language.MemErase, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                     break;
                                 default:
-                                    badreads = 0;
+                                    badReads = 0;
                                     iButton.EraseIB();
                                     break;
                             }
                             break;
                         default:
-                            badreads = 0;
+                            badReads = 0;
                             // The report opens only when at least one transaction has newread
                             // other than 'F'.
                             if (new TransactionRepository().GetNewlyRetrievedAudits().Count < 1)
                                 MessageBox.Show(Language.NoNew, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             else {
-                                using (var f_report = new Views.ViewReports("TRANS", address, false))
-                                    f_report.ShowDialog();
+                                using (var report = new Views.ViewReports("TRANS", address, false))
+                                    report.ShowDialog();
                             }
                             break;
                     }
@@ -107,7 +107,7 @@ namespace CydaNix {
             }
             statuslabel.Text = address;
             statuslabel.Update();
-            if (runworker)  backgroundWorker2.RunWorkerAsync();
+            if (runworker)  backgroundWorker.RunWorkerAsync();
         }
 
         private void Retrieve_FormClosing(object sender, FormClosingEventArgs e) {
@@ -115,7 +115,7 @@ namespace CydaNix {
             runworker = false;
         }
 
-        private void button1_Click(object sender, EventArgs e) {
+        private void helpButton_Click(object sender, EventArgs e) {
             BasHtmlHelp.HtmlHelp.OpenTopic("Retrieve_Audits.htm", BasHtmlHelp.HelpFile());
         }
 
@@ -125,7 +125,7 @@ namespace CydaNix {
         }
 
         private void InitializeComponent() {
-            button1 = new Button();
+            helpButton = new Button();
             close = new Button();
             statuslabel = new Label();
             label2 = new Label();
@@ -133,14 +133,14 @@ namespace CydaNix {
             label1 = new Label();
             SuspendLayout();
 
-            button1.Font = new Font("Arial", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            button1.Location = new Point(207, 154);
-            button1.Name = "button1";
-            button1.Size = new Size(75, 28);
-            button1.TabIndex = 2;
-            button1.Text = "Help";
-            button1.UseVisualStyleBackColor = true;
-            button1.Click += new EventHandler(button1_Click);
+            helpButton.Font = new Font("Arial", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            helpButton.Location = new Point(207, 154);
+            helpButton.Name = "helpButton";
+            helpButton.Size = new Size(75, 28);
+            helpButton.TabIndex = 2;
+            helpButton.Text = "Help";
+            helpButton.UseVisualStyleBackColor = true;
+            helpButton.Click += new EventHandler(helpButton_Click);
 
             close.DialogResult = DialogResult.Cancel;
             close.Font = new Font("Arial", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
@@ -181,7 +181,7 @@ namespace CydaNix {
             CancelButton = close;
             ClientSize = new Size(373, 198);
             Controls.Add(label1);
-            Controls.Add(button1);
+            Controls.Add(helpButton);
             Controls.Add(close);
             Controls.Add(statuslabel);
             Controls.Add(label2);

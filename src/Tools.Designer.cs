@@ -28,7 +28,7 @@ namespace CydaNix
             this.editLabel = new System.Windows.Forms.Label();
             this.starts = new System.Windows.Forms.ComboBox();
             this.ends = new System.Windows.Forms.ComboBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.helpButton = new System.Windows.Forms.Button();
             this.CNetHelpProvider = new System.Windows.Forms.HelpProvider();
             ((System.ComponentModel.ISupportInitialize)(this.pictureEdit)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureProgram)).BeginInit();
@@ -145,16 +145,16 @@ namespace CydaNix
             this.ends.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.starts_KeyPress);
             this.ends.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Key_Down);
             // 
-            // button1
+            // helpButton
             // 
-            this.button1.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.button1.Location = new System.Drawing.Point(186, 231);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(106, 28);
-            this.button1.TabIndex = 6;
-            this.button1.Text = "Help";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.helpButton.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.helpButton.Location = new System.Drawing.Point(186, 231);
+            this.helpButton.Name = "helpButton";
+            this.helpButton.Size = new System.Drawing.Size(106, 28);
+            this.helpButton.TabIndex = 6;
+            this.helpButton.Text = "Help";
+            this.helpButton.UseVisualStyleBackColor = true;
+            this.helpButton.Click += new System.EventHandler(this.helpButton_Click);
             // 
             // Tools
             // 
@@ -162,7 +162,7 @@ namespace CydaNix
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.Closebutton;
             this.ClientSize = new System.Drawing.Size(342, 279);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.helpButton);
             this.Controls.Add(this.ends);
             this.Controls.Add(this.starts);
             this.Controls.Add(this.editLabel);
@@ -202,7 +202,7 @@ namespace CydaNix
         private System.Windows.Forms.PictureBox pictureEdit;
         private System.Windows.Forms.ComboBox starts;
         private System.Windows.Forms.ComboBox ends;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button helpButton;
         private System.Windows.Forms.HelpProvider CNetHelpProvider;
     }
 }

@@ -7,10 +7,10 @@ using System.Diagnostics;
 using System.Globalization;
 using Microsoft.VisualBasic.ApplicationServices;
 using CydaNix.DatabaseAccess;
+using CydaNix.Helpers;
 using CydaNix.Helpers.HelpFileHandler;
 using CydaNix.Models.Company;
 using CydaNix.Properties;
-using Common = CydaNix.Helpers.GlobalHelper;
 using ComboBoxItem = CydaNix.Helpers.GlobalHelper.ComboBoxItem;
 
 namespace CydaNix
@@ -21,13 +21,13 @@ namespace CydaNix
         /// Holds the first company row; the form reads it on opening, and again when closing so
         /// that what another screen saved meanwhile (the programming key) is written back with it.
         /// </summary>
-        Company comp;
+        Company company;
         #region Startup, Shutdown
 
         public Tools()
         {
             InitializeComponent();
-            CNetHelpProvider.HelpNamespace = Common.ProgPath() + "Fenlefen_Vendor_Key.chm";
+            CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + "Fenlefen_Vendor_Key.chm";
             Build_Tools();
         }
 
@@ -38,12 +38,12 @@ namespace CydaNix
             {
                 // FirstOrDefault returns null when the table is empty, and the next line then
                 // throws into the catch below.
-                comp = new CompanyRepository().GetCompanyInformation();
+                company = new CompanyRepository().GetCompanyInformation();
                 // A missing start or end time falls back to 06:00 or 17:00 for display; the
                 // fallback is saved only when the form closes.
-                comp.Starts = comp.Starts == null ? "06:00" :comp.Starts;
-                comp.Ends = comp.Ends == null ? "17:00" : comp.Ends;
-                int startint = 0;
+                company.Starts = company.Starts == null ? "06:00" :company.Starts;
+                company.Ends = company.Ends == null ? "17:00" : company.Ends;
+                int selectedIndex = 0;
                 ArrayList items = new ArrayList();
                 // The list starts at 06:00 and holds 24 hourly entries, so it runs to 05:00 the
                 // next morning. The value stored with each entry is the 24-hour "HH", e.g. "18"
@@ -54,30 +54,30 @@ namespace CydaNix
                     items.Add(new ComboBoxItem(time.ToString("hh:mm tt", CultureInfo.InvariantCulture), time.ToString("HH", CultureInfo.InvariantCulture)));
                     // Only exact "HH:mm" matches are selected; a stored value such as "6:00" or
                     // "06:30" matches nothing and leaves index 0 (06:00).
-                    if (comp.Starts.Equals(time.ToString("HH:mm", CultureInfo.InvariantCulture)))
-                        startint=i;
+                    if (company.Starts.Equals(time.ToString("HH:mm", CultureInfo.InvariantCulture)))
+                        selectedIndex=i;
                     time=time.AddHours(1);
                 }
                 starts.DataSource = items;
-                starts.SelectedIndex = startint;
+                starts.SelectedIndex = selectedIndex;
 
                 items = new ArrayList();
-                startint = 0;
+                selectedIndex = 0;
                 time = new DateTime(2000, 1, 1, 6, 0, 0);
                 for (int i = 0; i < 24; i++)
                 {
                     items.Add(new ComboBoxItem(time.ToString("hh:mm tt", CultureInfo.InvariantCulture), time.ToString("HH", CultureInfo.InvariantCulture)));
-                    if (comp.Ends.Equals(time.ToString("HH:mm", CultureInfo.InvariantCulture)))
-                        startint=i;
+                    if (company.Ends.Equals(time.ToString("HH:mm", CultureInfo.InvariantCulture)))
+                        selectedIndex=i;
                     time=time.AddHours(1);
                 }
                 ends.DataSource = items;
-                ends.SelectedIndex = startint;
+                ends.SelectedIndex = selectedIndex;
 
             }
             catch (Exception ex)
             {
-                Common.ErrorLog(ex.Message, ex.StackTrace);
+                GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
                 MessageBox.Show(ex.Message, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
 
@@ -116,16 +116,16 @@ namespace CydaNix
             {
                 // Saves the time as "HH:00", the same form Build_Tools matches on. uploaded is set
                 // to 'F' on every valid close, even when nothing changed.
-                comp = new CompanyRepository().GetCompanyInformation();
-                comp.Starts = ((ComboBoxItem)starts.SelectedItem).Value + ":00";
-                comp.Ends = ((ComboBoxItem)ends.SelectedItem).Value + ":00";
-                comp.Uploaded = 'F';
+                company = new CompanyRepository().GetCompanyInformation();
+                company.Starts = ((ComboBoxItem)starts.SelectedItem).Value + ":00";
+                company.Ends = ((ComboBoxItem)ends.SelectedItem).Value + ":00";
+                company.Uploaded = 'F';
                 // A failed save is logged and shown, but the form still closes.
-                new CompanyRepository().UpdateCompanyRecord(comp);
+                new CompanyRepository().UpdateCompanyRecord(company);
             }
             catch (Exception ex)
             {
-                Common.ErrorLog(ex.Message, ex.StackTrace);
+                GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
                 MessageBox.Show(ex.Message, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
@@ -144,32 +144,32 @@ namespace CydaNix
 
         private void pictureEdit_MouseEnter(object sender, EventArgs e)
         {
-            editLabel.Font = Common.BoldFont(editLabel.Font);
+            editLabel.Font = GlobalHelper.BoldFont(editLabel.Font);
         }
 
         private void pictureEdit_MouseLeave(object sender, EventArgs e)
         {
-            editLabel.Font = Common.RegularFont(editLabel.Font);
+            editLabel.Font = GlobalHelper.RegularFont(editLabel.Font);
         }
 
         private void pictureProgram_MouseEnter(object sender, EventArgs e)
         {
-            changeLabel.Font = Common.BoldFont(changeLabel.Font);
+            changeLabel.Font = GlobalHelper.BoldFont(changeLabel.Font);
         }
 
         private void pictureProgram_MouseLeave(object sender, EventArgs e)
         {
-            changeLabel.Font = Common.RegularFont(changeLabel.Font);
+            changeLabel.Font = GlobalHelper.RegularFont(changeLabel.Font);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void helpButton_Click(object sender, EventArgs e)
         {
             BasHtmlHelp.HtmlHelp.OpenTopic("Fenlefen_Vendor_Key_Form_Tools.htm", BasHtmlHelp.HelpFile(), 0);
         }
 
         private void starts_KeyPress(object sender, KeyPressEventArgs e)
         {
-            Common.AutoComplete((ComboBox)sender,e,true);
+            GlobalHelper.AutoComplete((ComboBox)sender,e,true);
         }
 
         /// <summary>

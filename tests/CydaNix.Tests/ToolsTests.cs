@@ -31,7 +31,7 @@ namespace CydaNix.Tests
 
                 Dialogs.Find<ComboBox>(tools, "ends").SelectedIndex = 11;   // 17:00
                 var button = new ProgrammingButton();
-                Dialogs.EndReading(button, "runworker", "backgroundWorker2");
+                Dialogs.EndReading(button, "runworker", "backgroundWorker");
                 Dialogs.Find<Label>(button, "newid").Text = "7700000012345604";
                 Dialogs.Call(button, "SaveChanges");
                 button.Dispose();
@@ -64,7 +64,7 @@ namespace CydaNix.Tests
         private static ProgramForAudit AuditForm()
         {
             var form = new ProgramForAudit();
-            Dialogs.EndReading(form, "runworker", "backgroundWorker2");
+            Dialogs.EndReading(form, "runworker", "backgroundWorker");
             LockKeys.Transactions(Vendor, LockKeys.ProgrammingKey);
             Assert.Equal(Vendor, iButton.GetAddress);
             Dialogs.Set(form, "address", Vendor);
