@@ -12,7 +12,7 @@ namespace CydaNix
     {
         //OneWire API classes
         private static DSPortAdapter adapter;
-        private static OneWireContainer owc;
+        private static OneWireContainer container;
 
         #region "Strings and byte arrays for iButton actions"
 
@@ -21,7 +21,7 @@ namespace CydaNix
 
         internal static byte[] auditOrder = { 15, 10, 6, 12, 3, 9, 14, 8, 0, 2, 7, 13, 4, 11, 1, 5 };//550,380,190,470,60,280,530,80,420,530,90,490,120,270,160,250
 
-        static int repeat;
+        static int missedReads;
         static string address = "";
 
         #endregion
@@ -81,7 +81,7 @@ namespace CydaNix
             try
             {
                 //Get the memory bank
-                java.util.Enumeration banks = owc.getMemoryBanks();
+                java.util.Enumeration banks = container.getMemoryBanks();
                 while (banks.hasMoreElements())
                 {
                     bank = (MemoryBank)banks.nextElement();
@@ -128,7 +128,7 @@ namespace CydaNix
             try
             {
                 //Get the memory bank
-                java.util.Enumeration banks = owc.getMemoryBanks();
+                java.util.Enumeration banks = container.getMemoryBanks();
                 while (banks.hasMoreElements())
                 {
                     bank = (MemoryBank)banks.nextElement();
@@ -174,18 +174,18 @@ namespace CydaNix
                     if (adapter == null || !adapter.findFirstDevice())
                     {
                         address = "";
-                        if (repeat > 1)
+                        if (missedReads > 1)
                         { return "iButton reader not connected"; }
                         else
                         {
-                            repeat++;
+                            missedReads++;
                             return "No iButton";
                         }
                     }
                     else //found an iButton
                     {
-                        repeat = 0;
-                        owc = adapter.getFirstDeviceContainer();
+                        missedReads = 0;
+                        container = adapter.getFirstDeviceContainer();
 
                         if (adapter.getNextDeviceContainer() == null)
                         {
@@ -194,14 +194,14 @@ namespace CydaNix
                         }
                         else
                         {
-                            address = owc.getAddressAsString();
+                            address = container.getAddressAsString();
                         }
                     }
 
                 }
                 catch (Exception er)
                 {
-                    repeat = 0;
+                    missedReads = 0;
                     GlobalHelper.ErrorLog(er.Message,er.StackTrace);
                     address = "No iButton";
                 }

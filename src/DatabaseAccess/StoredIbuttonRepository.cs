@@ -377,7 +377,7 @@ namespace CydaNix.DatabaseAccess
                                         IbuttonStartTime = Convert.ToDateTime(reader["Starts"]),
                                         IbuttonEndTime = Convert.ToDateTime(reader["Ends"]),
                                         AddedByFirstName = reader["Expr6"].ToString(),
-                                        AdddedByLastName = reader["Expr7"].ToString(),
+                                        AddedByLastName = reader["Expr7"].ToString(),
                                         FirstName = reader["FirstName"].ToString(),
                                         LastName = reader["LastName"].ToString(),
                                         ActivityDescription = reader["Description"].ToString(),
@@ -448,7 +448,7 @@ namespace CydaNix.DatabaseAccess
                                     IbuttonProgramStartTime = startTime.Value,
                                     IbuttonProgramEndTime = endTime.Value,
                                     AddedByFirstName = reader["Expr6"].ToString(),
-                                    AdddedByLastName = reader["Expr7"].ToString(),
+                                    AddedByLastName = reader["Expr7"].ToString(),
                                     FirstName = reader["FirstName"].ToString(),
                                     LastName = reader["LastName"].ToString(),
                                     ActivityDescription = reader["Description"].ToString(),
@@ -480,12 +480,12 @@ namespace CydaNix.DatabaseAccess
                 // One timestamp serves as both the new end and the cutoff. Every updated row
                 // therefore ends exactly at the cutoff and no longer passes the "Ends later than
                 // now" test used by GetIbuttons and GetActiveRecords.
-                var dt = DateTime.Now.ToString(CultureInfo.InvariantCulture);
+                var now = DateTime.Now.ToString(CultureInfo.InvariantCulture);
                 // This matches on the IbuttonId column, so every still-valid row for that address
                 // is ended, across all programs.
                 var sqlString = "UPDATE StoredIbuttons " +
-                                "SET Ends = #" + dt + "# " +
-                                "WHERE IbuttonId=@id and Ends > #" + dt + "#;";
+                                "SET Ends = #" + now + "# " +
+                                "WHERE IbuttonId=@id and Ends > #" + now + "#;";
                 using (var command = new OleDbCommand(sqlString, Connection))
                 {
                     command.Parameters.AddWithValue("@id", storedIbuttonId);

@@ -47,20 +47,20 @@ namespace CydaNix.Helpers
         /// Retries TryToGetTransactions up to 10 times, but only while it returns -1. Codes 0, -2,
         /// -3 and record counts end the loop at once. If all ten attempts fail, -1 is returned.
         /// </summary>
-        public int GetTransactions(string ib)
+        public int GetTransactions(string ibuttonAddress)
         {
 
-            var retval = 0;
+            var result = 0;
 
             for (var i = 0; i < 10; i++)
             {
-                retval = TryToGetTransactions(ib);
-                if (retval != -1)
+                result = TryToGetTransactions(ibuttonAddress);
+                if (result != -1)
                 {
                     break;
                 }
             }
-            return retval;
+            return result;
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace CydaNix.Helpers
         /// </summary>
         public int TryToGetTransactions(string ibuttonAddress)
         {
-            int retval;
+            int result;
             try
             {
                 int i;
@@ -80,19 +80,19 @@ namespace CydaNix.Helpers
 
                 GlobalHelper.DecryptStatus(ref memory, ibuttonAddress);
 
-                var testEmpty = true;
+                var blank = true;
 
                 for (i = 0; i < memory.Length; i++)
                 {
                     if (memory[i] != 0x55)
                     {
-                        testEmpty = false;
+                        blank = false;
                         break;
                     }
                 }
                 // A status page that is all 0x55 after decryption counts as blank, so the key is
                 // erased and nothing is read.
-                if (testEmpty)
+                if (blank)
                 {
                     iButton.EraseIB();
                     return 0;
@@ -105,7 +105,7 @@ namespace CydaNix.Helpers
                     return -1;
                 }
                 var pageCount = (byte)(memory[1] & 0xff);
-                retval = memory[1] & 0xff;
+                result = memory[1] & 0xff;
                 // Zero records means the stored entry for this key is deleted and 0 is returned.
                 if (pageCount < 1)
                 {
@@ -122,14 +122,14 @@ namespace CydaNix.Helpers
                     return -2;
                 }
 
-                var progkey = GlobalHelper.HexEncoding.GetBytes(Encryption.EncDec.Decrypt(company.ProgKey, Encryption.EncDec.Password), out i);
+                var progKey = GlobalHelper.HexEncoding.GetBytes(Encryption.EncDec.Decrypt(company.ProgKey, Encryption.EncDec.Password), out i);
 
                 // Status bytes 2-5 are compared with the key bytes counted back from the
-                // second-to-last one. For a 32-byte key, memory[2..5] must equal progkey[30],
+                // second-to-last one. For a 32-byte key, memory[2..5] must equal progKey[30],
                 // [29], [28], [27].
                 for (i = 0; i < 4; i++)
                 {
-                    if (memory[i + 2] != progkey[progkey.Length - i - 2])
+                    if (memory[i + 2] != progKey[progKey.Length - i - 2])
                     {
                         return -3;
                     }
@@ -148,8 +148,7 @@ namespace CydaNix.Helpers
                 // first two slots of page 11.
                 while (pageCount > 0)
                 {
-                    var pageNumber =
-                        10 + i++;
+                    var pageNumber = 10 + i++;
                     var data = _wrapper.ReadPage(pageNumber);
                     
                     if (data == null || data.Count().Equals(0))
@@ -186,7 +185,7 @@ namespace CydaNix.Helpers
                 GlobalHelper.ErrorLog(ex.Message, ex.StackTrace);
                 return -1;
             }
-            return retval;
+            return result;
         }
 
         /// <summary>
@@ -194,16 +193,16 @@ namespace CydaNix.Helpers
         /// at offsets 0 and 16. Returns the count from status byte 1, or -1 when a page cannot be
         /// read.
         /// </summary>
-        public int GetAudits(byte[] lastpage)
+        public int GetAudits(byte[] statusPage)
         {
             var audit = new byte[8];
-            var pageCount = (byte)(lastpage[1] & 0xff);
-            var returnVal = lastpage[1] & 0xff;
+            var pageCount = (byte)(statusPage[1] & 0xff);
+            var returnVal = statusPage[1] & 0xff;
             var packet = 0;
             while (pageCount > 0)
             {
-                var pn = ++packet;
-                var data = _wrapper.ReadPage(pn);
+                var pageNumber = ++packet;
+                var data = _wrapper.ReadPage(pageNumber);
                 if (data == null)
                 {
                     return -1;
@@ -268,16 +267,16 @@ namespace CydaNix.Helpers
             {
                 
                 var crc = _wrapper.GetCrc(memory, start, 7);
-                if (crc != memory[start + 2 + 5])
+                if (crc != memory[start + 7])
                 {
                     return 0;
                 }
                 // Seconds are added to the Unix epoch, so 86400 gives 2 Jan 1970 00:00:00.
-                var unixtime = new DateTime(1970, 1, 1, 0, 0, 0);
-                unixtime = unixtime.AddSeconds(BitConverter.ToUInt32(memory, start + 2));
-                var t = new Transaction
+                var clock = new DateTime(1970, 1, 1, 0, 0, 0);
+                clock = clock.AddSeconds(BitConverter.ToUInt32(memory, start + 2));
+                var transaction = new Transaction
                 {
-                    Clock = unixtime,
+                    Clock = clock,
                     IbuttonId = ibuttonAddress
                 };
 
@@ -288,35 +287,34 @@ namespace CydaNix.Helpers
                     return 0;
                 }
 
-                t.Unit = door.DoorName;
-                t.Activity = 0;
-                t.Employee = 0;
-                t.AddedBy = 0;
+                transaction.Unit = door.DoorName;
+                transaction.Activity = 0;
+                transaction.Employee = 0;
+                transaction.AddedBy = 0;
 
                 // Flag byte: bit 0 clear means Out. The high nibble is the battery level and must
                 // be 10, 8 or 5. For example, 0xA1 gives battery 10 with Out false.
-                var b = memory[start + 2 + 4];
-                t.Out = (b & 0x01) <= 0;
-                var isOut = (b & 0x01) <= 0;
-                b >>= 4;
-                b &= 0x0F;
-                if (b != 10 && b != 8 && b != 5)
+                var flags = memory[start + 6];
+                transaction.Out = (flags & 0x01) <= 0;
+                flags >>= 4;
+                flags &= 0x0F;
+                if (flags != 10 && flags != 8 && flags != 5)
                 {
                     return 0;
                 }
-                t.Battery = b;
+                transaction.Battery = flags;
                 // New rows start as not uploaded. NewRead is 'R' for records read from a lock
                 // audit and 'T' for the key's own transactions.
-                t.Uploaded = 'F';
-                t.NewRead = retrievedFromLock ? 'R' : 'T';
+                transaction.Uploaded = 'F';
+                transaction.NewRead = retrievedFromLock ? 'R' : 'T';
 
-                var getstuff = StoredIbuttonRepository.GetWorkOrderForATransaction(t.Unit, ibuttonAddress);
+                var workOrders = StoredIbuttonRepository.GetWorkOrderForATransaction(transaction.Unit, ibuttonAddress);
 
                 AuditDetails detail = null;
 
-                if (getstuff.Count > 0)
+                if (workOrders.Count > 0)
                 {
-                    detail = getstuff.FirstOrDefault();
+                    detail = workOrders.FirstOrDefault();
                 }
 
                 // Activity and AddedBy from the work order are kept only when the clock falls
@@ -324,19 +322,19 @@ namespace CydaNix.Helpers
                 // is stretched to 23:59:59 of the end day.
                 if (detail != null)
                 {
-                    t.Activity = detail.Activity;
-                    t.AddedBy = detail.AddedBy;
-                    t.Employee = detail.Employee;
+                    transaction.Activity = detail.Activity;
+                    transaction.AddedBy = detail.AddedBy;
+                    transaction.Employee = detail.Employee;
                     var detailsEnds = detail.Ends;
-                    if (isOut)
+                    if (transaction.Out)
                     {
                         detailsEnds = new DateTime(detail.Ends.Year, detail.Ends.Month, detail.Ends.Day, 23, 59, 59);
                     }
 
-                    if (detail.Starts > t.Clock || detailsEnds < t.Clock)
+                    if (detail.Starts > transaction.Clock || detailsEnds < transaction.Clock)
                     {
-                        t.Activity = 0;
-                        t.AddedBy = 0;
+                        transaction.Activity = 0;
+                        transaction.AddedBy = 0;
                     }
                 }
 
@@ -344,7 +342,7 @@ namespace CydaNix.Helpers
 
                 // When a matching row exists, only its NewRead is updated and its id returned. The
                 // other fields from this read are not written.
-                List<Transaction> transactions = TransactionRepository.GetTransactions(t);
+                List<Transaction> transactions = TransactionRepository.GetTransactions(transaction);
                 if (transactions.Count > 0)
                 {
                     oldTransaction = transactions.FirstOrDefault();
@@ -352,7 +350,7 @@ namespace CydaNix.Helpers
 
                 if (oldTransaction == null)
                 {
-                    newTransactionId = TransactionRepository.AddTransaction(t);
+                    newTransactionId = TransactionRepository.AddTransaction(transaction);
                     // 0 is a failed insert: the record is not stored, so the key must not be erased.
                     if (newTransactionId == 0)
                     {

@@ -910,7 +910,7 @@ namespace CydaNix.Views
                 g.DrawString(line1, printFont, brush, endsRect, format);
                 format.Alignment = StringAlignment.Near;
                 addedByRect.Location = new Point(left, newYPos);
-                last = ibuttonRecord.AddedByFirstName.Length < 1 ? ibuttonRecord.AdddedByLastName : ibuttonRecord.AddedByFirstName + " " + ibuttonRecord.AdddedByLastName;
+                last = ibuttonRecord.AddedByFirstName.Length < 1 ? ibuttonRecord.AddedByLastName : ibuttonRecord.AddedByFirstName + " " + ibuttonRecord.AddedByLastName;
                 line1 = last;
                 g.DrawString(line1, printFont, brush, addedByRect, format);
                 iLinePos += height;

@@ -89,7 +89,7 @@ namespace CydaNix.Tests
                 var active = view.GetIbuttonRecords("ACTIVE").Single();
                 Assert.Equal("A-02", active.Unit);
                 Assert.Equal("Cleaning", active.ActivityDescription);
-                Assert.Equal("Administrator", active.AdddedByLastName);
+                Assert.Equal("Administrator", active.AddedByLastName);
                 var pending = view.GetIbuttonRecords("PENDING").Single();
                 Assert.Equal("A-01", pending.Unit);
                 Assert.Equal(Convert.ToDateTime(ends), pending.IbuttonProgramEndTime);

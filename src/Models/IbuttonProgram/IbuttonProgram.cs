@@ -33,7 +33,7 @@ namespace CydaNix.Models.IbuttonProgram
         public string FirstName { get; set; }
         public string LastName { get; set; }
         public string AddedByFirstName { get; set; }
-        public string AdddedByLastName { get; set; }
+        public string AddedByLastName { get; set; }
         public int ActivityId { get; set; }
     }
 }
