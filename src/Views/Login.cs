@@ -15,6 +15,7 @@ using CydaNix.Helpers.FenlefenExpressHandler;
 using CydaNix.Helpers.FenlefenExpressHandler.Interfaces;
 using CydaNix.Models.Company;
 using CydaNix.Models.Employee;
+using CydaNix.Properties;
 using CydaNix.Views.Interfaces;
 
 namespace CydaNix.Views
@@ -29,7 +30,7 @@ namespace CydaNix.Views
         public int User { get; private set; }
 
         BackgroundWorker _backgroundWorker = new BackgroundWorker();
-        private string _getDoors = "";
+        private string _doorsResult = "";
         private bool _okClicked;
 
         public Login(ICompanyRepository companyRepository, IEmployeesRepository employeesRepository, IFenlefenExpressDataRetriever fenlefenExpressDataRetriever)
@@ -46,7 +47,7 @@ namespace CydaNix.Views
         {
             FenlefenExpressDataRetriever = new FenlefenExpressDataRetriever();
 
-            Process[] processObj;
+            Process[] processes;
 
             try
             {
@@ -82,8 +83,8 @@ namespace CydaNix.Views
                 // This process is counted too if its name matches, so more than one means another
                 // copy is already running. A relaunch for a new login ("Relog") starts while the
                 // closing copy still runs.
-                processObj = Process.GetProcessesByName(@"CydaNix System");
-                if (processObj.Length > 1 && !Environment.GetCommandLineArgs().Contains("Relog"))
+                processes = Process.GetProcessesByName(@"CydaNix System");
+                if (processes.Length > 1 && !Environment.GetCommandLineArgs().Contains("Relog"))
                 {
                     Close();
                     return;
@@ -98,7 +99,7 @@ namespace CydaNix.Views
             {
                 if (!File.Exists(Environment.GetEnvironmentVariable(@"windir") + @"\system32\winusb.dll"))
                 {
-                    MessageBox.Show(CydaNix.Properties.Resources.PlugIn, CydaNix.Properties.Resources.ProgramName,
+                    MessageBox.Show(Resources.PlugIn, Resources.ProgramName,
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     Close();
                     return;
@@ -116,17 +117,17 @@ namespace CydaNix.Views
                 // the form and ends the start.
                 do
                 {
-                    processObj = Process.GetProcessesByName(@"Fenlefen Express");
-                    if (processObj.Length > 0)
+                    processes = Process.GetProcessesByName(@"Fenlefen Express");
+                    if (processes.Length > 0)
                     {
-                        if (MessageBox.Show(CydaNix.Properties.Resources.Running, CydaNix.Properties.Resources.ProgramName,
+                        if (MessageBox.Show(Resources.Running, Resources.ProgramName,
                             MessageBoxButtons.OK, MessageBoxIcon.Hand) == DialogResult.OK)
                         {
                             Close();
                             return;
                         }
                     }
-                } while (processObj.Length > 0);
+                } while (processes.Length > 0);
             }
             catch (Exception ex)
             {
@@ -148,7 +149,7 @@ namespace CydaNix.Views
 
             if (comboBoxItems.Count < 1)
             {
-                MessageBox.Show(CydaNix.Properties.Resources.NoFacility, CydaNix.Properties.Resources.ProgramName,
+                MessageBox.Show(Resources.NoFacility, Resources.ProgramName,
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 DialogResult = DialogResult.Abort;
                 Close();
@@ -164,7 +165,7 @@ namespace CydaNix.Views
             EmployeesRepository = new EmployeesRepository();
             CompanyRepository = new CompanyRepository();
 
-            CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + CydaNix.Properties.Resources.HelpFileName;
+            CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + Resources.HelpFileName;
 
             GlobalHelper.ErrorLog("Database", Database.DbName);
             GlobalHelper.ErrorLog(@"TempPath", Path.GetTempPath());
@@ -185,7 +186,7 @@ namespace CydaNix.Views
 
         private void HelpButton_Click(object sender, EventArgs e)
         {
-            BasHtmlHelp.HtmlHelp.OpenTopic(@"Login.htm", CydaNix.Helpers.HelpFileHandler.BasHtmlHelp.HelpFile());
+            BasHtmlHelp.HtmlHelp.OpenTopic(@"Login.htm", BasHtmlHelp.HelpFile());
         }
 
         public List<object> GetLldFileNamesForFacilityComboBox()
@@ -205,13 +206,13 @@ namespace CydaNix.Views
                 {
                     DirectoryInfo dirInfo = new DirectoryInfo(FenlefenExpressLocator.FenlefenExpressFacilityFolder);
 
-                    FileInfo[] fileInfo = dirInfo.GetFiles(@"*.lld");
+                    FileInfo[] lldFiles = dirInfo.GetFiles(@"*.lld");
 
                     // Newest first. Choosing a facility touches its .lld write time, so the last
                     // choice heads the list next time.
-                    var orderedBy = fileInfo.OrderByDescending(r => r.LastWriteTime);
+                    var newestFirst = lldFiles.OrderByDescending(r => r.LastWriteTime);
 
-                    foreach (FileInfo info in orderedBy)
+                    foreach (FileInfo info in newestFirst)
                     {
                         // Drops only the last extension, e.g. "North.Site.lld" gives "North.Site"
                         // and the database "North.Site.mdb".
@@ -228,18 +229,18 @@ namespace CydaNix.Views
                         {
                             //check for latest updated
 
-                            FileInfo infoNew = new FileInfo(GlobalHelper.ProgPath() + @"\VAM-Empty-DB\VAM-DB.mdb");
-                            FileInfo infoProject = new FileInfo(GlobalHelper.ProgPath() + name + @".mdb");
+                            FileInfo template = new FileInfo(GlobalHelper.ProgPath() + @"\VAM-Empty-DB\VAM-DB.mdb");
+                            FileInfo facilityDatabase = new FileInfo(GlobalHelper.ProgPath() + name + @".mdb");
 
                             // A facility database older than the template is replaced by a fresh
                             // template copy only when it holds nothing (an empty file left by a
                             // failed copy); one with data, e.g. restored or copied, is kept.
-                            if (infoNew.LastWriteTime > infoProject.LastWriteTime && infoProject.Length == 0)
+                            if (template.LastWriteTime > facilityDatabase.LastWriteTime && facilityDatabase.Length == 0)
                             {
 
-                                infoProject.Delete();
+                                facilityDatabase.Delete();
 
-                                File.Copy(infoNew.FullName, infoProject.FullName);
+                                File.Copy(template.FullName, facilityDatabase.FullName);
 
                             }
                         }
@@ -264,7 +265,7 @@ namespace CydaNix.Views
 
             if (_backgroundWorker.IsBusy)
             {
-                using (var progressWindow = new ProgressWindow { Text = CydaNix.Properties.Resources.LoginProgressMsg })
+                using (var progressWindow = new ProgressWindow { Text = Resources.LoginProgressMsg })
                 {
                     // The wait runs on a pool thread while the progress window stays modal on the
                     // UI thread.
@@ -310,7 +311,7 @@ namespace CydaNix.Views
 
             
             // Reached only when the argument is not an IProgressCallback.
-            MessageBox.Show(CydaNix.Properties.Resources.LoginError, CydaNix.Properties.Resources.LoginError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(Resources.LoginError, Resources.LoginError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             
         }
 
@@ -319,21 +320,21 @@ namespace CydaNix.Views
 
             if (facility.SelectedItem == null)
             {
-                MessageBox.Show(CydaNix.Properties.Resources.Select, CydaNix.Properties.Resources.LoginError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(Resources.Select, Resources.LoginError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
 
             //make sure doors exist
 
-            if (string.IsNullOrEmpty(_getDoors) || _getDoors != CydaNix.Properties.Resources.Success)
+            if (string.IsNullOrEmpty(_doorsResult) || _doorsResult != Resources.Success)
             {
 
                 // Empty means the worker never stored a result, for example when TryConnection
                 // failed or GetDoors threw.
-                if (string.IsNullOrEmpty(_getDoors))
-                    _getDoors = "Error occurred in getting doors";
+                if (string.IsNullOrEmpty(_doorsResult))
+                    _doorsResult = "Error occurred in getting doors";
 
-                MessageBox.Show(_getDoors, CydaNix.Properties.Resources.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(_doorsResult, Resources.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
 
@@ -341,20 +342,20 @@ namespace CydaNix.Views
             // checked.
             if (credential.Text.Length < 1)
             {
-                MessageBox.Show(CydaNix.Properties.Resources.EnterOp, CydaNix.Properties.Resources.LoginError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(Resources.EnterOp, Resources.LoginError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
 
             // The lookup is made with encrypted name and password, never plain text.
-            var user = EncDec.Encrypt(credential.Text, EncDec.Password);
+            var encryptedUsername = EncDec.Encrypt(credential.Text, EncDec.Password);
 
-            var pinCode = EncDec.Encrypt(pin.Text, EncDec.Password);
+            var encryptedPin = EncDec.Encrypt(pin.Text, EncDec.Password);
 
-            var employee = GetDetailsOfLoggedInEmployee(user, pinCode);
+            var employee = GetDetailsOfLoggedInEmployee(encryptedUsername, encryptedPin);
 
             if (employee == null)
             {
-                MessageBox.Show(CydaNix.Properties.Resources.LoginFailed, CydaNix.Properties.Resources.LoginError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(Resources.LoginFailed, Resources.LoginError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 credential.Text = "";
                 pin.Text = "";
                 credential.Focus();
@@ -381,7 +382,7 @@ namespace CydaNix.Views
             DialogResult = DialogResult.OK;
         }
 
-        public Employee GetDetailsOfLoggedInEmployee(string userName, string password)
+        public Employee GetDetailsOfLoggedInEmployee(string username, string pin)
         {
             Employee employee = null;
             // Up to 10 attempts, 100 ms apart, only when the repository throws. After 10 failures,
@@ -390,7 +391,7 @@ namespace CydaNix.Views
             {
                 try
                 {
-                    employee = EmployeesRepository.GetLoggedInEmployee(userName, password);
+                    employee = EmployeesRepository.GetLoggedInEmployee(username, pin);
                 }
                 catch (Exception ex)
                 {
@@ -412,7 +413,7 @@ namespace CydaNix.Views
         {
             try
             {
-                // When the connection test fails, _getDoors stays unset and CheckLogin refuses the
+                // When the connection test fails, _doorsResult stays unset and CheckLogin refuses the
                 // login.
                 if (!CompanyRepository.TryConnection()) return;
 
@@ -423,7 +424,7 @@ namespace CydaNix.Views
 
                 var doors = FenlefenExpressDataRetriever.GetDoors();
                 // A load for a facility that is no longer chosen does not count.
-                if (sender == _backgroundWorker) _getDoors = doors;
+                if (sender == _backgroundWorker) _doorsResult = doors;
             }
             catch (Exception ex)
             {
@@ -471,7 +472,7 @@ namespace CydaNix.Views
             // Set before the worker starts its door load for this facility.
             FenlefenExpressLocator.SelectedLld = ((GlobalHelper.ComboBoxItem)facility.SelectedItem).Name + ".lld";
             // The last facility's result does not stand for this one.
-            _getDoors = "";
+            _doorsResult = "";
 
             _backgroundWorker.RunWorkerAsync();
         }
