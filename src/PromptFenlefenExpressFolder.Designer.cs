@@ -56,7 +56,7 @@ namespace CydaNix
             this.txtFenlefenFacilityFolderPath.ReadOnly = true;
             this.txtFenlefenFacilityFolderPath.Size = new System.Drawing.Size(486, 20);
             this.txtFenlefenFacilityFolderPath.TabIndex = 1;
-            this.txtFenlefenFacilityFolderPath.TextChanged += new System.EventHandler(this.txtSMSFolderPath_TextChanged);
+            this.txtFenlefenFacilityFolderPath.TextChanged += new System.EventHandler(this.txtFenlefenFacilityFolderPath_TextChanged);
             // 
             // btnBrowse
             // 

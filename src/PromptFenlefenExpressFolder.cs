@@ -5,17 +5,17 @@ namespace CydaNix
 {
     public partial class PromptFenlefenExpressFolder : Form
     {
-        private string EXEFolderPath;
-        private string FACILITYFolderPath;
+        private string _exeFolderPath;
+        private string _facilityFolderPath;
 
         public string ExeFolderPath
         {
-            get { return EXEFolderPath; }
+            get { return _exeFolderPath; }
         }
 
         public string FacilityFolderPath
         {
-            get { return FACILITYFolderPath; }
+            get { return _facilityFolderPath; }
         }
 
 
@@ -29,27 +29,27 @@ namespace CydaNix
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            bool isValidFacilityFolder = IsSMSFolder(FACILITYFolderPath);
-            bool isValidEXEFolder = IsEXEFolder(EXEFolderPath);
-            if (!isValidFacilityFolder || !isValidEXEFolder)
+            bool isValidFacilityFolder = IsSMSFolder(_facilityFolderPath);
+            bool isValidExeFolder = IsExeFolder(_exeFolderPath);
+            if (!isValidFacilityFolder || !isValidExeFolder)
             {
                 if (!isValidFacilityFolder)
                 {
                     MessageBox.Show(Language.InvalidSMSFolder, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     // Clearing the read-only box raises TextChanged, which also resets the backing
                     // path field.
-                    this.txtFenlefenFacilityFolderPath.Text = string.Empty;
+                    txtFenlefenFacilityFolderPath.Text = string.Empty;
                 }
-                if (!isValidEXEFolder)
+                if (!isValidExeFolder)
                 {
                     MessageBox.Show(Language.InvalidEXEFolder, Language.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    this.txtFenlefenExeFolderPath.Text = string.Empty;
+                    txtFenlefenExeFolderPath.Text = string.Empty;
 
                 }
             }
             else
             {
-                this.Close();
+                Close();
             }            
         }
 
@@ -61,16 +61,14 @@ namespace CydaNix
         {
             txtFenlefenFacilityFolderPath.Text = "";
             txtFenlefenExeFolderPath.Text = "";
-            this.Close();
+            Close();
         }
 
-        private bool IsEXEFolder(string dirPath)
+        private bool IsExeFolder(string dirPath)
         {
             // Only the folder is chosen, so the executable name is appended; a null path yields
             // just the file name, which is looked up relative to the working directory.
-            string searchedFile = dirPath + @"\Fenlefen Express.exe";
-            bool ret = System.IO.File.Exists(searchedFile);
-            return ret;
+            return System.IO.File.Exists(dirPath + @"\Fenlefen Express.exe");
 
         }
         /// <summary>
@@ -81,10 +79,10 @@ namespace CydaNix
         {
             try
             {
-                System.IO.DirectoryInfo d = new System.IO.DirectoryInfo(dirPath);
-                System.IO.FileInfo[] d2 = d.GetFiles("*.lld");
+                System.IO.DirectoryInfo folder = new System.IO.DirectoryInfo(dirPath);
+                System.IO.FileInfo[] lldFiles = folder.GetFiles("*.lld");
                 
-                if (d2.Length > 0)
+                if (lldFiles.Length > 0)
                 {
                     return true;
                 }
@@ -95,7 +93,7 @@ namespace CydaNix
             }
             catch (Exception e)
             {
-                CydaNix.Helpers.GlobalHelper.ErrorLog(e.Message, e.StackTrace);
+                Helpers.GlobalHelper.ErrorLog(e.Message, e.StackTrace);
                 return false;
             }
         }
@@ -116,14 +114,14 @@ namespace CydaNix
         /// <summary>
         /// The text boxes are read-only, so these handlers are the only way the path fields change.
         /// </summary>
-        private void txtSMSFolderPath_TextChanged(object sender, EventArgs e)
+        private void txtFenlefenFacilityFolderPath_TextChanged(object sender, EventArgs e)
         {
-            FACILITYFolderPath = txtFenlefenFacilityFolderPath.Text;
+            _facilityFolderPath = txtFenlefenFacilityFolderPath.Text;
         }
 
         private void txtFenlefenExeFolderPath_TextChanged(object sender, EventArgs e)
         {
-            EXEFolderPath = txtFenlefenExeFolderPath.Text;
+            _exeFolderPath = txtFenlefenExeFolderPath.Text;
         }
     }
 }
