@@ -19,18 +19,18 @@ namespace CydaNix.DatabaseAccess
 				StartConnection();
 				using (var command = new OleDbCommand("Select * FROM Doors WHERE Uploaded NOT IN ('D') ORDER BY DoorName;", Connection))
 				{
-					var myreader = command.ExecuteReader();
+					var reader = command.ExecuteReader();
 					// Convert.ToChar throws unless Uploaded holds exactly one character. The error
 					// is logged and the rows read so far are still returned. An empty list means
 					// no rows or a failure.
-					if (myreader != null)
-						while (myreader.Read())
+					if (reader != null)
+						while (reader.Read())
 						{
 							doors.Add(new Door
 							          	{
-							          		DoorNumber = Convert.ToInt32(myreader["DoorNumber"]),
-							          		DoorName = myreader["DoorName"].ToString(),
-							          		Uploaded = Convert.ToChar(myreader["Uploaded"])
+							          		DoorNumber = Convert.ToInt32(reader["DoorNumber"]),
+							          		DoorName = reader["DoorName"].ToString(),
+							          		Uploaded = Convert.ToChar(reader["Uploaded"])
 							          	});
 						}
 				}
@@ -58,20 +58,20 @@ namespace CydaNix.DatabaseAccess
 						                 Connection))
 				{
 					command.Parameters.AddWithValue("@doorNumber", doorNumber);
-					var myreader = command.ExecuteReader();
-					if (myreader != null)
+					var reader = command.ExecuteReader();
+					if (reader != null)
 					{
 						// Returns null when no live door has this number or when the query fails.
-						if (myreader.Read())
+						if (reader.Read())
 						{
 							door = new Door
 							       	{
-							       		DoorName = myreader["DoorName"].ToString(),
-							       		Uploaded = Convert.ToChar(myreader["Uploaded"]),
+							       		DoorName = reader["DoorName"].ToString(),
+							       		Uploaded = Convert.ToChar(reader["Uploaded"]),
 							       		DoorNumber = doorNumber,
 							       	};
 						}
-						myreader.Close();
+						reader.Close();
 					}
 				}
 			}
@@ -102,19 +102,19 @@ namespace CydaNix.DatabaseAccess
 					command.Parameters.AddWithValue("@doorName", existingDoor.DoorName);
 					command.Parameters.AddWithValue("@doorNumber", existingDoor.DoorNumber);
 
-					var myreader = command.ExecuteReader();
-					if (myreader != null)
+					var reader = command.ExecuteReader();
+					if (reader != null)
 					{
-						if (myreader.Read())
+						if (reader.Read())
 						{
 							door = new Door
 							       	{
-							       		DoorName = myreader["DoorName"].ToString(),
-							       		DoorNumber = Convert.ToInt32(myreader["DoorNumber"]),
-							       		Uploaded = Convert.ToChar(myreader["Uploaded"]),
+							       		DoorName = reader["DoorName"].ToString(),
+							       		DoorNumber = Convert.ToInt32(reader["DoorNumber"]),
+							       		Uploaded = Convert.ToChar(reader["Uploaded"]),
 							       	};
 						}
-						myreader.Close();
+						reader.Close();
 					}
 				}
 			}
@@ -141,19 +141,19 @@ namespace CydaNix.DatabaseAccess
 						                 Connection))
 				{
 					command.Parameters.AddWithValue("@doorName", doorName);
-					var myreader = command.ExecuteReader();
-					if (myreader != null)
+					var reader = command.ExecuteReader();
+					if (reader != null)
 					{
-						if (myreader.Read())
+						if (reader.Read())
 						{
 							door = new Door
 							       	{
-							       		DoorNumber = Convert.ToInt32(myreader["DoorNumber"]),
-							       		DoorName = myreader["DoorName"].ToString(),
-							       		Uploaded = Convert.ToChar(myreader["Uploaded"])
+							       		DoorNumber = Convert.ToInt32(reader["DoorNumber"]),
+							       		DoorName = reader["DoorName"].ToString(),
+							       		Uploaded = Convert.ToChar(reader["Uploaded"])
 							       	};
 						}
-						myreader.Close();
+						reader.Close();
 					}
 				}
 			}
@@ -171,7 +171,7 @@ namespace CydaNix.DatabaseAccess
 
 		public int AddDoor(Door door)
 		{
-			var index = 0;
+			var id = 0;
 			try
 			{
 				// Every new door starts as 'N', whatever status the caller set.
@@ -190,7 +190,7 @@ namespace CydaNix.DatabaseAccess
 					// @@Identity is per connection, so it must run on this connection before it
 					// closes. The method returns 0 if the insert fails.
 					command.CommandText = "Select @@Identity";
-					index = Convert.ToInt32(command.ExecuteScalar());
+					id = Convert.ToInt32(command.ExecuteScalar());
 				}
 			}
 			catch (Exception e)
@@ -201,7 +201,7 @@ namespace CydaNix.DatabaseAccess
 			{
 				CloseConnection();
 			}
-			return index;
+			return id;
 		}
 
 		public void UpdateDoorName(string newDoorName, string existingDoorName)

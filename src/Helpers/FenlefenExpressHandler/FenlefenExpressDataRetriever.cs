@@ -106,15 +106,15 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
         /// </summary>
         public virtual string GetDoors()
         {
-            bool hasrows = false;
-            Hashtable myPass;
+            bool hasRows = false;
+            Hashtable deadboltNames;
             Company company;
             // Kept outside the try, so a failed sync closes the file and deletes the decrypted copy.
             OleDbConnection conn = null;
             string mdbFileName = null;
             try
             {
-                myPass = new Hashtable();
+                deadboltNames = new Hashtable();
 
                 //Update the last lld property for use in data retrieval
                 if (GetLastUsedLldFile() == null)
@@ -184,21 +184,21 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
 
                 // The workgroup file is joined straight onto FenlefenExeFolder, so that folder
                 // must end with a separator.
-                var connStr = "Provider=Microsoft.Jet.OLEDB.4.0;" +
+                var connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;" +
                                     "Jet OLEDB:Database Password=<facility-db-password>;Data Source=" +
                                     mdbFileName +
                                     ";" +
                                     "Jet OLEDB:System database=" + FenlefenExeFolder + "DefaultSystem.mdw";
 
-                conn = new OleDbConnection(connStr);
+                conn = new OleDbConnection(connectionString);
 
                 conn.Open();
 
                 //Output a list of Doors to the TextBox or update the db here
-                var comStr = "SELECT * FROM Facility";
-                var com = new OleDbCommand(comStr, conn);
+                var query = "SELECT * FROM Facility";
+                var command = new OleDbCommand(query, conn);
 
-                var dataReader = com.ExecuteReader();
+                var dataReader = command.ExecuteReader();
 
                 if (dataReader != null)
                 {
@@ -222,29 +222,29 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
                     }
                     company.Uploaded = 'F';
                     dataReader.Close();
-                    comStr = "SELECT * FROM Door WHERE type = 9";
-                    com = new OleDbCommand(comStr, conn);
+                    query = "SELECT * FROM Door WHERE type = 9";
+                    command = new OleDbCommand(query, conn);
                 }
 
-                dataReader = com.ExecuteReader();
+                dataReader = command.ExecuteReader();
                 if (dataReader != null)
                 {
-                    hasrows = dataReader.HasRows;
-                    GlobalHelper.ErrorLog("hasrows", hasrows.ToString());
+                    hasRows = dataReader.HasRows;
+                    GlobalHelper.ErrorLog("hasrows", hasRows.ToString());
                     while (dataReader.Read())
                     {
                         // Column 0 is the door number and column 1 the name. A repeated number
                         // makes Hashtable.Add throw, which ends the whole sync in the outer catch.
-                        myPass.Add(Convert.ToInt32(dataReader.GetValue(0), CultureInfo.InvariantCulture), dataReader.GetValue(1).ToString());
+                        deadboltNames.Add(Convert.ToInt32(dataReader.GetValue(0), CultureInfo.InvariantCulture), dataReader.GetValue(1).ToString());
                     }
                     dataReader.Close();
                 }
 
                 conn.Close();
 
-                if (hasrows)
+                if (hasRows)
                 {
-                    var deadbolts = myPass.Cast<DictionaryEntry>().Select(dictionaryEntry => new Door
+                    var deadbolts = deadboltNames.Cast<DictionaryEntry>().Select(dictionaryEntry => new Door
                     {
                         DoorNumber = (int)dictionaryEntry.Key,
                         DoorName = (string)dictionaryEntry.Value
@@ -299,7 +299,7 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
 
             // With no type 9 rows, the company record is still updated before NoPED500 is
             // returned.
-            if (!hasrows)
+            if (!hasRows)
             {
                 return Resources.NoPED500;
             }

@@ -87,10 +87,10 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
                     Resources.ProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (result == DialogResult.Yes)
                 {
-                    var getFolderPath = new PromptFenlefenExpressFolder();
-                    getFolderPath.ShowDialog();
-                    FenlefenExpressFacilityFolder = getFolderPath.FacilityFolderPath;
-                    FenlefenExeFolder = getFolderPath.ExeFolderPath;
+                    var folderPrompt = new PromptFenlefenExpressFolder();
+                    folderPrompt.ShowDialog();
+                    FenlefenExpressFacilityFolder = folderPrompt.FacilityFolderPath;
+                    FenlefenExeFolder = folderPrompt.ExeFolderPath;
 
                     // A trailing backslash is added because callers join file names straight onto
                     // these folders, as in folder + SelectedLld.
@@ -171,28 +171,28 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
             var iniExeFolder = IniFileHandler.Ini.GetIniValue("System", "FenlefenEXEFolder",
                 System.Configuration.ConfigurationManager.AppSettings.Get("DefaultExeLocationForSE"));
 
-            var secondaryScheduleFromApp = System.Configuration.ConfigurationManager.AppSettings
+            var secondaryExeFolder = System.Configuration.ConfigurationManager.AppSettings
                 .Get("SecondaryExeLocationForSE");
-            var scheduleFromApp = System.Configuration.ConfigurationManager.AppSettings
+            var defaultExeFolder = System.Configuration.ConfigurationManager.AppSettings
                 .Get("DefaultExeLocationForSE");
-            var tertiaryScheduleFromApp = System.Configuration.ConfigurationManager.AppSettings
+            var tertiaryExeFolder = System.Configuration.ConfigurationManager.AppSettings
                 .Get("TertiaryExeLocationForSE");
 
             if (DirectoryExists(iniExeFolder))
             {
                 FenlefenExeFolder = iniExeFolder;
             }
-            else if (DirectoryExists(secondaryScheduleFromApp))
+            else if (DirectoryExists(secondaryExeFolder))
             {
-                FenlefenExeFolder = secondaryScheduleFromApp;
+                FenlefenExeFolder = secondaryExeFolder;
             }
-            else if (DirectoryExists(scheduleFromApp))
+            else if (DirectoryExists(defaultExeFolder))
             {
-                FenlefenExeFolder = scheduleFromApp;
+                FenlefenExeFolder = defaultExeFolder;
             }
-            else if (DirectoryExists(tertiaryScheduleFromApp))
+            else if (DirectoryExists(tertiaryExeFolder))
             {
-                FenlefenExeFolder = tertiaryScheduleFromApp;
+                FenlefenExeFolder = tertiaryExeFolder;
             }
 
             // A folder that exists but lacks the exe is cleared, so true means the exe was found.
@@ -213,22 +213,22 @@ namespace CydaNix.Helpers.FenlefenExpressHandler
             var iniFolder = IniFileHandler.Ini.GetIniValue("System", "FacilityFolder",
                 System.Configuration.ConfigurationManager.AppSettings.Get("DefaultFacilityFolder"));
 
-            var secondaryFolderFromApp = System.Configuration.ConfigurationManager.AppSettings
+            var secondaryFacilityFolder = System.Configuration.ConfigurationManager.AppSettings
                 .Get("SecondaryFacilityFolder");
-            var tertiaryFolderFromApp = System.Configuration.ConfigurationManager.AppSettings
+            var tertiaryFacilityFolder = System.Configuration.ConfigurationManager.AppSettings
                 .Get("TertiaryFacilityFolder");
 
             if (DirectoryExists(iniFolder))
             {
                 FenlefenExpressFacilityFolder = iniFolder;
             }
-            else if (DirectoryExists(secondaryFolderFromApp))
+            else if (DirectoryExists(secondaryFacilityFolder))
             {
-                FenlefenExpressFacilityFolder = secondaryFolderFromApp;
+                FenlefenExpressFacilityFolder = secondaryFacilityFolder;
             }
-            else if (DirectoryExists(tertiaryFolderFromApp))
+            else if (DirectoryExists(tertiaryFacilityFolder))
             {
-                FenlefenExpressFacilityFolder = tertiaryFolderFromApp;
+                FenlefenExpressFacilityFolder = tertiaryFacilityFolder;
             }
             return !string.IsNullOrEmpty(FenlefenExpressFacilityFolder);
         }

@@ -8,24 +8,22 @@ namespace CydaNix.Helpers.IniFileHandler
         /// <summary>
         /// Reads from a fixed path. The default value is passed through to IniReadValue.
         /// </summary>
-        public static String GetIniValue(String MainSection, String key, String defaultValue)
+        public static String GetIniValue(String section, String key, String defaultValue)
         {
-            IniFile MyIniFile = new IniFile(@"c:\FenlefenExpress\VAM\config.ini");
-            String value = "";
-            value = MyIniFile.IniReadValue(MainSection, key, defaultValue);
-            return value;
+            IniFile iniFile = new IniFile(@"c:\FenlefenExpress\VAM\config.ini");
+            return iniFile.IniReadValue(section, key, defaultValue);
         }
 
         /// <summary>
         /// Returns false and logs the error when the write throws, instead of passing the exception
         /// on.
         /// </summary>
-        public static Boolean SetIniValue(String MainSection, String key, String value)
+        public static Boolean SetIniValue(String section, String key, String value)
         {
             try
             {
-                IniFile MyIniFile = new IniFile(@"c:\FenlefenExpress\VAM\config.ini");
-                MyIniFile.IniWriteValue(MainSection, key, value);
+                IniFile iniFile = new IniFile(@"c:\FenlefenExpress\VAM\config.ini");
+                iniFile.IniWriteValue(section, key, value);
                 return true;
             }
             catch (Exception ex)

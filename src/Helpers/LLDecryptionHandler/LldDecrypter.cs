@@ -19,19 +19,19 @@ namespace CydaNix.Helpers.LLDecryptionHandler
 
         public bool DecryptLldFile()
         {
-            bool isSuccessfull;
+            bool decrypted;
 
             try
-
-            { var innKeeperEncryption = new InnKeeper.Encryption {Serial = "ABC"};
+            {
+                var innKeeperEncryption = new InnKeeper.Encryption {Serial = "ABC"};
                 // The result of DecryptFile is returned as it is.
-                isSuccessfull = innKeeperEncryption.DecryptFile(_facilityFilePath, _destination, true); }
-
+                decrypted = innKeeperEncryption.DecryptFile(_facilityFilePath, _destination, true);
+            }
             catch (Exception)
             {
-                isSuccessfull = false;
+                decrypted = false;
             }
-            return isSuccessfull;
+            return decrypted;
         }
     }
 }
