@@ -20,7 +20,7 @@ namespace CydaNix.Views
 {
     public partial class ViewReports : Form
     {
-        private readonly Bitmap _theBitmap;
+        private readonly Bitmap _reportBitmap;
         private readonly string _report;
         private readonly string _ibuttonId;
         private readonly int _reportHeight;
@@ -42,14 +42,14 @@ namespace CydaNix.Views
             StoredIbuttonRepository = storedIbuttonRepository;
         }
 
-        public ViewReports(string rep, string ibuttonAddress, bool retrieved)
+        public ViewReports(string report, string ibuttonAddress, bool retrieved)
         {
             InitializeComponent();
             TransactionRepository = new TransactionRepository();
             StoredIbuttonRepository = new StoredIbuttonRepository();
             _listOfLowBatteryUnits = new List<string>();
             CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + "Fenlefen_Vendor_Key.chm";
-            _report = rep;
+            _report = report;
             _ibuttonId = ibuttonAddress;
             _retrievedAudits = retrieved;
             // Each report is drawn twice. The first pass goes into a throwaway bitmap the size of
@@ -64,7 +64,7 @@ namespace CydaNix.Views
                     // The measuring bitmap is needed only for its height and is disposed before
                     // the real one is allocated.
                     wholeReportScreen.Dispose();
-                    // A height of 0 means no rows matched. _reportHeight stays 0 and _theBitmap is
+                    // A height of 0 means no rows matched. _reportHeight stays 0 and _reportBitmap is
                     // never created, so Inpanel_Paint closes the dialog instead of drawing.
                     if (_reportHeight == 0)
                     {
@@ -75,8 +75,8 @@ namespace CydaNix.Views
                         return;
                     }
                     Inpanel.Height = _reportHeight;
-                    _theBitmap = new Bitmap(Inpanel.Width, Inpanel.Height);
-                    GenerateReportOfIbuttonRecords(_theBitmap);
+                    _reportBitmap = new Bitmap(Inpanel.Width, Inpanel.Height);
+                    GenerateReportOfIbuttonRecords(_reportBitmap);
                 }
                 if (_report.Equals("TRANS"))
                 {
@@ -91,8 +91,8 @@ namespace CydaNix.Views
                     }
 
                     Inpanel.Height = _reportHeight;
-                    _theBitmap = new Bitmap(Inpanel.Width, Inpanel.Height);
-                    GenerateAuditReport(_theBitmap);
+                    _reportBitmap = new Bitmap(Inpanel.Width, Inpanel.Height);
+                    GenerateAuditReport(_reportBitmap);
                     // The low-battery warning appears only for audits read from a key (a
                     // 16-character id). A length of 1 or less counts as nothing to report.
                     if (ibuttonAddress.Length == 16 && _lowbat.Length > 1)
@@ -116,8 +116,8 @@ namespace CydaNix.Views
                         return;
                     }
                     Inpanel.Height = _reportHeight;
-                    _theBitmap = new Bitmap(Inpanel.Width, Inpanel.Height);
-                    GenerateBatteryReport(_theBitmap);
+                    _reportBitmap = new Bitmap(Inpanel.Width, Inpanel.Height);
+                    GenerateBatteryReport(_reportBitmap);
                 }
             }
             catch (Exception exp)
@@ -257,11 +257,11 @@ namespace CydaNix.Views
             int bottomMargin = 0;
             if (target is Bitmap)
             {
-                var bm = target as Bitmap;
-                g = Graphics.FromImage(bm);
+                var bitmap = target as Bitmap;
+                g = Graphics.FromImage(bitmap);
                 leftMargin = 0;
                 yPos = 0;
-                pageWidth = bm.Width;
+                pageWidth = bitmap.Width;
             }
 
             if (target is PrintPageEventArgs)
@@ -368,18 +368,18 @@ namespace CydaNix.Views
             // Battery headers are measured in bold because their header labels are the widest
             // content.
             printFont = new Font("Arial", 10, FontStyle.Regular);
-            int x5, x10, x20, x12, x9;
-            MeasureDisplayStringWidth(g, " Property Manager ", printFont, out x5);
-            MeasureDisplayStringWidth(g, "12345678901234 ", printFont, out x10);
-            MeasureDisplayStringWidth(g, "00 - Abcdefghijklmn ", printFont, out x20);
-            MeasureDisplayStringWidth(g, "00/00/00 ", printFont, out x12);
-            MeasureDisplayStringWidth(g, "00:00:00 AM ", printFont, out x9);
+            int nameWidth, unitWidth, activityWidth, dateWidth, timeWidth;
+            MeasureDisplayStringWidth(g, " Property Manager ", printFont, out nameWidth);
+            MeasureDisplayStringWidth(g, "12345678901234 ", printFont, out unitWidth);
+            MeasureDisplayStringWidth(g, "00 - Abcdefghijklmn ", printFont, out activityWidth);
+            MeasureDisplayStringWidth(g, "00/00/00 ", printFont, out dateWidth);
+            MeasureDisplayStringWidth(g, "00:00:00 AM ", printFont, out timeWidth);
 
             printFont = new Font("Arial", 10, FontStyle.Bold);
 
-            int x7, x11;
-            MeasureDisplayStringWidth(g, Resources.InOut + " ", printFont, out x7);
-            MeasureDisplayStringWidth(g, Resources.Battery + " ", printFont, out x11);
+            int inOutWidth, batteryWidth;
+            MeasureDisplayStringWidth(g, Resources.InOut + " ", printFont, out inOutWidth);
+            MeasureDisplayStringWidth(g, Resources.Battery + " ", printFont, out batteryWidth);
             var sizeF = g.MeasureString("X", printFont, 1, format);
             int height = (int)sizeF.Height;
 
@@ -388,50 +388,50 @@ namespace CydaNix.Views
             format.Alignment = StringAlignment.Center;
 
             // The columns are centred on the page. Example: a page width of 762 and column widths
-            // adding up to 700 give x1 = 31 + leftMargin. A total wider than the page is clamped
-            // to 0 so the first column does not start off the left edge.
-            int x1 = (pageWidth - x5 - x10 - x20 - x12 - x9 - x7 - x11 - x5) / 2 + leftMargin;
-            x1 = x1 < 0 ? 0 : x1;
-            var userRect = new Rectangle(x1, iLinePos, x5, height);
-            var line1 = Resources.User;
-            g.DrawString(line1, printFont, brush, userRect, format);
+            // adding up to 700 give columnLeft = 31 + leftMargin. A total wider than the page is
+            // clamped to 0 so the first column does not start off the left edge.
+            int columnLeft = (pageWidth - nameWidth - unitWidth - activityWidth - dateWidth - timeWidth - inOutWidth - batteryWidth - nameWidth) / 2 + leftMargin;
+            columnLeft = columnLeft < 0 ? 0 : columnLeft;
+            var userRect = new Rectangle(columnLeft, iLinePos, nameWidth, height);
+            var header = Resources.User;
+            g.DrawString(header, printFont, brush, userRect, format);
 
             format.Alignment = StringAlignment.Center;
 
-            x1 = x1 + x5;
-            var unitRect = new Rectangle(x1, iLinePos, x10, height);
-            line1 = Resources.Unit;
-            g.DrawString(line1, printFont, brush, unitRect, format);
+            columnLeft = columnLeft + nameWidth;
+            var unitRect = new Rectangle(columnLeft, iLinePos, unitWidth, height);
+            header = Resources.Unit;
+            g.DrawString(header, printFont, brush, unitRect, format);
 
-            x1 = x1 + x10;
-            var activityRect = new Rectangle(x1, iLinePos, x20, height);
-            line1 = Resources.Activity;
-            g.DrawString(line1, printFont, brush, activityRect, format);
+            columnLeft = columnLeft + unitWidth;
+            var activityRect = new Rectangle(columnLeft, iLinePos, activityWidth, height);
+            header = Resources.Activity;
+            g.DrawString(header, printFont, brush, activityRect, format);
 
-            x1 = x1 + x20;
-            var dateRect = new Rectangle(x1, iLinePos, x12, height);
-            line1 = Resources.Date;
-            g.DrawString(line1, printFont, brush, dateRect, format);
+            columnLeft = columnLeft + activityWidth;
+            var dateRect = new Rectangle(columnLeft, iLinePos, dateWidth, height);
+            header = Resources.Date;
+            g.DrawString(header, printFont, brush, dateRect, format);
 
-            x1 = x1 + x12;
-            var timeRect = new Rectangle(x1, iLinePos, x9, height);
-            line1 = Resources.Time;
-            g.DrawString(line1, printFont, brush, timeRect, format);
+            columnLeft = columnLeft + dateWidth;
+            var timeRect = new Rectangle(columnLeft, iLinePos, timeWidth, height);
+            header = Resources.Time;
+            g.DrawString(header, printFont, brush, timeRect, format);
 
-            x1 = x1 + x9;
-            var inOutRect = new Rectangle(x1, iLinePos, x7, height);
-            line1 = Resources.InOut;
-            g.DrawString(line1, printFont, brush, inOutRect, format);
+            columnLeft = columnLeft + timeWidth;
+            var inOutRect = new Rectangle(columnLeft, iLinePos, inOutWidth, height);
+            header = Resources.InOut;
+            g.DrawString(header, printFont, brush, inOutRect, format);
 
-            x1 = x1 + x7;
-            var batteryRect = new Rectangle(x1, iLinePos, x11, height);
-            line1 = Resources.Battery;
-            g.DrawString(line1, printFont, brush, batteryRect, format);
+            columnLeft = columnLeft + inOutWidth;
+            var batteryRect = new Rectangle(columnLeft, iLinePos, batteryWidth, height);
+            header = Resources.Battery;
+            g.DrawString(header, printFont, brush, batteryRect, format);
 
-            x1 = x1 + x11;
-            var byRect = new Rectangle(x1, iLinePos, x5, height);
-            line1 = Resources.Authorized;
-            g.DrawString(line1, printFont, brush, byRect, format);
+            columnLeft = columnLeft + batteryWidth;
+            var byRect = new Rectangle(columnLeft, iLinePos, nameWidth, height);
+            header = Resources.Authorized;
+            g.DrawString(header, printFont, brush, byRect, format);
 
             int newYPos = iLinePos + height;
             foreach (var tran in transactionRecordsList)
@@ -522,10 +522,10 @@ namespace CydaNix.Views
                 printFont = new Font(printFont.FontFamily, printFont.Size, FontStyle.Regular);
                 byRect.Location = new Point(byRect.Left, newYPos);
                 // Entries with no authorizing name show a dash.
-                if (string.IsNullOrEmpty(tran.AddedByFirstName) && string.IsNullOrEmpty(tran.AddedLastName))
+                if (string.IsNullOrEmpty(tran.AddedByFirstName) && string.IsNullOrEmpty(tran.AddedByLastName))
                     line = "-";
                 else
-                    line = tran.AddedByFirstName.Length < 1 ? tran.AddedLastName : tran.AddedByFirstName + " " + tran.AddedLastName;
+                    line = tran.AddedByFirstName.Length < 1 ? tran.AddedByLastName : tran.AddedByFirstName + " " + tran.AddedByLastName;
                 g.DrawString(line, printFont, brush, byRect, format);
                 iLinePos += height;
                 newYPos += height;
@@ -586,11 +586,11 @@ namespace CydaNix.Views
             int bottomMargin = 0;
             if (target is Bitmap)
             {
-                var bm = target as Bitmap;
-                g = Graphics.FromImage(bm);
+                var bitmap = target as Bitmap;
+                g = Graphics.FromImage(bitmap);
                 leftMargin = 0;
                 yPos = 0;
-                pageWidth = bm.Width;
+                pageWidth = bitmap.Width;
             }
 
             if (target is PrintPageEventArgs)
@@ -648,15 +648,15 @@ namespace CydaNix.Views
             }
 
             printFont = new Font("Arial", 10, FontStyle.Regular);
-            int x5, x10, x12;
-            MeasureDisplayStringWidth(g, "12345678901234567890 ", printFont, out x5);
-            MeasureDisplayStringWidth(g, " Abcdefgh Ijklmnopqrst ", printFont, out x10);
-            MeasureDisplayStringWidth(g, "00/00/00 00:00:00 AM ", printFont, out x12);
+            int unitWidth, detectedByWidth, timeDetectedWidth;
+            MeasureDisplayStringWidth(g, "12345678901234567890 ", printFont, out unitWidth);
+            MeasureDisplayStringWidth(g, " Abcdefgh Ijklmnopqrst ", printFont, out detectedByWidth);
+            MeasureDisplayStringWidth(g, "00/00/00 00:00:00 AM ", printFont, out timeDetectedWidth);
 
             printFont = new Font("Arial", 10, FontStyle.Bold);
 
-            int criticalX5;
-            MeasureDisplayStringWidth(g, Resources.Critical + " ", printFont, out criticalX5);
+            int statusWidth;
+            MeasureDisplayStringWidth(g, Resources.Critical + " ", printFont, out statusWidth);
 
             printFont = new Font("Arial", 10, FontStyle.Bold);
             var sizeF = g.MeasureString("X", printFont, 1, format);
@@ -666,31 +666,31 @@ namespace CydaNix.Views
 
             format.Alignment = StringAlignment.Near;
 
-            int x1 = (pageWidth - x5 - criticalX5 - x12 - x10) / 2 + leftMargin;
-            var unitRect = new Rectangle(x1, iLinePos, x5, height);
-            var line1 = Resources.Unit;
-            g.DrawString(line1, printFont, brush, unitRect, format);
+            int columnLeft = (pageWidth - unitWidth - statusWidth - timeDetectedWidth - detectedByWidth) / 2 + leftMargin;
+            var unitRect = new Rectangle(columnLeft, iLinePos, unitWidth, height);
+            var header = Resources.Unit;
+            g.DrawString(header, printFont, brush, unitRect, format);
 
             format.Alignment = StringAlignment.Center;
 
-            x1 = x1 + x5;
-            var statusRect = new Rectangle(x1, iLinePos, criticalX5, height);
-            line1 = Resources.Status;
-            g.DrawString(line1, printFont, brush, statusRect, format);
+            columnLeft = columnLeft + unitWidth;
+            var statusRect = new Rectangle(columnLeft, iLinePos, statusWidth, height);
+            header = Resources.Status;
+            g.DrawString(header, printFont, brush, statusRect, format);
 
             format.Alignment = StringAlignment.Center;
 
-            x1 = x1 + criticalX5;
-            var timeDetectedRect = new Rectangle(x1, iLinePos, x12, height);
-            line1 = Resources.TimeDetected;
-            g.DrawString(line1, printFont, brush, timeDetectedRect, format);
+            columnLeft = columnLeft + statusWidth;
+            var timeDetectedRect = new Rectangle(columnLeft, iLinePos, timeDetectedWidth, height);
+            header = Resources.TimeDetected;
+            g.DrawString(header, printFont, brush, timeDetectedRect, format);
 
             // The Detected By column gets an extra 20-pixel gap after the time column.
-            x1 = x1 + x12 + 20;
+            columnLeft = columnLeft + timeDetectedWidth + 20;
             format.Alignment = StringAlignment.Near;
-            var detectedRect = new Rectangle(x1, iLinePos, x10, height);
-            line1 = Resources.DetectedBy;
-            g.DrawString(line1, printFont, brush, detectedRect, format);
+            var detectedRect = new Rectangle(columnLeft, iLinePos, detectedByWidth, height);
+            header = Resources.DetectedBy;
+            g.DrawString(header, printFont, brush, detectedRect, format);
 
             int newYPos = iLinePos + height;
             printFont = new Font("Arial", 10, FontStyle.Regular);
@@ -707,24 +707,24 @@ namespace CydaNix.Views
                 }
                 format.Alignment = StringAlignment.Near;
                 unitRect.Location = new Point(unitRect.Left, newYPos);
-                line1 = tran.Unit;
-                g.DrawString(line1, printFont, brush, unitRect, format);
+                header = tran.Unit;
+                g.DrawString(header, printFont, brush, unitRect, format);
                 format.Alignment = StringAlignment.Center;
                 statusRect.Location = new Point(statusRect.Left, newYPos);
                 // These are the same bands as the audit report. Values above 5 are Low, and the
                 // next line overrides anything above 8 to Normal.
-                line1 = tran.Battery > 5 ? Resources.Low : Resources.Critical;
-                line1 = tran.Battery > 8 ? Resources.Normal : line1;
-                g.DrawString(line1, printFont, brush, statusRect, format);
+                header = tran.Battery > 5 ? Resources.Low : Resources.Critical;
+                header = tran.Battery > 8 ? Resources.Normal : header;
+                g.DrawString(header, printFont, brush, statusRect, format);
                 format.Alignment = StringAlignment.Center;
                 timeDetectedRect.Location = new Point(timeDetectedRect.Left, newYPos);
-                line1 = tran.Clock.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
-                g.DrawString(line1, printFont, brush, timeDetectedRect, format);
+                header = tran.Clock.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
+                g.DrawString(header, printFont, brush, timeDetectedRect, format);
                 format.Alignment = StringAlignment.Near;
                 detectedRect.Location = new Point(detectedRect.Left, newYPos);
                 var last = tran.FirstName.Length < 1 ? tran.LastName : tran.FirstName + " " + tran.LastName;
-                line1 = last;
-                g.DrawString(line1, printFont, brush, detectedRect, format);
+                header = last;
+                g.DrawString(header, printFont, brush, detectedRect, format);
                 iLinePos += height;
                 newYPos += height;
             }
@@ -746,11 +746,11 @@ namespace CydaNix.Views
             int bottomMargin = 0;
             if (target is Bitmap)
             {
-                var bm = target as Bitmap;
-                g = Graphics.FromImage(bm);
+                var bitmap = target as Bitmap;
+                g = Graphics.FromImage(bitmap);
                 leftMargin = 0;
                 yPos = 0;
-                pageWidth = bm.Width;
+                pageWidth = bitmap.Width;
             }
 
             if (target is PrintPageEventArgs)
@@ -808,11 +808,11 @@ namespace CydaNix.Views
             }
 
             printFont = new Font("Arial", 10, FontStyle.Regular);
-            int x5, x10, x20, x14;
-            MeasureDisplayStringWidth(g, " Property Manager ", printFont, out x5);
-            MeasureDisplayStringWidth(g, "123456789012 ", printFont, out x10);
-            MeasureDisplayStringWidth(g, "00 - Abcdefghijklmn ", printFont, out x20);
-            MeasureDisplayStringWidth(g, "10/00/10 00:00:00 AM", printFont, out x14);
+            int nameWidth, unitWidth, activityWidth, timeWidth;
+            MeasureDisplayStringWidth(g, " Property Manager ", printFont, out nameWidth);
+            MeasureDisplayStringWidth(g, "123456789012 ", printFont, out unitWidth);
+            MeasureDisplayStringWidth(g, "00 - Abcdefghijklmn ", printFont, out activityWidth);
+            MeasureDisplayStringWidth(g, "10/00/10 00:00:00 AM", printFont, out timeWidth);
 
             printFont = new Font("Arial", 10, FontStyle.Bold);
 
@@ -823,40 +823,40 @@ namespace CydaNix.Views
 
             format.Alignment = StringAlignment.Center;
 
-            int x1 = (pageWidth - x5 - x10 - x20 - x14 - x14 - x5) / 2 + leftMargin;
-            x1 = x1 < 0 ? 0 : x1;
-            var userRect = new Rectangle(x1, iLinePos, x5, height);
-            var line1 = Resources.User;
-            g.DrawString(line1, printFont, brush, userRect, format);
+            int columnLeft = (pageWidth - nameWidth - unitWidth - activityWidth - timeWidth - timeWidth - nameWidth) / 2 + leftMargin;
+            columnLeft = columnLeft < 0 ? 0 : columnLeft;
+            var userRect = new Rectangle(columnLeft, iLinePos, nameWidth, height);
+            var header = Resources.User;
+            g.DrawString(header, printFont, brush, userRect, format);
 
             format.Alignment = StringAlignment.Center;
 
-            x1 = x1 + x5;
-            var unitRect = new Rectangle(x1, iLinePos, x10, height);
-            line1 = Resources.Unit;
-            g.DrawString(line1, printFont, brush, unitRect, format);
+            columnLeft = columnLeft + nameWidth;
+            var unitRect = new Rectangle(columnLeft, iLinePos, unitWidth, height);
+            header = Resources.Unit;
+            g.DrawString(header, printFont, brush, unitRect, format);
 
-            x1 = x1 + x10;
-            var activityRect = new Rectangle(x1, iLinePos, x20, height);
-            line1 = Resources.Activity;
-            g.DrawString(line1, printFont, brush, activityRect, format);
+            columnLeft = columnLeft + unitWidth;
+            var activityRect = new Rectangle(columnLeft, iLinePos, activityWidth, height);
+            header = Resources.Activity;
+            g.DrawString(header, printFont, brush, activityRect, format);
 
-            x1 = x1 + x20;
-            // Starts is moved 10 pixels left of its column. Both time columns use the x14 width,
-            // which is why x14 is subtracted twice when centring.
-            var startsRect = new Rectangle(x1 - 10, iLinePos, x14, height);
-            line1 = Resources.Starts;
-            g.DrawString(line1, printFont, brush, startsRect, format);
+            columnLeft = columnLeft + activityWidth;
+            // Starts is moved 10 pixels left of its column. Both time columns use timeWidth, which
+            // is why it is subtracted twice when centring.
+            var startsRect = new Rectangle(columnLeft - 10, iLinePos, timeWidth, height);
+            header = Resources.Starts;
+            g.DrawString(header, printFont, brush, startsRect, format);
 
-            x1 = x1 + x14;
-            var endsRect = new Rectangle(x1, iLinePos, x14, height);
-            line1 = Resources.Ends;
-            g.DrawString(line1, printFont, brush, endsRect, format);
+            columnLeft = columnLeft + timeWidth;
+            var endsRect = new Rectangle(columnLeft, iLinePos, timeWidth, height);
+            header = Resources.Ends;
+            g.DrawString(header, printFont, brush, endsRect, format);
 
-            x1 = x1 + x14;
-            var addedByRect = new Rectangle(x1, iLinePos, x5, height);
-            line1 = Resources.Authorized;
-            g.DrawString(line1, printFont, brush, addedByRect, format);
+            columnLeft = columnLeft + timeWidth;
+            var addedByRect = new Rectangle(columnLeft, iLinePos, nameWidth, height);
+            header = Resources.Authorized;
+            g.DrawString(header, printFont, brush, addedByRect, format);
 
             int newYPos = iLinePos + height;
             printFont = new Font("Arial", 10, FontStyle.Regular);
@@ -892,27 +892,27 @@ namespace CydaNix.Views
                 format.Alignment = StringAlignment.Near;
                 userRect.Location = new Point(userRect.Left, newYPos);
                 var last = ibuttonRecord.FirstName.Length < 1 ? ibuttonRecord.LastName : ibuttonRecord.FirstName + " " + ibuttonRecord.LastName;
-                line1 = last;
-                g.DrawString(line1, printFont, brush, userRect, format);
+                header = last;
+                g.DrawString(header, printFont, brush, userRect, format);
                 unitRect.Location = new Point(unitRect.Left, newYPos);
-                line1 = ibuttonRecord.Unit;
-                g.DrawString(line1, printFont, brush, unitRect, format);
+                header = ibuttonRecord.Unit;
+                g.DrawString(header, printFont, brush, unitRect, format);
                 activityRect.Location = new Point(activityRect.Left, newYPos);
-                line1 = ibuttonRecord.ActivityId.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + " - " + ibuttonRecord.ActivityDescription;
-                g.DrawString(line1, printFont, brush, activityRect, format);
+                header = ibuttonRecord.ActivityId.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + " - " + ibuttonRecord.ActivityDescription;
+                g.DrawString(header, printFont, brush, activityRect, format);
                 format.Alignment = StringAlignment.Center;
                 startsRect.Location = new Point(startsRect.Left, newYPos);
-                line1 = startTime.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
-                g.DrawString(line1, printFont, brush, startsRect, format);
+                header = startTime.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
+                g.DrawString(header, printFont, brush, startsRect, format);
 
                 endsRect.Location = new Point(endsRect.Left, newYPos);
-                line1 = endTime.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
-                g.DrawString(line1, printFont, brush, endsRect, format);
+                header = endTime.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
+                g.DrawString(header, printFont, brush, endsRect, format);
                 format.Alignment = StringAlignment.Near;
                 addedByRect.Location = new Point(left, newYPos);
                 last = ibuttonRecord.AddedByFirstName.Length < 1 ? ibuttonRecord.AddedByLastName : ibuttonRecord.AddedByFirstName + " " + ibuttonRecord.AddedByLastName;
-                line1 = last;
-                g.DrawString(line1, printFont, brush, addedByRect, format);
+                header = last;
+                g.DrawString(header, printFont, brush, addedByRect, format);
                 iLinePos += height;
                 newYPos += height;
             }
@@ -935,7 +935,7 @@ namespace CydaNix.Views
             }
             // The image is drawn at the panel's scroll position so it stays aligned with the
             // scrolled view.
-            e.Graphics.DrawImage(_theBitmap, new Point(Inpanel.AutoScrollPosition.X, Inpanel.AutoScrollPosition.Y));
+            e.Graphics.DrawImage(_reportBitmap, new Point(Inpanel.AutoScrollPosition.X, Inpanel.AutoScrollPosition.Y));
         }
 
         private void HelpButton_Click(object sender, EventArgs e)
