@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Common = CydaNix.Helpers.GlobalHelper;
+using CydaNix.Helpers;
 
 namespace CydaNix
 {
@@ -12,7 +12,7 @@ namespace CydaNix
             // HelpNamespace is set after InitializeComponent so the keyword and topic navigator
             // set there resolve against this file; ProgPath is concatenated directly, so it must
             // end with a separator.
-            this.CNetHelpProvider.HelpNamespace = Common.ProgPath() + "Fenlefen_Vendor_Key.chm";
+            CNetHelpProvider.HelpNamespace = GlobalHelper.ProgPath() + "Fenlefen_Vendor_Key.chm";
         }
 
         private void auditpicture_Click(object sender, EventArgs e)
@@ -37,22 +37,22 @@ namespace CydaNix
         /// </summary>
         private void activepicture_MouseEnter(object sender, EventArgs e)
         {
-            this.activeLabel.Font = Common.BoldFont(activeLabel.Font);
+            activeLabel.Font = GlobalHelper.BoldFont(activeLabel.Font);
         }
 
         private void activepicture_MouseLeave(object sender, EventArgs e)
         {
-            this.activeLabel.Font = Common.RegularFont(activeLabel.Font);
+            activeLabel.Font = GlobalHelper.RegularFont(activeLabel.Font);
         }
 
         private void auditpicture_MouseEnter(object sender, EventArgs e)
         {
-            this.auditLabel.Font = Common.BoldFont(auditLabel.Font);
+            auditLabel.Font = GlobalHelper.BoldFont(auditLabel.Font);
         }
 
         private void auditpicture_MouseLeave(object sender, EventArgs e)
         {
-            this.auditLabel.Font = Common.RegularFont(auditLabel.Font);
+            auditLabel.Font = GlobalHelper.RegularFont(auditLabel.Font);
         }
 
         private void pendingpicture_Click(object sender, EventArgs e)
@@ -63,12 +63,12 @@ namespace CydaNix
 
         private void pendingpicture_MouseEnter(object sender, EventArgs e)
         {
-            this.pendinglabel.Font = Common.BoldFont(pendinglabel.Font);
+            pendinglabel.Font = GlobalHelper.BoldFont(pendinglabel.Font);
         }
 
         private void pendingpicture_MouseLeave(object sender, EventArgs e)
         {
-            this.pendinglabel.Font = Common.RegularFont(pendinglabel.Font);
+            pendinglabel.Font = GlobalHelper.RegularFont(pendinglabel.Font);
         }
 
         /// <summary>
@@ -77,12 +77,12 @@ namespace CydaNix
         /// </summary>
         private void battery_MouseEnter(object sender, EventArgs e)
         {
-            this.battery.Font = Common.BoldFont(battery.Font);
+            battery.Font = GlobalHelper.BoldFont(battery.Font);
         }
 
         private void battery_MouseLeave(object sender, EventArgs e)
         {
-            this.battery.Font = Common.RegularFont(battery.Font);
+            battery.Font = GlobalHelper.RegularFont(battery.Font);
         }
 
         private void batterypicture_Click(object sender, EventArgs e)

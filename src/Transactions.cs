@@ -51,8 +51,8 @@ namespace CydaNix {
             TransactionsInstance = this;
         }
         private void transactionsbutton_Click(object sender, EventArgs e) {
-            using (var f_report = new Views.ViewReports("TRANS", "", false))
-                f_report.ShowDialog();
+            using (var report = new Views.ViewReports("TRANS", "", false))
+                report.ShowDialog();
         }
 
         private void Build_Form() {
@@ -63,8 +63,8 @@ namespace CydaNix {
                 names.Add(new ComboBoxItem(Language.AllUsers, "0"));
                 // Only employees with status above zero are listed, ordered by last name.
                 // The names come as "First Last", or the last name alone when there is no first name.
-                foreach (var e in new EmployeesRepository().GetEmployeesListSortedByLastName()) {
-                    names.Add(new ComboBoxItem(e.Name, e.EmployeeId.ToString(CultureInfo.InvariantCulture)));
+                foreach (var employeeDetails in new EmployeesRepository().GetEmployeesListSortedByLastName()) {
+                    names.Add(new ComboBoxItem(employeeDetails.Name, employeeDetails.EmployeeId.ToString(CultureInfo.InvariantCulture)));
                 }
                 employee.DataSource = names;
                 employee.SelectedIndex = 0;
@@ -73,7 +73,7 @@ namespace CydaNix {
                 // the same month at 00:00.
                 from.Value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1, 0, 0, 0, 0);
 
-                var q = from a in new ActivityRepository().GetActivities()
+                var activityItems = from a in new ActivityRepository().GetActivities()
                         orderby a.ActivityId
                         select new CheckBoxItem {
                             // The id is padded to two digits, so 7 shows as "07 - ...". Ids of 100
@@ -82,18 +82,18 @@ namespace CydaNix {
                             Value = a.ActivityId.ToString()
                         };
 
-                activities.DataSource = q.ToList();
+                activities.DataSource = activityItems.ToList();
                 activities.DisplayMember = "Text";
                 activities.ValueMember = "Value";
 
-                var q2 = from d in new DoorRepository().GetAllDoors() // Deleted doors are left out
+                var unitItems = from d in new DoorRepository().GetAllDoors() // Deleted doors are left out
                          orderby d.DoorName
                          select new CheckBoxItem {
                              Text = d.DoorName,
                              Value = d.DoorNumber.ToString()
                          };
 
-                units.DataSource = q2.ToList();
+                units.DataSource = unitItems.ToList();
                 units.DisplayMember = "Text";
                 units.ValueMember = "Value";
 

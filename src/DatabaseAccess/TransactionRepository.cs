@@ -151,7 +151,7 @@ namespace CydaNix.DatabaseAccess
         }
         public List<TransactionRecords> GetBatteryRecords()
         {
-            var transactionRecord = new List<TransactionRecords>();
+            var transactionRecords = new List<TransactionRecords>();
             try
             {
                 StartConnection();
@@ -170,7 +170,7 @@ namespace CydaNix.DatabaseAccess
                         {
                             // Only the columns the battery report shows are filled. The remaining
                             // TransactionRecords fields keep their defaults.
-                            transactionRecord.Add(new TransactionRecords
+                            transactionRecords.Add(new TransactionRecords
                             {
                                 Unit = dataReader["Unit"].ToString(),
                                 Clock = Convert.ToDateTime(dataReader["Clock"]),
@@ -192,11 +192,11 @@ namespace CydaNix.DatabaseAccess
             {
                 CloseConnection();
             }
-            return transactionRecord;
+            return transactionRecords;
         }
         public virtual List<TransactionRecords> GetAudits(char newRead)
         {
-            var transactionRecord = new List<TransactionRecords>();
+            var transactionRecords = new List<TransactionRecords>();
             try
             {
                 StartConnection();
@@ -226,7 +226,7 @@ namespace CydaNix.DatabaseAccess
                     {
                         while (dataReader.Read())
                         {
-                            transactionRecord.Add(new TransactionRecords
+                            transactionRecords.Add(new TransactionRecords
                             {
                                 Activity = dataReader["Description"].ToString(),
                                 Unit = dataReader["Unit"].ToString(),
@@ -236,7 +236,7 @@ namespace CydaNix.DatabaseAccess
                                 Out = Convert.ToBoolean(dataReader["Out"]),
                                 Battery = Convert.ToInt32(dataReader["Battery"]),
                                 AddedByFirstName = dataReader["Expr4"].ToString(),
-                                AddedLastName = dataReader["Expr5"].ToString(),
+                                AddedByLastName = dataReader["Expr5"].ToString(),
                                 FirstName = dataReader["FirstName"].ToString(),
                                 LastName = dataReader["LastName"].ToString()
                             });
@@ -255,7 +255,7 @@ namespace CydaNix.DatabaseAccess
                 CloseConnection();
             }
             CloseConnection();
-            return transactionRecord;
+            return transactionRecords;
         }
         public virtual void UpdateRecords(char existingValueForNewRead)
         {
@@ -338,7 +338,7 @@ namespace CydaNix.DatabaseAccess
         }
         public virtual List<TransactionRecords> GetAllTransactions()
         {
-            var transactionRecord = new List<TransactionRecords>();
+            var transactionRecords = new List<TransactionRecords>();
             try
             {
                 StartConnection();
@@ -358,7 +358,7 @@ namespace CydaNix.DatabaseAccess
                     {
                         while (dataReader.Read())
                         {
-                            transactionRecord.Add(new TransactionRecords
+                            transactionRecords.Add(new TransactionRecords
                             {
                                 Clock = Convert.ToDateTime(dataReader["Clock"]),
                                 Employee = Convert.ToInt32(dataReader["Employee"]),
@@ -367,7 +367,7 @@ namespace CydaNix.DatabaseAccess
                                 Out = Convert.ToBoolean(dataReader["Out"]),
                                 Battery = Convert.ToInt32(dataReader["Battery"]),
                                 AddedByFirstName = dataReader["Expr4"].ToString(),
-                                AddedLastName = dataReader["Expr5"].ToString(),
+                                AddedByLastName = dataReader["Expr5"].ToString(),
                                 FirstName = dataReader["FirstName"].ToString(),
                                 LastName = dataReader["LastName"].ToString(),
                                 Activity = dataReader["Description"].ToString()
@@ -386,7 +386,7 @@ namespace CydaNix.DatabaseAccess
             {
                 CloseConnection();
             }
-            return transactionRecord;
+            return transactionRecords;
         }
         /// <summary>
         /// Deletes the transaction from database.

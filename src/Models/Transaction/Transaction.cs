@@ -35,6 +35,6 @@ namespace CydaNix.Models.Transaction
         public string FirstName { get; set; }
         public string LastName { get; set; }
         public string AddedByFirstName { get; set; }
-        public string AddedLastName { get; set; }
+        public string AddedByLastName { get; set; }
     }
 }
