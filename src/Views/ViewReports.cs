@@ -344,8 +344,8 @@ namespace CydaNix.Views
                 format.Alignment = StringAlignment.Center;
                 // Measuring a single "X" at width 1 is used only for its height, which becomes the
                 // line height for the rows below.
-                var sizef = g.MeasureString("X", printFont, 1, format);
-                int fontSize = (int)sizef.Height;
+                var titleSize = g.MeasureString("X", printFont, 1, format);
+                int fontSize = (int)titleSize.Height;
 
                 Rectangle recRect = new Rectangle(leftMargin, yPos, pageWidth, fontSize);
                 g.DrawString(line, printFont, brush, recRect, format);
@@ -355,8 +355,8 @@ namespace CydaNix.Views
                 // machine's regional settings.
                 line = DateTime.Now.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
                 printFont = new Font("Arial", 14, FontStyle.Regular);
-                sizef = g.MeasureString("X", printFont, 1, format);
-                fontSize = (int)sizef.Height;
+                titleSize = g.MeasureString("X", printFont, 1, format);
+                fontSize = (int)titleSize.Height;
 
                 recRect.Height = fontSize;
 
@@ -380,8 +380,8 @@ namespace CydaNix.Views
             int inOutWidth, batteryWidth;
             MeasureDisplayStringWidth(g, Resources.InOut + " ", printFont, out inOutWidth);
             MeasureDisplayStringWidth(g, Resources.Battery + " ", printFont, out batteryWidth);
-            var sizeF = g.MeasureString("X", printFont, 1, format);
-            int height = (int)sizeF.Height;
+            var rowSize = g.MeasureString("X", printFont, 1, format);
+            int height = (int)rowSize.Height;
 
             iLinePos = iLinePos + height;
 
@@ -434,7 +434,7 @@ namespace CydaNix.Views
             g.DrawString(header, printFont, brush, byRect, format);
 
             int newYPos = iLinePos + height;
-            foreach (var tran in transactionRecordsList)
+            foreach (var record in transactionRecordsList)
             {
                 // Page breaks apply only when printing. A bitmap target leaves bottomMargin at 0
                 // and skips this check, so every fetched row is drawn into the bitmap.
@@ -459,28 +459,28 @@ namespace CydaNix.Views
                 userRect.Location = new Point(userRect.Left, newYPos);
                 // A row with no first or last name shows Unknown. If only the first name is empty,
                 // the last name is printed alone.
-                if (string.IsNullOrEmpty(tran.FirstName) && string.IsNullOrEmpty(tran.LastName))
+                if (string.IsNullOrEmpty(record.FirstName) && string.IsNullOrEmpty(record.LastName))
                     line = Resources.Unknown;
                 else
-                    line = tran.FirstName.Length < 1 ? tran.LastName : tran.FirstName + " " + tran.LastName;
+                    line = record.FirstName.Length < 1 ? record.LastName : record.FirstName + " " + record.LastName;
                 g.DrawString(line, printFont, brush, userRect, format);
                 unitRect.Location = new Point(unitRect.Left, newYPos);
-                line = tran.Unit;
+                line = record.Unit;
                 g.DrawString(line, printFont, brush, unitRect, format);
                 activityRect.Location = new Point(activityRect.Left, newYPos);
                 // Activity ids are padded to two digits, so 7 prints as "07 - " followed by the
                 // description.
-                line = tran.ActivityId.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + " - " + tran.Activity;
+                line = record.ActivityId.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + " - " + record.Activity;
                 g.DrawString(line, printFont, brush, activityRect, format);
                 format.Alignment = StringAlignment.Center;
                 dateRect.Location = new Point(dateRect.Left, newYPos);
-                line = tran.Clock.ToString("MM/dd/yy", CultureInfo.InvariantCulture);
+                line = record.Clock.ToString("MM/dd/yy", CultureInfo.InvariantCulture);
                 g.DrawString(line, printFont, brush, dateRect, format);
                 timeRect.Location = new Point(timeRect.Left, newYPos);
-                line = tran.Clock.ToString("hh:mm:ss tt", CultureInfo.InvariantCulture);
+                line = record.Clock.ToString("hh:mm:ss tt", CultureInfo.InvariantCulture);
                 g.DrawString(line, printFont, brush, timeRect, format);
                 inOutRect.Location = new Point(inOutRect.Left, newYPos);
-                line = tran.Out ? Resources.Out : Resources.In;
+                line = record.Out ? Resources.Out : Resources.In;
                 g.DrawString(line, printFont, brush, inOutRect, format);
                 batteryRect.Location = new Point(batteryRect.Left, newYPos);
                 // Any reading below 10 puts the unit into the warning list once. The exception is
@@ -488,14 +488,14 @@ namespace CydaNix.Views
                 // earlier row in this pass showed it above 8. This check runs before that record
                 // is made, so a first reading of 9 is printed as Normal but still collected for
                 // the warning.
-                if (tran.Battery < 10 && !printedLowBattery.Contains("|" + tran.Unit + "|"))
+                if (record.Battery < 10 && !printedLowBattery.Contains("|" + record.Unit + "|"))
                 {
-                    if (!_listOfLowBatteryUnits.Exists(lowBatteryUnit => lowBatteryUnit.Equals(tran.Unit)))
-                        _listOfLowBatteryUnits.Add(tran.Unit);
+                    if (!_listOfLowBatteryUnits.Exists(lowBatteryUnit => lowBatteryUnit.Equals(record.Unit)))
+                        _listOfLowBatteryUnits.Add(record.Unit);
                 }
                 // The status bands are: above 8 is Normal in black, 6 to 8 is Low in regular red,
                 // and 5 or less is Critical in bold red. For example, 7 is Low and 5 is Critical.
-                if (tran.Battery > 5)
+                if (record.Battery > 5)
                 {
                     line = Resources.Low;
                     brush.Color = Color.Red;
@@ -507,11 +507,11 @@ namespace CydaNix.Views
                     brush.Color = Color.Red;
                     printFont = new Font(printFont.FontFamily, printFont.Size, FontStyle.Bold);
                 }
-                if (tran.Battery > 8)
+                if (record.Battery > 8)
                 {
                     // Units are wrapped in pipes on both sides so a lookup for "A1" cannot match
                     // inside "|A12|".
-                    printedLowBattery = printedLowBattery + "|" + tran.Unit + "|";
+                    printedLowBattery = printedLowBattery + "|" + record.Unit + "|";
                     line = Resources.Normal;
                     brush.Color = Color.Black;
                 }
@@ -522,10 +522,10 @@ namespace CydaNix.Views
                 printFont = new Font(printFont.FontFamily, printFont.Size, FontStyle.Regular);
                 byRect.Location = new Point(byRect.Left, newYPos);
                 // Entries with no authorizing name show a dash.
-                if (string.IsNullOrEmpty(tran.AddedByFirstName) && string.IsNullOrEmpty(tran.AddedByLastName))
+                if (string.IsNullOrEmpty(record.AddedByFirstName) && string.IsNullOrEmpty(record.AddedByLastName))
                     line = "-";
                 else
-                    line = tran.AddedByFirstName.Length < 1 ? tran.AddedByLastName : tran.AddedByFirstName + " " + tran.AddedByLastName;
+                    line = record.AddedByFirstName.Length < 1 ? record.AddedByLastName : record.AddedByFirstName + " " + record.AddedByLastName;
                 g.DrawString(line, printFont, brush, byRect, format);
                 iLinePos += height;
                 newYPos += height;
@@ -629,8 +629,8 @@ namespace CydaNix.Views
                 string line = Resources.LowBat;
                 printFont = new Font("Arial", 20, FontStyle.Bold);
                 format.Alignment = StringAlignment.Center;
-                var sizef = g.MeasureString("X", printFont, 1, format);
-                int fontSize = (int)sizef.Height;
+                var titleSize = g.MeasureString("X", printFont, 1, format);
+                int fontSize = (int)titleSize.Height;
 
                 Rectangle recRect = new Rectangle(leftMargin, yPos, pageWidth, fontSize);
                 g.DrawString(line, printFont, brush, recRect, format);
@@ -638,8 +638,8 @@ namespace CydaNix.Views
 
                 line = DateTime.Now.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
                 printFont = new Font("Arial", 14, FontStyle.Regular);
-                sizef = g.MeasureString("X", printFont, 1, format);
-                fontSize = (int)sizef.Height;
+                titleSize = g.MeasureString("X", printFont, 1, format);
+                fontSize = (int)titleSize.Height;
 
                 recRect.Height = fontSize;
 
@@ -659,8 +659,8 @@ namespace CydaNix.Views
             MeasureDisplayStringWidth(g, Resources.Critical + " ", printFont, out statusWidth);
 
             printFont = new Font("Arial", 10, FontStyle.Bold);
-            var sizeF = g.MeasureString("X", printFont, 1, format);
-            int height = (int)sizeF.Height;
+            var rowSize = g.MeasureString("X", printFont, 1, format);
+            int height = (int)rowSize.Height;
 
             iLinePos = iLinePos + height;
 
@@ -694,7 +694,7 @@ namespace CydaNix.Views
 
             int newYPos = iLinePos + height;
             printFont = new Font("Arial", 10, FontStyle.Regular);
-            foreach (var tran in transactionRecordsList)
+            foreach (var record in transactionRecordsList)
             {
                 if (target is PrintPageEventArgs)
                 {
@@ -707,22 +707,22 @@ namespace CydaNix.Views
                 }
                 format.Alignment = StringAlignment.Near;
                 unitRect.Location = new Point(unitRect.Left, newYPos);
-                header = tran.Unit;
+                header = record.Unit;
                 g.DrawString(header, printFont, brush, unitRect, format);
                 format.Alignment = StringAlignment.Center;
                 statusRect.Location = new Point(statusRect.Left, newYPos);
                 // These are the same bands as the audit report. Values above 5 are Low, and the
                 // next line overrides anything above 8 to Normal.
-                header = tran.Battery > 5 ? Resources.Low : Resources.Critical;
-                header = tran.Battery > 8 ? Resources.Normal : header;
+                header = record.Battery > 5 ? Resources.Low : Resources.Critical;
+                header = record.Battery > 8 ? Resources.Normal : header;
                 g.DrawString(header, printFont, brush, statusRect, format);
                 format.Alignment = StringAlignment.Center;
                 timeDetectedRect.Location = new Point(timeDetectedRect.Left, newYPos);
-                header = tran.Clock.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
+                header = record.Clock.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
                 g.DrawString(header, printFont, brush, timeDetectedRect, format);
                 format.Alignment = StringAlignment.Near;
                 detectedRect.Location = new Point(detectedRect.Left, newYPos);
-                var last = tran.FirstName.Length < 1 ? tran.LastName : tran.FirstName + " " + tran.LastName;
+                var last = record.FirstName.Length < 1 ? record.LastName : record.FirstName + " " + record.LastName;
                 header = last;
                 g.DrawString(header, printFont, brush, detectedRect, format);
                 iLinePos += height;
@@ -789,8 +789,8 @@ namespace CydaNix.Views
                 string line = _report.Equals("PENDING") ? Resources.PendingReport : Resources.ActiveReport;
                 printFont = new Font("Arial", 20, FontStyle.Bold);
                 format.Alignment = StringAlignment.Center;
-                var sizef = g.MeasureString("X", printFont, 1, format);
-                int fontSize = (int)sizef.Height;
+                var titleSize = g.MeasureString("X", printFont, 1, format);
+                int fontSize = (int)titleSize.Height;
 
                 Rectangle recRect = new Rectangle(leftMargin, yPos, pageWidth, fontSize);
                 g.DrawString(line, printFont, brush, recRect, format);
@@ -798,8 +798,8 @@ namespace CydaNix.Views
 
                 line = DateTime.Now.ToString("MM/dd/yy hh:mm tt", CultureInfo.InvariantCulture);
                 printFont = new Font("Arial", 14, FontStyle.Regular);
-                sizef = g.MeasureString("X", printFont, 1, format);
-                fontSize = (int)sizef.Height;
+                titleSize = g.MeasureString("X", printFont, 1, format);
+                fontSize = (int)titleSize.Height;
 
                 recRect.Height = fontSize;
 
@@ -816,8 +816,8 @@ namespace CydaNix.Views
 
             printFont = new Font("Arial", 10, FontStyle.Bold);
 
-            var sizeF = g.MeasureString("X", printFont, 1, format);
-            int height = (int)sizeF.Height;
+            var rowSize = g.MeasureString("X", printFont, 1, format);
+            int height = (int)rowSize.Height;
 
             iLinePos = iLinePos + height;
 
