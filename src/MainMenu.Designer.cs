@@ -26,7 +26,7 @@ namespace CydaNix
             this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
             this.auditsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.retrieveAuditsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.programIButtonForAuditRetriavalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.programIButtonForAuditRetrievalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.viewAuditsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contentsAndIndexToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -134,7 +134,7 @@ namespace CydaNix
             // 
             this.auditsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.retrieveAuditsToolStripMenuItem,
-            this.programIButtonForAuditRetriavalToolStripMenuItem,
+            this.programIButtonForAuditRetrievalToolStripMenuItem,
             this.viewAuditsToolStripMenuItem});
             this.auditsToolStripMenuItem.Name = "auditsToolStripMenuItem";
             this.auditsToolStripMenuItem.Size = new System.Drawing.Size(60, 21);
@@ -147,12 +147,12 @@ namespace CydaNix
             this.retrieveAuditsToolStripMenuItem.Text = "Retrieve Audits";
             this.retrieveAuditsToolStripMenuItem.Click += new System.EventHandler(this.retrieveAuditsToolStripMenuItem_Click);
             // 
-            // programIButtonForAuditRetriavalToolStripMenuItem
+            // programIButtonForAuditRetrievalToolStripMenuItem
             // 
-            this.programIButtonForAuditRetriavalToolStripMenuItem.Name = "programIButtonForAuditRetriavalToolStripMenuItem";
-            this.programIButtonForAuditRetriavalToolStripMenuItem.Size = new System.Drawing.Size(311, 22);
-            this.programIButtonForAuditRetriavalToolStripMenuItem.Text = "Program iButton for Audit Retrieval";
-            this.programIButtonForAuditRetriavalToolStripMenuItem.Click += new System.EventHandler(this.programIButtonForAuditRetriavalToolStripMenuItem_Click);
+            this.programIButtonForAuditRetrievalToolStripMenuItem.Name = "programIButtonForAuditRetrievalToolStripMenuItem";
+            this.programIButtonForAuditRetrievalToolStripMenuItem.Size = new System.Drawing.Size(311, 22);
+            this.programIButtonForAuditRetrievalToolStripMenuItem.Text = "Program iButton for Audit Retrieval";
+            this.programIButtonForAuditRetrievalToolStripMenuItem.Click += new System.EventHandler(this.programIButtonForAuditRetrievalToolStripMenuItem_Click);
             // 
             // viewAuditsToolStripMenuItem
             // 
@@ -620,7 +620,7 @@ namespace CydaNix
         private System.Windows.Forms.PictureBox AuditPic;
         private System.Windows.Forms.ToolStripMenuItem auditsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem retrieveAuditsToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem programIButtonForAuditRetriavalToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem programIButtonForAuditRetrievalToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem viewAuditsToolStripMenuItem;
     }
 }

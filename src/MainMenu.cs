@@ -71,7 +71,7 @@ namespace CydaNix
                 SMSPic.Image = CydaNix.Properties.Resources.Gsms;
                 SMSPic.Enabled = false;
                 SMSLabel.Enabled = false;
-                ad.DropDownItems.Find("programIButtonForAuditRetriavalToolStripMenuItem", false)[0].Enabled = false;
+                ad.DropDownItems.Find("programIButtonForAuditRetrievalToolStripMenuItem", false)[0].Enabled = false;
                 ad.DropDownItems.Find("viewAuditsToolStripMenuItem", false)[0].Enabled = false;
                 fm.DropDownItems.Find("restoreBackupToolStripMenuItem", false)[0].Enabled = false;
             }
@@ -594,7 +594,7 @@ namespace CydaNix
             t.ShowDialog();
         }
 
-        private void programIButtonForAuditRetriavalToolStripMenuItem_Click(object sender, EventArgs e)
+        private void programIButtonForAuditRetrievalToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ProgramForAudit p = new ProgramForAudit();
             p.ShowDialog();
