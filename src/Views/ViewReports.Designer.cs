@@ -15,7 +15,7 @@ namespace CydaNix.Views
 
         private void InitializeComponent()
         {
-            this.button1 = new System.Windows.Forms.Button();
+            this.helpButton = new System.Windows.Forms.Button();
             this.closebutton = new System.Windows.Forms.Button();
             this.printDialog = new System.Windows.Forms.PrintDialog();
             this.Inpanel = new System.Windows.Forms.Panel();
@@ -25,16 +25,16 @@ namespace CydaNix.Views
             this.Outpanel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // button1
+            // helpButton
             // 
-            this.button1.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.button1.Location = new System.Drawing.Point(562, 384);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 28);
-            this.button1.TabIndex = 6;
-            this.button1.Text = "Help";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.HelpButton_Click);
+            this.helpButton.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.helpButton.Location = new System.Drawing.Point(562, 384);
+            this.helpButton.Name = "helpButton";
+            this.helpButton.Size = new System.Drawing.Size(75, 28);
+            this.helpButton.TabIndex = 6;
+            this.helpButton.Text = "Help";
+            this.helpButton.UseVisualStyleBackColor = true;
+            this.helpButton.Click += new System.EventHandler(this.HelpButton_Click);
             // 
             // closebutton
             // 
@@ -84,7 +84,7 @@ namespace CydaNix.Views
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.closebutton;
             this.ClientSize = new System.Drawing.Size(803, 416);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.helpButton);
             this.Controls.Add(this.closebutton);
             this.Controls.Add(this.Outpanel);
             this.Controls.Add(this.Printbutton);
@@ -102,7 +102,7 @@ namespace CydaNix.Views
 
         }
 
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button helpButton;
         private System.Windows.Forms.Button closebutton;
         private System.Windows.Forms.PrintDialog printDialog;
         private System.Windows.Forms.Panel Inpanel;
